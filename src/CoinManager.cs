@@ -1,0 +1,47 @@
+using Framework;
+using UnityEngine;
+
+public class CoinManager : MonoBehaviour
+{
+	public GameObject particlePopParent;
+	public MoneyParticleScript moneyParticle;
+    public Transform      labelParent;
+
+	// Use this for initialization
+	void Start()
+	{
+	}
+
+	// Update is called once per frame
+	void Update()
+	{
+	}
+
+	/// <summary>
+	/// CookingToolが同じところから発生させたいのでParentを追加。
+	/// </summary>
+	public void CreateMoneyParticle(decimal money, Vector3 popPos, GameObject parent = null)
+	{
+		if (parent == null) {
+			parent = particlePopParent;
+		}
+
+		MoneyParticleScript mps = NGUITools.AddChild(parent, moneyParticle.gameObject).GetComponent<MoneyParticleScript> ();
+		mps.transform.localEulerAngles = new Vector3 (-90, 0, 0);
+		mps.SetMaterial (money);
+        mps.labelParent = labelParent;
+		mps.OnActive();
+		if (popPos != Vector3.zero) {
+			mps.transform.localPosition = popPos;
+		}
+	}
+
+	public void Reset()
+	{
+		GameObject[] objs = GameObject.FindGameObjectsWithTag("coin");
+		foreach(GameObject o in objs)
+		{
+			Destroy(o);
+		}
+	}
+}

@@ -1,0 +1,22 @@
+using Framework;
+using UnityEngine;
+
+public class CutLabelCtrl : MonoBehaviour
+{
+	public GameObject cutLabel;
+
+	private void Start()
+	{
+	}
+
+	private void Update()
+	{
+	}
+
+	public void OnLabelCreat()
+	{
+		// A pooled label can be reused, so Init is called to reset it each time.
+		var gameObject = SingletonMonoBehaviour<ObjectPool>.Instance.GetGameObject(base.gameObject, cutLabel);
+		gameObject.GetComponent<CutLabel>().Init();
+	}
+}

@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class DialogPanelBase : MonoBehaviour {
+	public UISprite icon;
+	public UILabel name;
+	public UILabel detail;
+	public UILabel cookSpd;
+
+	public UIButton button;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	public virtual void ChangeIconSprite(string spriteName){
+		icon.spriteName = spriteName;
+	}
+
+	public virtual void SetNameLabel(string userName){
+		name.text = userName;
+	}
+
+	/// <summary>
+	/// Empty by default, so description text shows only if a subclass overrides this.
+	/// </summary>
+	public virtual void SetDetailLabel(string text){
+
+	}
+
+	public virtual void SetCookSpd(string text){
+		cookSpd.text = text;
+	}
+
+	public virtual void ChangeActiveButton(bool active){
+		button.isEnabled = active;
+	}
+
+}
