@@ -136,16 +136,16 @@ public class AchievementData
         // Sets the saved clear count before the reads below, because every read uses row +
         // clear_num; e.g. base row 20 with 2 clears reads row 22.
         this.clear_num = clear_num;
-        id = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.Comlum.id);
-        name = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.Comlum.name);
-        description = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.Comlum.description);
-        param = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.Comlum.param);
-        isMeasure = (MEASURE)SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.Comlum.isMeasure);
-        isReset = (RESET)SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.Comlum.isReset);
-        type = (TYPE)SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.Comlum.type);
-        reward_type = (REWARD)SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.Comlum.reward_type);
-        inventory_id = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.Comlum.inventory_id);
-        var quantityStr = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.Comlum.quantity);
+        id = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.id);
+        name = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.name);
+        description = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.description);
+        param = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.param);
+        isMeasure = (MEASURE)SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.measure);
+        isReset = (RESET)SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.reset);
+        type = (TYPE)SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.type);
+        reward_type = (REWARD)SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.reward);
+        inventory_id = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.inventory_id);
+        var quantityStr = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.quantity);
         // A blank quantity cell counts as 0; any other text must parse as a decimal or this
         // throws.
         quantity = string.IsNullOrEmpty(quantityStr) ? 0 : decimal.Parse(quantityStr);
@@ -161,16 +161,16 @@ public class AchievementData
         isComp = false;
 
         //ゲーム通して現在見れる情報
-        id = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.Comlum.id);
-        name = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.Comlum.name);
-        description = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.Comlum.description);
-        param = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.Comlum.param);
-        isMeasure = (MEASURE)SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.Comlum.isMeasure);
-        isReset = (RESET)SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.Comlum.isReset);
-        type = (TYPE)SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.Comlum.type);
-        reward_type = (REWARD)SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.Comlum.reward_type);
-        inventory_id = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.Comlum.inventory_id);
-        var quantityStr = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.Comlum.quantity);
+        id = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.id);
+        name = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.name);
+        description = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.description);
+        param = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.param);
+        isMeasure = (MEASURE)SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.measure);
+        isReset = (RESET)SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.reset);
+        type = (TYPE)SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.type);
+        reward_type = (REWARD)SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.reward);
+        inventory_id = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.inventory_id);
+        var quantityStr = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.quantity);
         quantity = string.IsNullOrEmpty(quantityStr) ? 0 : decimal.Parse(quantityStr);
 
         CompCheck();

@@ -173,22 +173,22 @@ public class ActiveSkillData
     {
         isSkillActive = false;
         isLevelMax = false;
-        this.id = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(id, (int)MST_ACTIVESKILL_DATA.Comlum.id);
+        this.id = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(id, (int)ACTIVE_SKILL_DATA.COLUMN.ID);
         // The skill type is the table id itself, so the table order must match the TYPE values.
         type = (TYPE)this.id;
-        name = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getStr(this.id, (int)MST_ACTIVESKILL_DATA.Comlum.name);
-        denominator = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(this.id, (int)MST_ACTIVESKILL_DATA.Comlum.denominator);
-        min_level = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(this.id, (int)MST_ACTIVESKILL_DATA.Comlum.min_level);
-        max_level = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(this.id, (int)MST_ACTIVESKILL_DATA.Comlum.max_level);
-        description = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getStr(id, (int)MST_ACTIVESKILL_DATA.Comlum.description);
-        initial_param = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(this.id, (int)MST_ACTIVESKILL_DATA.Comlum.initial_param);
-        initial_price = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(this.id, (int)MST_ACTIVESKILL_DATA.Comlum.initial_price);
-        min_param = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(this.id, (int)MST_ACTIVESKILL_DATA.Comlum.min_param);
-        max_param = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(this.id, (int)MST_ACTIVESKILL_DATA.Comlum.max_param);
-        iconRid = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getStr(this.id, (int)MST_ACTIVESKILL_DATA.Comlum.iconRid);
-        textRid = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getStr(this.id, (int)MST_ACTIVESKILL_DATA.Comlum.textRid);
-        telopRid = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getStr(this.id, (int)MST_ACTIVESKILL_DATA.Comlum.telopRid);
-        needNyachiLevel = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(this.id, (int)MST_ACTIVESKILL_DATA.Comlum.needNyachiLevel);
+        name = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getStr(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.name);
+        denominator = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.denominator);
+        min_level = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.min_level);
+        max_level = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.max_level);
+        description = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getStr(id, (int)ACTIVE_SKILL_DATA.COLUMN.description);
+        initial_param = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.ac_param);
+        initial_price = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.ac_price);
+        min_param = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.min);
+        max_param = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.max);
+        iconRid = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getStr(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.iconRid);
+        textRid = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getStr(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.textRid);
+        telopRid = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getStr(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.teropRid);
+        needNyachiLevel = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.nyatti_level);
         SetLevel(level);
 
     }
@@ -229,8 +229,8 @@ public class ActiveSkillData
             // range gives floor(4*10)+initial_param. max_level must be above 1 or this divides by
             // zero.
             param = Mathf.FloorToInt((this.level - 1) * ((float)(max_param - min_param) / (max_level - 1))) + initial_param;
-            var initial_time = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(id, (int)MST_ACTIVESKILL_DATA.Comlum.initial_time);
-            var max_time = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(id, (int)MST_ACTIVESKILL_DATA.Comlum.max_time);
+            var initial_time = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(id, (int)ACTIVE_SKILL_DATA.COLUMN.min_time);
+            var max_time = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(id, (int)ACTIVE_SKILL_DATA.COLUMN.max_time);
             time = Mathf.FloorToInt((this.level - 1) * ((float)(max_time - initial_time) / (max_level - 1))) + initial_time;
             if (!isLevelMax)
             {
@@ -248,7 +248,7 @@ public class ActiveSkillData
                     decimal temp = 0;
                     for (var i = 0; i < 10; i++)
                     {
-                        temp += decimal.Parse(SingletonMonoBehaviour<Framework.Core>.Instance.App.nyachiMoneyTbl.getStr(level + i, (int)NYA_MONEY.Column.MONEY));
+                        temp += decimal.Parse(SingletonMonoBehaviour<Framework.Core>.Instance.App.nyachiMoneyTbl.getStr(level + i, (int)TBL_NYACHI_DATA.COLUMN.money));
                     }
                     needMoney10 = temp;
                 }
@@ -258,7 +258,7 @@ public class ActiveSkillData
                     decimal temp = 0;
                     for (var i = 0; i < 100; i++)
                     {
-                        temp += decimal.Parse(SingletonMonoBehaviour<Framework.Core>.Instance.App.nyachiMoneyTbl.getStr(level + i, (int)NYA_MONEY.Column.MONEY));
+                        temp += decimal.Parse(SingletonMonoBehaviour<Framework.Core>.Instance.App.nyachiMoneyTbl.getStr(level + i, (int)TBL_NYACHI_DATA.COLUMN.money));
                     }
                     needMoney100 = temp;
                 }
@@ -278,15 +278,15 @@ public class ActiveSkillData
             // Below level 1 the gain shown is the whole initial value, since nothing has been
             // learned yet.
             addParam = (float)initial_param / denominator;
-            var initial_time = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(id, (int)MST_ACTIVESKILL_DATA.Comlum.initial_time);
-            var max_time = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(id, (int)MST_ACTIVESKILL_DATA.Comlum.max_time);
+            var initial_time = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(id, (int)ACTIVE_SKILL_DATA.COLUMN.min_time);
+            var max_time = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(id, (int)ACTIVE_SKILL_DATA.COLUMN.max_time);
             time = initial_time + (int)(max_time / (max_level - 1f));
             addTime = Mathf.FloorToInt((this.level) * ((float)(max_time - initial_time) / (max_level - 1))) + initial_time - _time;
             needMoney = decimal.Parse(SingletonMonoBehaviour<Framework.Core>.Instance.App.tblActiveSkillMoney.getStr(level + 1, (int)type - 1));
         }
         // The base cooldown is read fresh on every level change; the passive reduction applies
         // only when read.
-        delay = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(id, (int)MST_ACTIVESKILL_DATA.Comlum.delay);
+        delay = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(id, (int)ACTIVE_SKILL_DATA.COLUMN.delay);
 
     }
 

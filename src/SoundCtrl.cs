@@ -61,11 +61,11 @@ public class SoundCtrl : MonoBehaviour {
     // 見つかったらOK
     public static void PlayBgm(MST_SOUND_DATA.ROW row)
     {
-        string fileName = SingletonMonoBehaviour<Framework.Core>.Instance.App.soundDb.getStr((int)row, (int)MST_SOUND_DATA.Comlum.FileName);
-        int type = SingletonMonoBehaviour<Framework.Core>.Instance.App.soundDb.getInt((int)row, (int)MST_SOUND_DATA.Comlum.Type);
+        string fileName = SingletonMonoBehaviour<Framework.Core>.Instance.App.soundDb.getStr((int)row, (int)MST_SOUND_DATA.COLUMN.filename);
+        int type = SingletonMonoBehaviour<Framework.Core>.Instance.App.soundDb.getInt((int)row, (int)MST_SOUND_DATA.COLUMN.type);
         // Rows whose Type is not BGM are ignored silently, so a wrong row plays nothing rather
         // than failing.
-        if (type != (int)MST_SOUND_DATA.TYPE.BGM) { return; }
+        if (type != (int)MST_SOUND_TYPE.ROW.Bgm) { return; }
         // Requesting the track already playing does nothing, so the track is not restarted from
         // the beginning.
         if (NowBgm == row) { return; }
@@ -91,28 +91,28 @@ public class SoundCtrl : MonoBehaviour {
     // 見つかったらOK
     public static void PlaySe(MST_SOUND_DATA.ROW row)
     {
-        string fileName = SingletonMonoBehaviour<Framework.Core>.Instance.App.soundDb.getStr((int)row, (int)MST_SOUND_DATA.Comlum.FileName);
-        int type = SingletonMonoBehaviour<Framework.Core>.Instance.App.soundDb.getInt((int)row, (int)MST_SOUND_DATA.Comlum.Type);
+        string fileName = SingletonMonoBehaviour<Framework.Core>.Instance.App.soundDb.getStr((int)row, (int)MST_SOUND_DATA.COLUMN.filename);
+        int type = SingletonMonoBehaviour<Framework.Core>.Instance.App.soundDb.getInt((int)row, (int)MST_SOUND_DATA.COLUMN.type);
         // Only SE rows play here; BGM or jingle rows are ignored.
-        if (type != (int)MST_SOUND_DATA.TYPE.SE) { return; }
+        if (type != (int)MST_SOUND_TYPE.ROW.Se) { return; }
         SingletonMonoBehaviour<Framework.Core>.Instance.Audio.PlaySe(fileName);
     }
 
     public static void PlayLoopSe(MST_SOUND_DATA.ROW row)
     {
-        string fileName = SingletonMonoBehaviour<Framework.Core>.Instance.App.soundDb.getStr((int)row, (int)MST_SOUND_DATA.Comlum.FileName);
-        int type = SingletonMonoBehaviour<Framework.Core>.Instance.App.soundDb.getInt((int)row, (int)MST_SOUND_DATA.Comlum.Type);
+        string fileName = SingletonMonoBehaviour<Framework.Core>.Instance.App.soundDb.getStr((int)row, (int)MST_SOUND_DATA.COLUMN.filename);
+        int type = SingletonMonoBehaviour<Framework.Core>.Instance.App.soundDb.getInt((int)row, (int)MST_SOUND_DATA.COLUMN.type);
         // Loop playback shares the SE type check; it is stopped through StopLoopSe, not by row.
-        if (type != (int)MST_SOUND_DATA.TYPE.SE) { return; }
+        if (type != (int)MST_SOUND_TYPE.ROW.Se) { return; }
         SingletonMonoBehaviour<Framework.Core>.Instance.Audio.PlayLoopSe(fileName);
     }
 
     // 見つかったらOK
     public static void PlayJingle(MST_SOUND_DATA.ROW row)
     {
-        string fileName = SingletonMonoBehaviour<Framework.Core>.Instance.App.soundDb.getStr((int)row, (int)MST_SOUND_DATA.Comlum.FileName);
-        int type = SingletonMonoBehaviour<Framework.Core>.Instance.App.soundDb.getInt((int)row, (int)MST_SOUND_DATA.Comlum.Type);
-        if (type != (int)MST_SOUND_DATA.TYPE.JINGLE) { return; }
+        string fileName = SingletonMonoBehaviour<Framework.Core>.Instance.App.soundDb.getStr((int)row, (int)MST_SOUND_DATA.COLUMN.filename);
+        int type = SingletonMonoBehaviour<Framework.Core>.Instance.App.soundDb.getInt((int)row, (int)MST_SOUND_DATA.COLUMN.type);
+        if (type != (int)MST_SOUND_TYPE.ROW.Jingle) { return; }
         SingletonMonoBehaviour<Framework.Core>.Instance.Audio.Playjingle(fileName);
     }
 

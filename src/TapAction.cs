@@ -47,8 +47,8 @@ public class TapAction : MonoBehaviour {
         TapLabel tapLabel = SingletonMonoBehaviour<Framework.ObjectPool>.Instance.GetGameObject(parent, popUpLabel).GetComponent<TapLabel>();
         // ランダムにX座標を設定
         float randX = UnityEngine.Random.Range(-RAND_PARAM, RAND_PARAM);
-        if (SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.Muscle_level_up].isSkillActive) {
-            float skillParam = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.Muscle_level_up].param / SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.Muscle_level_up].denominator;
+        if (SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_01].isSkillActive) {
+            float skillParam = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_01].param / SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_01].denominator;
             decimal CpTTest = decimal.Ceiling(SingletonMonoBehaviour<Framework.Core>.Instance.App.nyachiData.CpT * (decimal)skillParam);
             // Caps damage at 1e28 to stay within the decimal range, e.g. CpT 5e27 times a
             // multiplier of 3 is cut to 1e28.
@@ -62,7 +62,7 @@ public class TapAction : MonoBehaviour {
 
         // While Double_speed_up is active the tap still hits but plays no cut sound, animation or
         // label.
-        if (!SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.Double_speed_up].isSkillActive) {
+        if (!SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_04].isSkillActive) {
             SoundCtrl.PlaySe(MST_SOUND_DATA.ROW.Cut_Se);
             if (!SingletonMonoBehaviour<Framework.Core>.Instance.App.itemParam.isAutoTap) {
                 nyachiCtrl.PlayCutAnim();
@@ -87,10 +87,10 @@ public class TapAction : MonoBehaviour {
         float randX = UnityEngine.Random.Range(-RAND_PARAM, RAND_PARAM);
         // Multiplier of 1 when Muscle_level_up is off, so only the Super_attack ratio applies.
         float skillBase = 1;
-        if (SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.Muscle_level_up].isSkillActive) {
-            skillBase = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.Muscle_level_up].param / SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.Muscle_level_up].denominator;
+        if (SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_01].isSkillActive) {
+            skillBase = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_01].param / SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_01].denominator;
         }
-        float skillOneShot = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.Super_attack].param / SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.Super_attack].denominator;
+        float skillOneShot = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_02].param / SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_02].denominator;
         tapLabel.InitSkillLabel();
 
         // Both skill ratios multiply CpT, e.g. CpT 100 with ratios 2 and 1.5 gives 300 after
@@ -112,8 +112,8 @@ public class TapAction : MonoBehaviour {
 
     /// <summary>ネコ千円札取得スキルにタッチしたケース</summary>
     public void OnTapGetNyanSkill(){
-		if(SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.Money_level_up].isSkillActive){
-			float skillBase = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.Money_level_up].param / SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.Money_level_up].denominator;
+		if(SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_05].isSkillActive){
+			float skillBase = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_05].param / SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_05].denominator;
 
 			// The coin value is the phase price scaled by the Money_level_up ratio; nothing is
 			// granted while the skill is off.

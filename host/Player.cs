@@ -1,0 +1,116 @@
+// The player: does the Unity player's part for the game's scripts. It starts the first scene, plays
+// frames at the app's rate with a fixed time step and carries out the typed commands.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+
+namespace Host {
+
+public class Player {
+	public const string FirstScene = "SceneSplash";
+	static readonly Assembly Game = typeof(AppMain).Assembly;
+
+	public Player(string dataPath) {
+		Engine.Reset(dataPath);
+		Engine.SceneBuilder = Scenes.Build;
+		Engine.LoadScene(FirstScene);
+	}
+
+	public string Scene { get { return Application.loadedLevelName; } }
+
+	/// <summary>Plays the given seconds of game time.</summary>
+	public void Wait(float seconds) {
+		for (float t = 0; t < seconds - 1e-4f && !Engine.QuitRequested; t += Time.unscaledDeltaTime) Engine.Step();
+	}
+
+	public void Key(KeyCode key) {
+		Input.PressForOneFrame(key);
+		Engine.Step();
+	}
+
+	public void Pause() { Engine.Broadcast("OnApplicationPause", true); }
+	public void Resume() { Engine.Broadcast("OnApplicationPause", false); }
+	public void Quit() { Application.Quit(); }
+
+	/// <summary>
+	/// Taps as a player would: `Component[#i].member [args]`. A UIButton field runs its onClick,
+	/// a method is the handler that the button calls. Returns the reason when it is refused.
+	/// </summary>
+	public string Tap(string spec, params string[] args) {
+		int dot = spec.LastIndexOf('.');
+		if (dot < 0) return "refused: write Component[#i].member";
+		Component target = Find(spec.Substring(0, dot));
+		string member = spec.Substring(dot + 1);
+		if (target == null) return "refused: no " + spec.Substring(0, dot) + " in the scene";
+		if (!target.gameObject.activeInHierarchy) return "refused: " + Path(target.transform) + " is not shown";
+		FieldInfo field = Scenes.Field(target.GetType(), member);
+		if (field != null && field.GetValue(target) is UIButton button) {
+			if (!button.gameObject.activeInHierarchy) return "refused: " + Path(button.transform) + " is not shown";
+			if (!button.isEnabled) return "refused: " + Path(button.transform) + " is disabled";
+			button.Click();
+			Engine.Step();
+			return "ok";
+		}
+		MethodInfo method = Methods(target.GetType()).FirstOrDefault(m => m.Name == member && m.GetParameters().Length == args.Length);
+		if (method == null) return "refused: " + target.GetType().Name + " has no button or handler " + member;
+		UIButton own = target.GetComponent<UIButton>();
+		if (own != null && !own.isEnabled) return "refused: " + Path(own.transform) + " is disabled";
+		object[] values = method.GetParameters().Select((p, i) => Parse(args[i], p.ParameterType)).ToArray();
+		try {
+			method.Invoke(target, values);
+		} catch (TargetInvocationException e) {
+			System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+		}
+		Engine.Step();
+		return "ok";
+	}
+
+	/// <summary>The text of every shown label and the name of every shown sprite, with their paths.</summary>
+	public string Show(string filter = null) {
+		StringBuilder sb = new StringBuilder();
+		IEnumerable<Component> roots = filter == null ? null : Resources.FindObjectsOfTypeAll(typeof(Component)).Cast<Component>().Where(c => Matches(c, filter) && c.gameObject.activeInHierarchy);
+		foreach (UIWidget w in Resources.FindObjectsOfTypeAll(typeof(UIWidget)).Cast<UIWidget>()) {
+			if (!w.gameObject.activeInHierarchy || !w.enabled) continue;
+			if (roots != null && !roots.Any(r => Under(w.transform, r.transform))) continue;
+			if (w is UILabel label) sb.AppendLine(Path(w.transform) + ": " + label.text);
+			else if (w is UISprite sprite && !string.IsNullOrEmpty(sprite.spriteName)) sb.AppendLine(Path(w.transform) + " [" + sprite.spriteName + "]");
+		}
+		return sb.ToString();
+	}
+
+	/// <summary>`Type` or `Type#i`: the i-th object of that type, in the order they were made.</summary>
+	public static Component Find(string spec) {
+		string[] p = spec.Split('#');
+		int index = p.Length > 1 ? int.Parse(p[1], CultureInfo.InvariantCulture) : 0;
+		return Resources.FindObjectsOfTypeAll(typeof(Component)).Cast<Component>().Where(c => Matches(c, p[0])).ElementAtOrDefault(index);
+	}
+
+	static bool Matches(Component c, string typeName) {
+		for (Type t = c.GetType(); t != null; t = t.BaseType) if (t.Name == typeName) return true;
+		return false;
+	}
+
+	static bool Under(Transform t, Transform root) {
+		for (; t != null; t = t.parent) if (t == root) return true;
+		return false;
+	}
+
+	public static string Path(Transform t) { return t.parent == null ? t.name : Path(t.parent) + "/" + t.name; }
+
+	static IEnumerable<MethodInfo> Methods(Type type) {
+		for (Type t = type; t != null && t.Assembly == Game; t = t.BaseType) {
+			foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) yield return m;
+		}
+	}
+
+	static object Parse(string text, Type type) {
+		if (type.IsEnum) return Enum.Parse(type, text);
+		return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+	}
+}
+
+}

@@ -1,0 +1,44 @@
+// Stands in for NGUI's input and value controls: UIInput (its value shown on its label), UIProgressBar,
+// UISlider and UIPopupList. They keep what is set.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIInput : MonoBehaviour {
+	public enum InputType { Standard }
+	public enum KeyboardType { Default }
+	public enum OnReturnKey { Default, Submit }
+
+	public UILabel label;
+	public InputType inputType;
+	public KeyboardType keyboardType;
+	public OnReturnKey onReturnKey;
+
+	string mValue = "";
+
+	public string value {
+		get { return mValue; }
+		set {
+			mValue = value ?? "";
+			if (label != null) label.text = mValue;
+		}
+	}
+
+	public bool isSelected { get; set; }
+}
+
+public class UIProgressBar : MonoBehaviour {
+	public UIWidget backgroundWidget;
+	public UIWidget foregroundWidget;
+
+	float mValue = 1f;
+
+	public float value { get { return mValue; } set { mValue = Mathf.Clamp01(value); } }
+}
+
+public class UISlider : UIProgressBar { }
+
+public class UIPopupList : MonoBehaviour {
+	public List<string> items = new List<string>();
+
+	public string value { get; set; }
+}
