@@ -47,19 +47,31 @@ public class StartTests {
 	public void FirstRunPlaysTheOpeningAndASecondStartSkipsIt() {
 		string data = Fresh.DataFolder();
 		var player = Fresh.Start(data);
-		player.Wait(5f);
+		player.Wait(6f);
 		Assert.Equal("SceneLoading", player.Scene);
-		player.Wait(3f);
+		player.Wait(4f);
 		Assert.Equal("SceneOpening", player.Scene);
 		player.Wait(2f);
 		Assert.Equal("ok", player.Tap("OpeningManager.OnSkip"));
 		player.Wait(8f);
 		Assert.Equal("SceneGameMain", player.Scene);
+		Assert.Contains("moneyLabel: 0", player.Show("LabelManager"));
+		player.Tap("TutorialManager.OnClose");
+		Assert.Equal("ok", player.Tap("TapAction.OnPressTapArea"));
+		player.Wait(3f);
+		Assert.Contains("moneyLabel: 1\n", player.Show("LabelManager"));
+		Assert.Contains("phaseChild: 2\n", player.Show("PhaseUi"));
+		Assert.Empty(UnityEngine.Engine.Errors);
 		player.Quit();
 
 		player = Fresh.Start(data);
-		player.Wait(8f);
+		player.Wait(6f);
+		Assert.Equal("SceneLoading", player.Scene);
+		player.Wait(4f);
 		Assert.Equal("SceneGameMain", player.Scene);
+		Assert.Contains("moneyLabel: 1\n", player.Show("LabelManager"));
+		Assert.Contains("phaseChild: 2\n", player.Show("PhaseUi"));
+		Assert.Empty(UnityEngine.Engine.Errors);
 	}
 }
 

@@ -98,6 +98,7 @@ public class EventDelegate {
 	public object[] parameters;
 	Callback mCallback;
 
+	public EventDelegate() { }
 	public EventDelegate(Callback call) { mCallback = call; }
 	public EventDelegate(MonoBehaviour target, string methodName) {
 		this.target = target;

@@ -92,6 +92,7 @@ public class RenderTexture : Texture {
 
 public class Material : Object {
 	public int renderQueue { get; set; }
+	public Material() { }
 	public Material(Material source) { renderQueue = source.renderQueue; name = source.name; }
 }
 
@@ -106,7 +107,8 @@ public class Camera : Behaviour {
 }
 
 public class Renderer : Component {
-	public Material sharedMaterial { get; set; }
+	/// <summary>A blank material: the art is not here.</summary>
+	public Material sharedMaterial { get; set; } = new Material();
 	Material _material;
 	public Material material {
 		get { if (_material == null && sharedMaterial != null) _material = new Material(sharedMaterial); return _material; }

@@ -32,7 +32,7 @@ public static class Engine {
 			go.destroyed = true;
 			foreach (Component c in go.components) c.destroyed = true;
 		}
-		objects.Clear(); components.Clear(); destroyQueue.Clear(); coroutines.Clear(); pendingAwake.Clear();
+		objects.Clear(); components.Clear(); Errors.Clear(); destroyQueue.Clear(); coroutines.Clear(); pendingAwake.Clear();
 		building = 0; pendingScene = null; pendingAsync = null; FrameCount = 0; QuitRequested = false;
 		Time.Reset(); Input.Reset(); Resources.Reset(); Random.InitState(0);
 		Application.Reset(dataPath);
@@ -196,13 +196,23 @@ public static class Engine {
 		return Call(m, target, new object[] { value });
 	}
 
+	/// <summary>As in Unity, a script's exception is logged and the frame goes on.</summary>
 	static object Call(MethodInfo m, object target, object[] args) {
 		try {
 			return m.Invoke(target, args);
 		} catch (TargetInvocationException e) {
-			System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-			throw;
+			Report(e.InnerException);
+			return null;
 		}
+	}
+
+	/// <summary>The exceptions the scripts threw, as the player's log shows them.</summary>
+	public static readonly List<string> Errors = new List<string>();
+
+	static void Report(Exception e) {
+		Errors.Add(e.GetType().Name + ": " + e.Message);
+		string at = e.StackTrace?.Split('\n')[0].Trim();
+		Console.WriteLine("[exception] " + e.GetType().Name + ": " + e.Message + " " + at);
 	}
 
 	internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine) {
@@ -214,7 +224,14 @@ public static class Engine {
 
 	static void Resume(Coroutine co) {
 		co.lastFrame = FrameCount;
-		if (!co.routine.MoveNext()) {
+		bool more;
+		try {
+			more = co.routine.MoveNext();
+		} catch (Exception e) {
+			Report(e);
+			more = false;
+		}
+		if (!more) {
 			co.done = true;
 			return;
 		}
