@@ -18,6 +18,8 @@ public class Player {
 		Engine.Reset(dataPath);
 		Engine.SceneBuilder = Scenes.Build;
 		Engine.LoadScene(FirstScene);
+		// The first frame plays before the player can tap.
+		Engine.Step();
 	}
 
 	public string Scene { get { return Application.loadedLevelName; } }

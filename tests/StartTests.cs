@@ -28,8 +28,12 @@ public class StartTests {
 		Fresh.Start(Fresh.DataFolder()).Wait(0.1f);
 		AppMain app = Core.Instance.App;
 		Assert.True(app.isDbLoaded);
-		Assert.Equal(67, app.StampData.count);
-		Assert.Equal(2001, app.stageDb.count);
+		// The rows the code reads: ids by row, tables by level (tools up to 1000, the cat up to 1000).
+		Db[] tables = { app.StampData, app.skillDb, app.activeSkillData, app.cuisineDb, app.cookToolDb, app.achievementDb, app.stageDb, app.itemDb, app.soundDb,
+			app.cookToolMoneyTbl, app.cookToolCpsTbl, app.nyachiMoneyTbl, app.stageMoneyDb };
+		int[] rows = { 67, 34, 6, 50, 16, 174, 2001, 4, 23, 1001, 1002, 1000, 2001 };
+		for (int i = 0; i < tables.Length; i++) Assert.True(tables[i].count >= rows[i], "table " + i + " has " + tables[i].count + " rows");
+		Assert.All(new[] { app.skillMoneyTbl, app.tblActiveSkillMoney, app.passiveDb, app.nyachiDb, app.feverData, app.feverFlavor }, t => Assert.True(t.count > 0));
 
 		SaveLoad.I.Load();
 		Assert.True(SaveLoad.I.isLoaded);
