@@ -31,8 +31,9 @@ public class Object {
 	public static void Destroy(Object obj) { if (!IsNull(obj)) Engine.destroyQueue.Add(obj); }
 	public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Engine.DestroyNow(obj); }
 	public static void DontDestroyOnLoad(Object target) {
+		// As in Unity, only a root object is kept.
 		GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-		if (go != null) go.transform.root.gameObject.persistent = true;
+		if (go != null && go.transform.parent == null) go.persistent = true;
 	}
 
 	public static Object FindObjectOfType(Type type) {
