@@ -74,7 +74,7 @@ public class Player {
 	/// <summary>The text of every shown label and the name of every shown sprite, with their paths.</summary>
 	public string Show(string filter = null) {
 		StringBuilder sb = new StringBuilder();
-		IEnumerable<Component> roots = filter == null ? null : Resources.FindObjectsOfTypeAll(typeof(Component)).Cast<Component>().Where(c => Matches(c, filter) && c.gameObject.activeInHierarchy);
+		List<Component> roots = filter == null ? null : Resources.FindObjectsOfTypeAll(typeof(Component)).Cast<Component>().Where(c => Matches(c, filter) && c.gameObject.activeInHierarchy).ToList();
 		foreach (UIWidget w in Resources.FindObjectsOfTypeAll(typeof(UIWidget)).Cast<UIWidget>()) {
 			if (!w.gameObject.activeInHierarchy || !w.enabled) continue;
 			if (roots != null && !roots.Any(r => Under(w.transform, r.transform))) continue;
