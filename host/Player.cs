@@ -71,6 +71,17 @@ public class Player {
 		return "ok";
 	}
 
+	/// <summary>Types into a shown UIInput as a player would: selects it, writes the text, presses Return.</summary>
+	public string Type(string spec, string text) {
+		if (!(Find(spec) is UIInput input)) return "refused: no UIInput " + spec + " in the scene";
+		if (!input.gameObject.activeInHierarchy) return "refused: " + Path(input.transform) + " is not shown";
+		input.isSelected = true;
+		Engine.Step();
+		input.value = text;
+		Key(KeyCode.Return);
+		return "ok";
+	}
+
 	/// <summary>The text of every shown label and the name of every shown sprite, with their paths.</summary>
 	public string Show(string filter = null) {
 		StringBuilder sb = new StringBuilder();

@@ -35,7 +35,8 @@ public static class Program {
 			case "resume": player.Resume(); return "";
 			case "quit": player.Quit(); return "";
 			case "scene": return player.Scene + "\n";
-			default: return "unknown command " + command + "; commands: wait S, tap Component[#i].member [args], show [Component[#i]], key K, pause, resume, quit, scene\n";
+			case "type": return player.Type(args[0], string.Join(" ", args.Skip(1))) + "\n";
+			default: return "unknown command " + command + "; commands: wait S, tap Component[#i].member [args], show [Component[#i]], key K, pause, resume, quit, scene, type UIInput[#i] text\n";
 		}
 	}
 }

@@ -26,11 +26,8 @@ public class DialogPanelBase : MonoBehaviour {
 		name.text = userName;
 	}
 
-	/// <summary>
-	/// Empty by default, so description text shows only if a subclass overrides this.
-	/// </summary>
 	public virtual void SetDetailLabel(string text){
-
+		detail.text = text;
 	}
 
 	public virtual void SetCookSpd(string text){

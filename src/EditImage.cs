@@ -19,7 +19,7 @@ public class EditImage : MonoBehaviour
     /// The label shows this red NGUI-encoded hint when the input is empty, so equality with it
     /// means "nothing typed yet".
     /// </summary>
-    public readonly string EmptyMessage = "[" + 0xff0000 + "]タップで編集[-]";
+    public readonly string EmptyMessage = "[ff0000]タップで編集[-]";
     /// <summary>
     /// Each resize step moves the size by this much, so it takes 21 steps to go from 4 to 86.
     /// </summary>

@@ -1,7 +1,8 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Opens the confirmation dialog before an image is saved.
+/// Renders the image, then opens the confirmation dialog before it is saved.
 /// </summary>
 public class SaveImageButton : MonoBehaviour 
 {
@@ -26,6 +27,20 @@ public class SaveImageButton : MonoBehaviour
     /// </summary>
     public void OnPushSaveImageButton()
     {
+        StartCoroutine(ImageCreate());
+    }
+
+    private IEnumerator ImageCreate()
+    {
+        //編集画像をJPGで出力させて保存
+        SingletonMonoBehaviour<CameraRenderTex>.Instance.SaveImage(0);
+
+        //出力処理が終わるまで待機
+        while (!SingletonMonoBehaviour<CameraRenderTex>.Instance.OnFinish)
+        {
+            yield return null;
+        }
+
         imageSaveCheck.Initialize();
     }
 }

@@ -1,4 +1,4 @@
-// Stands in for NGUI's input and value controls: UIInput (its value shown on its label), UIProgressBar,
+// Stands in for NGUI's input and value controls: UIInput (its value shown on its label, Return submits), UIProgressBar,
 // UISlider and UIPopupList. They keep what is set.
 using System.Collections.Generic;
 using UnityEngine;
@@ -12,6 +12,7 @@ public class UIInput : MonoBehaviour {
 	public InputType inputType;
 	public KeyboardType keyboardType;
 	public OnReturnKey onReturnKey;
+	public List<EventDelegate> onSubmit = new List<EventDelegate>();
 
 	string mValue = "";
 
@@ -24,6 +25,11 @@ public class UIInput : MonoBehaviour {
 	}
 
 	public bool isSelected { get; set; }
+
+	/// <summary>Return pressed while selected submits, when onReturnKey says so: onSubmit runs.</summary>
+	void Update() {
+		if (isSelected && onReturnKey == OnReturnKey.Submit && Input.GetKeyDown(KeyCode.Return)) EventDelegate.Execute(onSubmit);
+	}
 }
 
 public class UIProgressBar : MonoBehaviour {
