@@ -353,9 +353,8 @@ public class CookToolData
                 decimal money = 0;
                 for (int i = 0; i < 10; i++)
                 {
-                    // The ten-level sum starts at row level and not level+1, so it is offset by
-                    // one from needMoney.
-                    money += decimal.Parse(SingletonMonoBehaviour<Core>.Instance.App.cookToolMoneyTbl.getStr(level + i, (int)type));
+                    // The ten-level sum starts at row level+1, the row needMoney reads.
+                    money += decimal.Parse(SingletonMonoBehaviour<Core>.Instance.App.cookToolMoneyTbl.getStr(level + 1 + i, (int)type));
                 }
                 needMoney10 = money;
             }
@@ -369,7 +368,7 @@ public class CookToolData
                 decimal money = 0;
                 for (int i = 0; i < 100; i++)
                 {
-                    money += decimal.Parse(SingletonMonoBehaviour<Core>.Instance.App.cookToolMoneyTbl.getStr(level + i, (int)type));
+                    money += decimal.Parse(SingletonMonoBehaviour<Core>.Instance.App.cookToolMoneyTbl.getStr(level + 1 + i, (int)type));
                 }
                 needMoney100 = money;
             }

@@ -124,9 +124,11 @@ public class TapAction : MonoBehaviour {
 
 	/// <summary>長押し処理開始</summary>
 	public void OnHoldPress(){
+		isHold = true;
 	}
 
 	/// <summary>長押し処理終了</summary>
 	public void OnRelesePress(){
+		isHold = false;
 	}	
 }
