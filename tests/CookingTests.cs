@@ -1,0 +1,103 @@
+using Framework;
+using Host;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests {
+
+public class CookingTests {
+	/// <summary>A new game on the main screen, its first tutorial closed.</summary>
+	static Player Main() {
+		Player player = Fresh.Start(Fresh.DataFolder());
+		player.Wait(10f);
+		player.Tap("OpeningManager.OnSkip");
+		player.Wait(8f);
+		player.Tap("TutorialManager.OnClose");
+		return player;
+	}
+
+	/// <summary>Cooks the nine dishes of stage 1 (each takes one tap) up to its boss.</summary>
+	static Player AtBoss() {
+		Player player = Main();
+		for (int i = 0; i < 9; i++) {
+			player.Tap("TapAction.OnPressTapArea");
+			player.Wait(1.5f);
+		}
+		Assert.Equal(GameManager.STATE.BOSS, LocalData.I.nowState);
+		return player;
+	}
+
+	[Fact]
+	public void AFinishedDishPaysItsCoinsAndAdvancesThePhase() {
+		Player player = Main();
+		Assert.Equal("ok", player.Tap("TapAction.OnPressTapArea"));
+		player.Wait(3f);
+		Assert.Contains("moneyLabel: 1\n", player.Show("LabelManager"));
+		Assert.Contains("phaseChild: 2\n", player.Show("PhaseUi"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void ABeatenBossAddsAStage() {
+		Player player = AtBoss();
+		for (int i = 0; i < 3; i++) player.Tap("TapAction.OnPressTapArea");
+		player.Wait(5f);
+		Assert.Contains("stageNumLabel: 2\n", player.Show("PhaseUi"));
+		Assert.Contains("phaseChild: 1\n", player.Show("PhaseUi"));
+		Assert.False(ProductionManager.Instance.isFade);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void ATimedOutBossLoopsAndCanBeFoughtAgain() {
+		Player player = AtBoss();
+		player.Wait(31f);
+		Assert.Equal(GameManager.STATE.LOOP, LocalData.I.nowState);
+		Assert.Contains("bossRetryButton", player.Show("EventUiCtrl"));
+		Assert.Equal("ok", player.Tap("EventUiCtrl.OnPushBossBattle"));
+		Assert.Equal(GameManager.STATE.BOSS, LocalData.I.nowState);
+		Assert.Contains("phaseChild: 10\n", player.Show("PhaseUi"));
+		Assert.DoesNotContain("bossRetryButton", player.Show("EventUiCtrl"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void TheStage2000ClearPlaysTheEndingAndComesBackWithTheShareDialog() {
+		Player player = Main();
+		// The last stage's ninth dish, one tap from done; the tutorial that its coins open was seen.
+		LocalData.I.tutorialFlag[TutorialManager.TYPE.Tutorial_02] = true;
+		LocalData.I.nowStageNum = 2000;
+		Core.Instance.App.stageData.UpdateData(2000);
+		LocalData.I.nowPhaseNum = 9;
+		LocalData.I.nowPhaseHp = 1;
+		player.Tap("TapAction.OnPressTapArea");
+		player.Wait(1.5f);
+		Assert.Equal(GameManager.STATE.BOSS, LocalData.I.nowState);
+		LocalData.I.nowPhaseHp = 1;
+		player.Tap("TapAction.OnPressTapArea");
+		player.Wait(6f);
+		Assert.Equal("SceneEnding", player.Scene);
+		Assert.True(LocalData.I.gameClear);
+		Assert.Equal("ok", player.Tap("EndingManager.OnSkip"));
+		player.Wait(6f);
+		Assert.Equal("SceneGameMain", player.Scene);
+		Assert.Contains("ゲームクリアおめでとうございます", player.Show("ShareDialog"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void HoldingTheCookingAreaKeepsTheFastCut() {
+		Player player = Main();
+		Core.Instance.App.itemParam.SetAutoTap(30f, 1);
+		NyachiCtrl cat = Object.FindObjectOfType<NyachiCtrl>();
+		player.Tap("TapAction.OnHoldPress");
+		player.Tap("TapAction.OnPressTapArea");
+		player.Wait(1f);
+		Assert.Equal(NyachiCtrl.TYPE.CUT_EX, cat.nowPlayingType);
+		player.Tap("TapAction.OnRelesePress");
+		player.Wait(0.5f);
+		Assert.NotEqual(NyachiCtrl.TYPE.CUT_EX, cat.nowPlayingType);
+	}
+}
+
+}
