@@ -39,7 +39,7 @@ public class Player {
 	public void Quit() { Application.Quit(); }
 
 	/// <summary>
-	/// Taps as a player would: `Component[#i].member [args]`. A UIButton field runs its onClick,
+	/// Taps as a player would: `Component[#i].member[#j] [args]`. A UIButton field (#j: of an array) runs its onClick,
 	/// a method is the handler that the button calls. Returns the reason when it is refused.
 	/// </summary>
 	public string Tap(string spec, params string[] args) {
@@ -49,8 +49,10 @@ public class Player {
 		string member = spec.Substring(dot + 1);
 		if (target == null) return "refused: no " + spec.Substring(0, dot) + " in the scene";
 		if (!target.gameObject.activeInHierarchy) return "refused: " + Path(target.transform) + " is not shown";
-		FieldInfo field = Scenes.Field(target.GetType(), member);
-		if (field != null && field.GetValue(target) is UIButton button) {
+		string[] item = member.Split('#');
+		object value = Scenes.Field(target.GetType(), item[0])?.GetValue(target);
+		if (value is UIButton[] buttons && item.Length > 1) value = buttons[int.Parse(item[1], CultureInfo.InvariantCulture)];
+		if (value is UIButton button) {
 			if (!button.gameObject.activeInHierarchy) return "refused: " + Path(button.transform) + " is not shown";
 			if (!button.isEnabled) return "refused: " + Path(button.transform) + " is disabled";
 			button.Click();
@@ -74,7 +76,7 @@ public class Player {
 	/// <summary>The text of every shown label and the name of every shown sprite, with their paths.</summary>
 	public string Show(string filter = null) {
 		StringBuilder sb = new StringBuilder();
-		List<Component> roots = filter == null ? null : Resources.FindObjectsOfTypeAll(typeof(Component)).Cast<Component>().Where(c => Matches(c, filter) && c.gameObject.activeInHierarchy).ToList();
+		List<Component> roots = filter == null ? null : filter.Contains('#') ? new[] { Find(filter) }.Where(c => c != null && c.gameObject.activeInHierarchy).ToList() : Resources.FindObjectsOfTypeAll(typeof(Component)).Cast<Component>().Where(c => Matches(c, filter) && c.gameObject.activeInHierarchy).ToList();
 		foreach (UIWidget w in Resources.FindObjectsOfTypeAll(typeof(UIWidget)).Cast<UIWidget>()) {
 			if (!w.gameObject.activeInHierarchy || !w.enabled) continue;
 			if (roots != null && !roots.Any(r => Under(w.transform, r.transform))) continue;

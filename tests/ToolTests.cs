@@ -1,0 +1,70 @@
+using Framework;
+using Host;
+using Xunit;
+
+namespace Game.Tests {
+
+public class ToolTests {
+	/// <summary>A new game on the main screen with the given coins, its tutorials so far seen, the given tab open.</summary>
+	static Player Main(decimal money, int tab) {
+		Player player = Fresh.Start(Fresh.DataFolder());
+		player.Wait(10f);
+		player.Tap("OpeningManager.OnSkip");
+		player.Wait(8f);
+		player.Tap("TutorialManager.OnClose");
+		LocalData.I.tutorialFlag[TutorialManager.TYPE.Tutorial_02] = true;
+		LocalData.I.moneyCount = money;
+		Assert.Equal("ok", player.Tap("TabCtrl.buttons#" + tab));
+		player.Wait(1f);
+		return player;
+	}
+
+	[Fact]
+	public void ABoughtToolCooksOnItsOwn() {
+		Player player = Main(10m, 1);
+		Assert.Equal("ok", player.Tap("CookPanel#0.button"));
+		Assert.Contains("levelLabel: Lv. 1\n", player.Show("CookPanel#0"));
+		Assert.Equal(0m, LocalData.I.moneyCount);
+		player.Wait(10f);
+		Assert.True(LocalData.I.nowPhaseNum > 3, "phase " + LocalData.I.nowPhaseNum);
+		Assert.True(LocalData.I.moneyCount > 0m);
+		Assert.EndsWith("is disabled", player.Tap("CookPanel#1.button"));
+		// The tool tab hides the cat's.
+		Assert.EndsWith("is not shown", player.Tap("NukoPanel.button"));
+		Assert.Empty(UnityEngine.Engine.Errors);
+	}
+
+	[Fact]
+	public void ACatLevelRaisesWhatATapDoes() {
+		Player player = Main(10m, 0);
+		Assert.Equal("ok", player.Tap("NukoPanel.button"));
+		Assert.Equal(2, Core.Instance.App.nyachiData.level);
+		LocalData.I.nowPhaseHp = 10m;
+		player.Tap("TapAction.OnPressTapArea");
+		Assert.Equal(10m - Core.Instance.App.nyachiData.CpT, LocalData.I.nowPhaseHp);
+		Assert.True(Core.Instance.App.nyachiData.CpT > 1m);
+		Assert.Empty(UnityEngine.Engine.Errors);
+	}
+
+	[Fact]
+	public void TenLevelsCostTheNextTenSinglePrices() {
+		Player player = Main(1000000m, 1);
+		CookToolData pot = Core.Instance.App.cookToolList[1];
+		Assert.Equal("ok", player.Tap("CookPanel#0.button"));
+		decimal ten = pot.needMoney10, before = LocalData.I.moneyCount;
+		for (int i = 0; i < 10; i++) player.Tap("CookPanel#0.button");
+		Assert.Equal(ten, before - LocalData.I.moneyCount);
+
+		// Holding the button shows the x10 button.
+		ten = pot.needMoney10;
+		before = LocalData.I.moneyCount;
+		player.Tap("CookPanel#0.OnPressButton");
+		player.Wait(1.2f);
+		player.Tap("CookPanel#0.OnReleaseButton");
+		Assert.Equal("ok", player.Tap("CookPanel#0.sumUpButton10"));
+		Assert.Equal(21, pot.level);
+		Assert.Equal(ten, before - LocalData.I.moneyCount);
+	}
+}
+
+}
