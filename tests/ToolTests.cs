@@ -26,6 +26,7 @@ public class ToolTests {
 		Assert.Contains("levelLabel: Lv. 1\n", player.Show("CookPanel#0"));
 		Assert.Equal(0m, LocalData.I.moneyCount);
 		player.Wait(10f);
+		Assert.True(CookingToolCtrl.Instance.cookingTools[0].activeInHierarchy);
 		Assert.True(LocalData.I.nowPhaseNum > 3, "phase " + LocalData.I.nowPhaseNum);
 		Assert.True(LocalData.I.moneyCount > 0m);
 		Assert.EndsWith("is disabled", player.Tap("CookPanel#1.button"));
