@@ -248,7 +248,7 @@ public class ActiveSkillData
                     decimal temp = 0;
                     for (var i = 0; i < 10; i++)
                     {
-                        temp += decimal.Parse(SingletonMonoBehaviour<Framework.Core>.Instance.App.nyachiMoneyTbl.getStr(level + i, (int)TBL_NYACHI_DATA.COLUMN.money));
+                        temp += decimal.Parse(SingletonMonoBehaviour<Framework.Core>.Instance.App.tblActiveSkillMoney.getStr(level + 1 + i, (int)type - 1));
                     }
                     needMoney10 = temp;
                 }
@@ -258,7 +258,7 @@ public class ActiveSkillData
                     decimal temp = 0;
                     for (var i = 0; i < 100; i++)
                     {
-                        temp += decimal.Parse(SingletonMonoBehaviour<Framework.Core>.Instance.App.nyachiMoneyTbl.getStr(level + i, (int)TBL_NYACHI_DATA.COLUMN.money));
+                        temp += decimal.Parse(SingletonMonoBehaviour<Framework.Core>.Instance.App.tblActiveSkillMoney.getStr(level + 1 + i, (int)type - 1));
                     }
                     needMoney100 = temp;
                 }

@@ -455,7 +455,7 @@ public class AppMain : MonoBehaviour
         LocalData.I.nowState = GameManager.STATE.NONE;
         LocalData.I.collectMoney = 0;
 
-        // The restart counter is bumped after userData.Reset().
+        // The restart counter is bumped once, here, through the setter that checks the achievement.
         userData.achiveData.totalRestCount += 1;
 
         //再計算させる

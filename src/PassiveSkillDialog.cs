@@ -61,12 +61,16 @@ public class PassiveSkillDialog : DialogBase {
 	public void OnPushDismantle()
 	{
 		SingletonMonoBehaviour<InterstitialAdManager>.Instance.OnHideBanner();
-		// 解体処理
+		// 解体処理: the shown NP and coins, taken before the level goes to 0
+		SingletonMonoBehaviour<Framework.Core>.Instance.App.userData.AddNyachiPoint(SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList [mId].GetDismantlNp ());
+		SingletonMonoBehaviour<Framework.Core>.Instance.App.userData.SubMoney(SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList [mId].GetDismantlCost ());
 		SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList [mId].Dismantling ();
 		// The caller's callback runs after Dismantling and before labels refresh; a null action
 		// passed to Init throws here.
 		dismantlAct();
 		SingletonMonoBehaviour<LabelManager>.Instance.UpdateLabel();
+		SaveLoad.I.Save(LocalData.DATA_TYPE.GAME_STORE);
+		SaveLoad.I.Save(LocalData.DATA_TYPE.GAME_MAIN);
 		OnClose();
 	}
 

@@ -128,8 +128,8 @@ public class SkillPanel : BaseActionButton {
     }
 
     /// <summary>
-    /// Callback from the detail dialog: clears only the open flag, then redraws the panel in the
-    /// locked state; the stored level and spent points are kept.
+    /// Callback from the detail dialog, after the dismantle has reset the level and paid the NP:
+    /// clears the open flag, then redraws the panel in the locked state.
     /// </summary>
     public void OnPushDismantle() {
         LocalData.I.storeOpenList[mId] = false;

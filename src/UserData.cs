@@ -18,7 +18,6 @@ public class UserData
         // Points are earned from the current stage before money and state are cleared.
         AddNyachiPoint(CulcNaychiPoint());
         LocalData.I.lastResetDateTime = System.DateTime.Now;
-        LocalData.I.achieveResetCount += 1;
         Framework.Core.Instance.App.statisticsData.AddResetCount();
 
         LocalData.I.moneyCount = 0;
