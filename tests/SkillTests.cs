@@ -48,6 +48,23 @@ public class SkillTests {
 	}
 
 	[Fact]
+	public void OneShotStrikesAsItFiresAndTheOtherSkillsRunWithATool() {
+		Player player = Saved(Fresh.DataFolder(), () => {
+			LocalData.I.moneyCount = 100000m; LocalData.I.nyachiLevel = 50;
+			LocalData.I.cookToolOpenList[1] = true; LocalData.I.cookToolLevelList[1] = 5;
+		});
+		for (int i = 0; i < 5; i++) Assert.Equal("ok", player.Tap("NukoSkillPanel#" + i + ".button"));
+		player.Wait(2f);
+		Assert.Equal("ok", player.Tap("SkillButton#1.skillButton"));
+		// CpT 432 at 1000 %.
+		Assert.Contains("+4.32K個", player.Show("TapAction"));
+		for (int i = 2; i < 5; i++) Assert.Equal("ok", player.Tap("SkillButton#" + i + ".skillButton"));
+		player.Tap("TapAction.OnTapGetNyanSkill");
+		player.Wait(5f);
+		Assert.Empty(UnityEngine.Engine.Errors);
+	}
+
+	[Fact]
 	public void TheTenLevelPriceIsTheSumOfTheNextTenSinglePrices() {
 		Player player = Saved(Fresh.DataFolder(), () => { LocalData.I.moneyCount = 10000000m; LocalData.I.nyachiLevel = 10; });
 		player.Tap("NukoSkillPanel.button");
