@@ -63,6 +63,12 @@ public class Player {
 		if (method == null) return "refused: " + target.GetType().Name + " has no button or handler " + member;
 		UIButton own = target.GetComponent<UIButton>();
 		if (own != null && !own.isEnabled) return "refused: " + Path(own.transform) + " is disabled";
+		// A handler of the object's own button: the tap runs all that the button calls.
+		if (own != null && args.Length == 0 && own.onClick.Exists(d => d.target == target && d.methodName == member)) {
+			own.Click();
+			Engine.Step();
+			return "ok";
+		}
 		object[] values = method.GetParameters().Select((p, i) => Parse(args[i], p.ParameterType)).ToArray();
 		try {
 			method.Invoke(target, values);

@@ -42,6 +42,7 @@ public class GameFlowTests {
 		player.Tap("GameMainHeaderCtrl.OnPushSetting");
 		Assert.Equal("ok", player.Tap("ConfigDialog.OnPushNotice"));
 		Assert.Contains("statisNyan: 1\n", player.Show("StatisticsDialog"));
+		Assert.Contains("statisTapCount: 1\n", player.Show("StatisticsDialog"));
 	}
 
 	[Fact]
