@@ -1,0 +1,93 @@
+using System.Linq;
+using Framework;
+using Host;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using Xunit;
+
+namespace Game.Tests {
+
+public class FeverShopTests {
+	/// <summary>A first run, through the opening to the main screen.</summary>
+	static Player MainScreen(string data) {
+		Player player = Fresh.Start(data);
+		player.Wait(10f);
+		player.Tap("OpeningManager.OnSkip");
+		player.Wait(8f);
+		player.Tap("TutorialManager.OnClose");
+		return player;
+	}
+
+	[Fact]
+	public void ATicketFeverPaysItsCoinsOnce() {
+		Player player = MainScreen(Fresh.DataFolder());
+		LocalData.I.feverTicketNum = 1;
+		decimal start = LocalData.I.moneyCount;
+		// The pot: the boss dish's price, seven times over.
+		decimal pot = Core.Instance.App.stageData.phaseList[9].GetPrice(0, true, 30f) * 7;
+		Assert.Equal("ok", player.Tap("EventUiCtrl.OnReserve"));
+		player.Wait(1f);
+		Assert.Equal("ok", player.Tap("ReserveDialog.buyBtn"));
+		player.Wait(2.5f);
+		Assert.Equal(0, LocalData.I.feverTicketNum);
+		Assert.Equal(GameManager.STATE.FEVER, LocalData.I.nowState);
+		for (int i = 0; i < 300 && player.Tap("FeverCtrl.TapRecieve") == "ok"; i++) { }
+		player.Wait(1f);
+		Assert.Equal(start, LocalData.I.moneyCount);
+		Assert.Equal("ok", player.Tap("GetItemDialog.OnPushOK"));
+		player.Wait(1f);
+		Assert.Equal(start + pot, LocalData.I.moneyCount);
+		Assert.StartsWith("refused", player.Tap("GetItemDialog.OnPushOK"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void AFeverWithNoTapsShowsAFlavourLineAndPaysNothing() {
+		Player player = MainScreen(Fresh.DataFolder());
+		LocalData.I.feverFreeTime = 0;
+		player.Tap("EventUiCtrl.OnReserve");
+		player.Wait(1f);
+		Assert.Equal("ok", player.Tap("ReserveDialog.freeBtn"));
+		player.Wait(16f);
+		string shown = player.Show("FlavorTextDialog");
+		Db flavor = Core.Instance.App.feverFlavor;
+		Assert.Contains(Enumerable.Range(0, flavor.count), r => shown.Contains("flavorTextLabel: " + flavor.getStr(r, 0) + "\n"));
+		Assert.StartsWith("refused", player.Tap("GetItemDialog.OnPushOK"));
+		Assert.Equal(0m, LocalData.I.moneyCount);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void ARefusedPurchaseGrantsNothing() {
+		Player player = MainScreen(Fresh.DataFolder());
+		Assert.Equal("ok", player.Tap("ItemFeverTicket#0.useButton"));
+		Assert.Equal("ok", player.Tap("ItemMoneyTree.useButton"));
+		player.Tap("EventUiCtrl.OnReserve");
+		player.Wait(1f);
+		Assert.Equal("ok", player.Tap("ReserveDialog.buyBtn"));
+		player.Wait(1f);
+		Assert.Equal(0, LocalData.I.feverTicketNum);
+		Assert.Equal(0f, LocalData.I.itemMoneyTime);
+		Assert.NotEqual(GameManager.STATE.FEVER, LocalData.I.nowState);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void AnApprovedTicketPackAddsItsTicketsAndTheyAreSaved() {
+		string data = Fresh.DataFolder();
+		Player player = MainScreen(data);
+		UnityPurchasing.ApprovePurchaseForTest(IAPScript.Instance.iapItemList[(int)IAPScript.ITEM_ID.Ticket_02].productId);
+		Assert.Equal("ok", player.Tap("ItemFeverTicket#1.useButton"));
+		player.Wait(1f);
+		Assert.Equal(20, LocalData.I.feverTicketNum);
+		Assert.Contains("itemPanels1/numLabel: 所持枚数：20枚", player.Show("ItemTabPanelCtrl"));
+
+		player = Fresh.Start(data);
+		player.Wait(10f);
+		Assert.Equal("SceneGameMain", player.Scene);
+		Assert.Equal(20, LocalData.I.feverTicketNum);
+		Assert.Empty(Engine.Errors);
+	}
+}
+
+}
