@@ -41,6 +41,11 @@ public class UnityAdsScript : SingletonMonoBehaviour<UnityAdsScript>
             }
 
         }
+        else
+        {
+            // The video starts the fever of the scene now loaded.
+            Instance.fever = fever;
+        }
     }
 
 

@@ -58,6 +58,22 @@ public class FeverShopTests {
 	}
 
 	[Fact]
+	public void AVideoFeverStartsAfterAReturnToTheMainScreen() {
+		Player player = MainScreen(Fresh.DataFolder());
+		// The way back from the stamp tool and the ending: through SceneLoading.
+		Core.Instance.ChangeScene("SceneLoading");
+		player.Wait(10f);
+		Assert.Equal("SceneGameMain", player.Scene);
+		LocalData.I.feverFreeTime = 0;
+		player.Tap("EventUiCtrl.OnReserve");
+		player.Wait(1f);
+		Assert.Equal("ok", player.Tap("ReserveDialog.freeBtn"));
+		player.Wait(3f);
+		Assert.Equal("ok", player.Tap("FeverCtrl.TapRecieve"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void ARefusedPurchaseGrantsNothing() {
 		Player player = MainScreen(Fresh.DataFolder());
 		Assert.Equal("ok", player.Tap("ItemFeverTicket#0.useButton"));
