@@ -8,29 +8,9 @@ using Xunit;
 namespace Game.Tests {
 
 public class AchievementStampTests {
-	/// <summary>A new game on the main screen, its first tutorial closed.</summary>
-	static Player MainScreen() {
-		Player player = Fresh.Start(Fresh.DataFolder());
-		player.Wait(10f);
-		player.Tap("OpeningManager.OnSkip");
-		player.Wait(8f);
-		player.Tap("TutorialManager.OnClose");
-		player.Wait(1f);
-		return player;
-	}
-
-	/// <summary>What the stand-ins say while the action runs.</summary>
-	static string Said(Action action) {
-		TextWriter was = Console.Out;
-		StringWriter said = new StringWriter();
-		Console.SetOut(said);
-		try { action(); } finally { Console.SetOut(was); }
-		return said.ToString();
-	}
-
 	[Fact]
 	public void ClaimingAnAchievementGrantsItsRewardAndAdvancesItsChain() {
-		Player player = MainScreen();
+		Player player = Fresh.MainScreen();
 		for (int i = 0; i < 10; i++) player.Tap("TapAction.OnTapCounter");
 		player.Wait(0.5f);
 		Assert.Contains("compAchieveIcon [new_badge]", player.Show("GameMainHeaderCtrl"));
@@ -54,7 +34,7 @@ public class AchievementStampTests {
 
 	[Fact]
 	public void AnEditedStampSavedEndsAsAJpgInTheGallery() {
-		Player player = MainScreen();
+		Player player = Fresh.MainScreen();
 		LocalData.I.stampOpenList[5] = 1;
 		Core.Instance.App.stampDataList[5].openState = 1;
 		player.Tap("GameMainHeaderCtrl.OnPushStamp");
@@ -86,21 +66,21 @@ public class AchievementStampTests {
 
 	[Fact]
 	public void AShareReachesTheSnsWithTheMessage() {
-		Player player = MainScreen();
+		Player player = Fresh.MainScreen();
 		// As a stage clear every ten stages opens it.
 		((ShareDialog)Player.Find("ShareDialog")).Init(10);
-		string said = Said(() => player.Tap("ShareDialog.OnShare"));
+		string said = Fresh.Said(() => player.Tap("ShareDialog.OnShare"));
 		Assert.Contains("[sns] twitter: Stage 10 cleared in the cat kitchen! Come and cook with me.", said);
 		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
 	public void AnAppNotInstalledOpensItsStorePageInstead() {
-		Player player = MainScreen();
+		Player player = Fresh.MainScreen();
 		player.Tap("TutorialManager.TutorialActive", "Tutorial_Share");
 		AndroidJavaObject.InstalledPackages.Remove("jp.naver.line.android");
 		try {
-			string said = Said(() => player.Tap("TutorialShareBtn#1.OnShare"));
+			string said = Fresh.Said(() => player.Tap("TutorialShareBtn#1.OnShare"));
 			Assert.Contains("[browser] market://details?id=jp.naver.line.android", said);
 			Assert.DoesNotContain("[sns]", said);
 		} finally {

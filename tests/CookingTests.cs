@@ -6,19 +6,9 @@ using Xunit;
 namespace Game.Tests {
 
 public class CookingTests {
-	/// <summary>A new game on the main screen, its first tutorial closed.</summary>
-	static Player Main() {
-		Player player = Fresh.Start(Fresh.DataFolder());
-		player.Wait(10f);
-		player.Tap("OpeningManager.OnSkip");
-		player.Wait(8f);
-		player.Tap("TutorialManager.OnClose");
-		return player;
-	}
-
 	/// <summary>Cooks the nine dishes of stage 1 (each takes one tap) up to its boss.</summary>
 	static Player AtBoss() {
-		Player player = Main();
+		Player player = Fresh.MainScreen();
 		for (int i = 0; i < 9; i++) {
 			player.Tap("TapAction.OnPressTapArea");
 			player.Wait(1.5f);
@@ -29,7 +19,7 @@ public class CookingTests {
 
 	[Fact]
 	public void AFinishedDishPaysItsCoinsAndAdvancesThePhase() {
-		Player player = Main();
+		Player player = Fresh.MainScreen();
 		Assert.Equal("ok", player.Tap("TapAction.OnPressTapArea"));
 		player.Wait(3f);
 		Assert.Contains("moneyLabel: 1\n", player.Show("LabelManager"));
@@ -63,7 +53,7 @@ public class CookingTests {
 
 	[Fact]
 	public void TheStage2000ClearPlaysTheEndingAndComesBackWithTheShareDialog() {
-		Player player = Main();
+		Player player = Fresh.MainScreen();
 		// The last stage's ninth dish, one tap from done; the tutorial that its coins open was seen.
 		LocalData.I.tutorialFlag[TutorialManager.TYPE.Tutorial_02] = true;
 		LocalData.I.nowStageNum = 2000;
@@ -87,7 +77,7 @@ public class CookingTests {
 
 	[Fact]
 	public void HoldingTheCookingAreaKeepsTheFastCut() {
-		Player player = Main();
+		Player player = Fresh.MainScreen();
 		Core.Instance.App.itemParam.SetAutoTap(30f, 1);
 		NyachiCtrl cat = Object.FindObjectOfType<NyachiCtrl>();
 		player.Tap("TapAction.OnHoldPress");

@@ -8,19 +8,9 @@ using Xunit;
 namespace Game.Tests {
 
 public class FeverShopTests {
-	/// <summary>A first run, through the opening to the main screen.</summary>
-	static Player MainScreen(string data) {
-		Player player = Fresh.Start(data);
-		player.Wait(10f);
-		player.Tap("OpeningManager.OnSkip");
-		player.Wait(8f);
-		player.Tap("TutorialManager.OnClose");
-		return player;
-	}
-
 	[Fact]
 	public void ATicketFeverPaysItsCoinsOnce() {
-		Player player = MainScreen(Fresh.DataFolder());
+		Player player = Fresh.MainScreen();
 		LocalData.I.feverTicketNum = 1;
 		decimal start = LocalData.I.moneyCount;
 		// The pot: the boss dish's price, seven times over.
@@ -43,7 +33,7 @@ public class FeverShopTests {
 
 	[Fact]
 	public void AFeverWithNoTapsShowsAFlavourLineAndPaysNothing() {
-		Player player = MainScreen(Fresh.DataFolder());
+		Player player = Fresh.MainScreen();
 		LocalData.I.feverFreeTime = 0;
 		player.Tap("EventUiCtrl.OnReserve");
 		player.Wait(1f);
@@ -59,7 +49,7 @@ public class FeverShopTests {
 
 	[Fact]
 	public void AVideoFeverStartsAfterAReturnToTheMainScreen() {
-		Player player = MainScreen(Fresh.DataFolder());
+		Player player = Fresh.MainScreen();
 		// The way back from the stamp tool and the ending: through SceneLoading.
 		Core.Instance.ChangeScene("SceneLoading");
 		player.Wait(10f);
@@ -75,7 +65,7 @@ public class FeverShopTests {
 
 	[Fact]
 	public void ARefusedPurchaseGrantsNothing() {
-		Player player = MainScreen(Fresh.DataFolder());
+		Player player = Fresh.MainScreen();
 		Assert.Equal("ok", player.Tap("ItemFeverTicket#0.useButton"));
 		Assert.Equal("ok", player.Tap("ItemMoneyTree.useButton"));
 		player.Tap("EventUiCtrl.OnReserve");
@@ -91,7 +81,7 @@ public class FeverShopTests {
 	[Fact]
 	public void AnApprovedTicketPackAddsItsTicketsAndTheyAreSaved() {
 		string data = Fresh.DataFolder();
-		Player player = MainScreen(data);
+		Player player = Fresh.MainScreen(data);
 		UnityPurchasing.ApprovePurchaseForTest(IAPScript.Instance.iapItemList[(int)IAPScript.ITEM_ID.Ticket_02].productId);
 		Assert.Equal("ok", player.Tap("ItemFeverTicket#1.useButton"));
 		player.Wait(1f);

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using Framework;
 using Host;
 using Xunit;
 
@@ -23,6 +24,38 @@ public static class Fresh {
 			if (!t.ContainsGenericParameters) Clear(t);
 		}
 		return new Player(data);
+	}
+
+	/// <summary>A first run, through the opening to the main screen, its first tutorial closed.</summary>
+	public static Player MainScreen(string data = null) {
+		Player player = Start(data ?? DataFolder());
+		player.Wait(10f);
+		player.Tap("OpeningManager.OnSkip");
+		player.Wait(8f);
+		player.Tap("TutorialManager.OnClose");
+		return player;
+	}
+
+	/// <summary>A game saved with what set writes, started again and on the main screen.</summary>
+	public static Player Saved(string data, Action set) {
+		Player player = MainScreen(data);
+		set();
+		SaveLoad.I.Save();
+		player.Quit();
+		player = Start(data);
+		player.Wait(10f);
+		player.Tap("TutorialManager.OnClose");
+		player.Wait(2f);
+		return player;
+	}
+
+	/// <summary>What the stand-ins say while the action runs.</summary>
+	public static string Said(Action action) {
+		TextWriter was = Console.Out;
+		StringWriter said = new StringWriter();
+		Console.SetOut(said);
+		try { action(); } finally { Console.SetOut(was); }
+		return said.ToString();
 	}
 
 	static void Clear(Type t) {

@@ -12,7 +12,7 @@ public class GameFlowTests {
 
 	[Fact]
 	public void ARestartFromStage101ResetsGrantsNpAndIsCountedOnce() {
-		Player player = SkillTests.Saved(Fresh.DataFolder(), () => {
+		Player player = Fresh.Saved(Fresh.DataFolder(), () => {
 			LocalData.I.moneyCount = 5000m; LocalData.I.nowStageNum = 101; LocalData.I.nyachiLevel = 10;
 			LocalData.I.cookToolOpenList[1] = true; LocalData.I.cookToolLevelList[1] = 5;
 		});
@@ -36,7 +36,7 @@ public class GameFlowTests {
 
 	[Fact]
 	public void TheStatisticsDialogShowsWhatWasCounted() {
-		Player player = SkillTests.Saved(Fresh.DataFolder(), () => { });
+		Player player = Fresh.Saved(Fresh.DataFolder(), () => { });
 		player.Tap("TapAction.OnPressTapArea");
 		player.Wait(3f);
 		player.Tap("GameMainHeaderCtrl.OnPushSetting");
@@ -48,19 +48,14 @@ public class GameFlowTests {
 	[Fact]
 	public void AVolumeStepIsAppliedAndKeptAndTheHelpAndReviewOpen() {
 		string data = Fresh.DataFolder();
-		Player player = SkillTests.Saved(data, () => { });
+		Player player = Fresh.Saved(data, () => { });
 		player.Tap("GameMainHeaderCtrl.OnPushSetting");
 		Assert.Equal("ok", player.Tap("ConfigDialog.OnPushSound"));
 		Assert.Equal(0.6f, Core.Instance.Audio.VolumeBgm);
 		Assert.Contains("bgmIcon [dialog_btn_0622_00]", player.Show("ConfigDialog"));
 		player.Tap("ConfigDialog.OnPushHowToPlay");
 		Assert.True(Player.Find("HowToPlayDialog").gameObject.activeInHierarchy);
-		TextWriter console = Console.Out;
-		StringWriter said = new StringWriter();
-		Console.SetOut(said);
-		player.Tap("ConfigDialog.OnPushReWiew");
-		Console.SetOut(console);
-		Assert.Contains("[browser] https://play.google.com/store/apps/details?id=", said.ToString());
+		Assert.Contains("[browser] https://play.google.com/store/apps/details?id=", Fresh.Said(() => player.Tap("ConfigDialog.OnPushReWiew")));
 		player.Pause();
 
 		Fresh.Start(data).Wait(10f);
@@ -95,7 +90,7 @@ public class GameFlowTests {
 	[Fact]
 	public void PauseSavesAndALaterStartPaysTheOfflineCoinsBehindTheCollectButton() {
 		string data = Fresh.DataFolder();
-		Player player = SkillTests.Saved(data, () => { LocalData.I.cookToolOpenList[1] = true; LocalData.I.cookToolLevelList[1] = 5; });
+		Player player = Fresh.Saved(data, () => { LocalData.I.cookToolOpenList[1] = true; LocalData.I.cookToolLevelList[1] = 5; });
 		player.Wait(5f);
 		decimal money = LocalData.I.moneyCount;
 		Assert.True(money > 0m);
@@ -124,7 +119,7 @@ public class GameFlowTests {
 
 	[Fact]
 	public void BackOpensTheQuitDialogWhereNoResumesAndYesQuits() {
-		Player player = SkillTests.Saved(Fresh.DataFolder(), () => { });
+		Player player = Fresh.Saved(Fresh.DataFolder(), () => { });
 		player.Key(KeyCode.Escape);
 		Assert.True(Player.Find("AppCloseDialog").gameObject.activeInHierarchy);
 		Assert.Equal(0f, Time.timeScale);

@@ -6,22 +6,6 @@ using Xunit;
 namespace Game.Tests {
 
 public class SkillTests {
-	/// <summary>A game saved with what set writes, started again and on the main screen.</summary>
-	public static Player Saved(string data, Action set) {
-		Player player = Fresh.Start(data);
-		player.Wait(10f);
-		player.Tap("OpeningManager.OnSkip");
-		player.Wait(8f);
-		set();
-		SaveLoad.I.Save();
-		player.Quit();
-		player = Fresh.Start(data);
-		player.Wait(10f);
-		player.Tap("TutorialManager.OnClose");
-		player.Wait(2f);
-		return player;
-	}
-
 	static string Tapped(Player player) {
 		player.Tap("TapAction.OnPressTapArea");
 		string shown = player.Show("TapAction");
@@ -31,7 +15,7 @@ public class SkillTests {
 
 	[Fact]
 	public void AFiredSkillRaisesTheDamageOnlyWhileItRunsThenCoolsDown() {
-		Player player = Saved(Fresh.DataFolder(), () => { LocalData.I.moneyCount = 100000m; LocalData.I.nyachiLevel = 10; });
+		Player player = Fresh.Saved(Fresh.DataFolder(), () => { LocalData.I.moneyCount = 100000m; LocalData.I.nyachiLevel = 10; });
 		Assert.StartsWith("refused", player.Tap("SkillButton.skillButton"));
 		Assert.Equal("ok", player.Tap("NukoSkillPanel.button"));
 		Assert.True(Core.Instance.App.openActiveSkillList[1]);
@@ -49,7 +33,7 @@ public class SkillTests {
 
 	[Fact]
 	public void OneShotStrikesAsItFiresAndTheOtherSkillsRunWithATool() {
-		Player player = Saved(Fresh.DataFolder(), () => {
+		Player player = Fresh.Saved(Fresh.DataFolder(), () => {
 			LocalData.I.moneyCount = 100000m; LocalData.I.nyachiLevel = 50;
 			LocalData.I.cookToolOpenList[1] = true; LocalData.I.cookToolLevelList[1] = 5;
 		});
@@ -66,7 +50,7 @@ public class SkillTests {
 
 	[Fact]
 	public void TheTenLevelPriceIsTheSumOfTheNextTenSinglePrices() {
-		Player player = Saved(Fresh.DataFolder(), () => { LocalData.I.moneyCount = 10000000m; LocalData.I.nyachiLevel = 10; });
+		Player player = Fresh.Saved(Fresh.DataFolder(), () => { LocalData.I.moneyCount = 10000000m; LocalData.I.nyachiLevel = 10; });
 		player.Tap("NukoSkillPanel.button");
 		ActiveSkillData skill = Core.Instance.App.activeSkillDataList[1];
 		decimal ten = skill.needMoney10, before = LocalData.I.moneyCount;
@@ -77,7 +61,7 @@ public class SkillTests {
 
 	[Fact]
 	public void ALearnedPassiveRaisesTapsAndDismantlingReturnsTheShownNpForTheShownCoins() {
-		Player player = Saved(Fresh.DataFolder(), () => { LocalData.I.moneyCount = 100m; LocalData.I.nyachiLevel = 10; LocalData.I.nyachiPoint = 50; });
+		Player player = Fresh.Saved(Fresh.DataFolder(), () => { LocalData.I.moneyCount = 100m; LocalData.I.nyachiLevel = 10; LocalData.I.nyachiPoint = 50; });
 		Assert.Contains("+14個", Tapped(player));
 		for (int i = 0; i < 3; i++) Assert.Equal("ok", player.Tap("SkillPanel.button"));
 		Assert.Equal(44, LocalData.I.nyachiPoint);

@@ -6,12 +6,8 @@ namespace Game.Tests {
 
 public class ToolTests {
 	/// <summary>A new game on the main screen with the given coins, its tutorials so far seen, the given tab open.</summary>
-	static Player Main(decimal money, int tab) {
-		Player player = Fresh.Start(Fresh.DataFolder());
-		player.Wait(10f);
-		player.Tap("OpeningManager.OnSkip");
-		player.Wait(8f);
-		player.Tap("TutorialManager.OnClose");
+	static Player MainScreenOnTab(decimal money, int tab) {
+		Player player = Fresh.MainScreen();
 		LocalData.I.tutorialFlag[TutorialManager.TYPE.Tutorial_02] = true;
 		LocalData.I.moneyCount = money;
 		Assert.Equal("ok", player.Tap("TabCtrl.buttons#" + tab));
@@ -21,7 +17,7 @@ public class ToolTests {
 
 	[Fact]
 	public void ABoughtToolCooksOnItsOwn() {
-		Player player = Main(10m, 1);
+		Player player = MainScreenOnTab(10m, 1);
 		Assert.Equal("ok", player.Tap("CookPanel#0.button"));
 		Assert.Contains("levelLabel: Lv. 1\n", player.Show("CookPanel#0"));
 		Assert.Equal(0m, LocalData.I.moneyCount);
@@ -37,7 +33,7 @@ public class ToolTests {
 
 	[Fact]
 	public void ACatLevelRaisesWhatATapDoes() {
-		Player player = Main(10m, 0);
+		Player player = MainScreenOnTab(10m, 0);
 		Assert.Equal("ok", player.Tap("NukoPanel.button"));
 		Assert.Equal(2, Core.Instance.App.nyachiData.level);
 		LocalData.I.nowPhaseHp = 10m;
@@ -49,7 +45,7 @@ public class ToolTests {
 
 	[Fact]
 	public void TenLevelsCostTheNextTenSinglePrices() {
-		Player player = Main(1000000m, 1);
+		Player player = MainScreenOnTab(1000000m, 1);
 		CookToolData pot = Core.Instance.App.cookToolList[1];
 		Assert.Equal("ok", player.Tap("CookPanel#0.button"));
 		decimal ten = pot.needMoney10, before = LocalData.I.moneyCount;
