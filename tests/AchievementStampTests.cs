@@ -67,17 +67,8 @@ public class AchievementStampTests {
 	[Fact]
 	public void AShareReachesTheSnsWithTheMessage() {
 		Player player = Fresh.MainScreen();
-		// Stage 10's boss, one tap from beaten: its clear opens the share dialog.
-		LocalData.I.tutorialFlag[TutorialManager.TYPE.Tutorial_02] = true;
-		LocalData.I.nowStageNum = 10;
-		Core.Instance.App.stageData.UpdateData(10);
-		LocalData.I.nowPhaseNum = 9;
-		LocalData.I.nowPhaseHp = 1;
-		player.Tap("TapAction.OnPressTapArea");
-		player.Wait(1.5f);
-		LocalData.I.nowPhaseHp = 1;
-		player.Tap("TapAction.OnPressTapArea");
-		player.Wait(6f);
+		// Stage 10's clear opens the share dialog.
+		Fresh.ClearStage(player, 10);
 		string said = Fresh.Said(() => player.Tap("ShareDialog.OnShare"));
 		Assert.Contains("[sns] twitter: Stage 10 cleared in the cat kitchen! Come and cook with me.", said);
 		Assert.Empty(Engine.Errors);

@@ -54,18 +54,7 @@ public class CookingTests {
 	[Fact]
 	public void TheStage2000ClearPlaysTheEndingAndComesBackWithTheShareDialog() {
 		Player player = Fresh.MainScreen();
-		// The last stage's ninth dish, one tap from done; the tutorial that its coins open was seen.
-		LocalData.I.tutorialFlag[TutorialManager.TYPE.Tutorial_02] = true;
-		LocalData.I.nowStageNum = 2000;
-		Core.Instance.App.stageData.UpdateData(2000);
-		LocalData.I.nowPhaseNum = 9;
-		LocalData.I.nowPhaseHp = 1;
-		player.Tap("TapAction.OnPressTapArea");
-		player.Wait(1.5f);
-		Assert.Equal(GameManager.STATE.BOSS, LocalData.I.nowState);
-		LocalData.I.nowPhaseHp = 1;
-		player.Tap("TapAction.OnPressTapArea");
-		player.Wait(6f);
+		Fresh.ClearStage(player, 2000);
 		Assert.Equal("SceneEnding", player.Scene);
 		Assert.True(LocalData.I.gameClear);
 		Assert.Equal("ok", player.Tap("EndingManager.OnSkip"));

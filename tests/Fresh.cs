@@ -49,6 +49,24 @@ public static class Fresh {
 		return player;
 	}
 
+	/// <summary>
+	/// Plays the given stage's ninth dish and its boss, each one tap from done, and the clear that follows;
+	/// the tutorial that the coins open was seen.
+	/// </summary>
+	public static void ClearStage(Player player, int stage) {
+		LocalData.I.tutorialFlag[TutorialManager.TYPE.Tutorial_02] = true;
+		LocalData.I.nowStageNum = stage;
+		Core.Instance.App.stageData.UpdateData(stage);
+		LocalData.I.nowPhaseNum = 9;
+		LocalData.I.nowPhaseHp = 1;
+		player.Tap("TapAction.OnPressTapArea");
+		player.Wait(1.5f);
+		Assert.Equal(GameManager.STATE.BOSS, LocalData.I.nowState);
+		LocalData.I.nowPhaseHp = 1;
+		player.Tap("TapAction.OnPressTapArea");
+		player.Wait(6f);
+	}
+
 	/// <summary>What the stand-ins say while the action runs.</summary>
 	public static string Said(Action action) {
 		TextWriter was = Console.Out;
