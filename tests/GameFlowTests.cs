@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Framework;
 using Host;
 using UnityEngine;
@@ -8,8 +7,6 @@ using Xunit;
 namespace Game.Tests {
 
 public class GameFlowTests {
-	static readonly LocalData.DATA_TYPE[] Files = (LocalData.DATA_TYPE[])Enum.GetValues(typeof(LocalData.DATA_TYPE));
-
 	[Fact]
 	public void ARestartFromStage101ResetsGrantsNpAndIsCountedOnce() {
 		Player player = Fresh.Saved(Fresh.DataFolder(), () => {
@@ -100,7 +97,7 @@ public class GameFlowTests {
 		player.Pause();
 		// Away for ten minutes.
 		LocalData.I.lastDateTime = DateTime.Now.AddMinutes(-10);
-		foreach (LocalData.DATA_TYPE type in Files) LocalData.I.SaveData(type);
+		foreach (LocalData.DATA_TYPE type in Enum.GetValues(typeof(LocalData.DATA_TYPE))) LocalData.I.SaveData(type);
 
 		player = Fresh.Start(data);
 		player.Wait(10f);
