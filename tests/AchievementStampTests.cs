@@ -48,6 +48,9 @@ public class AchievementStampTests {
 		Assert.Equal("ok", player.Type("UIInput", "Hello cats"));
 		player.Tap("StampToolManager.AddFontSize");
 		Assert.Equal(33, ((UIInput)Player.Find("UIInput")).label.fontSize);
+		Assert.Matches(@"\[sns\] line: .*\.jpg", Fresh.Said(() => { player.Tap("ShareButton#0.OnPushShare"); player.Wait(1f); }));
+		player.Tap("ImageSaveCheckDialog.OnClose");
+		player.Wait(1f);
 		player.Tap("SaveImageButton.OnPushSaveImageButton");
 		player.Wait(1f);
 		player.Tap("ImageSaveCheckDialog.OnOk");

@@ -53,6 +53,7 @@ public class ToolTests {
 		Assert.Equal(ten, before - LocalData.I.moneyCount);
 
 		// Holding the button shows the x10 button.
+		Assert.EndsWith("is not shown", player.Tap("CookPanel#0.sumUpButton10"));
 		ten = pot.needMoney10;
 		before = LocalData.I.moneyCount;
 		player.Tap("CookPanel#0.OnPressButton");
