@@ -241,9 +241,9 @@ public class ActiveSkillData
                 // The next-level cost row is level+1, and the column is type-1, since type starts
                 // at 1.
                 needMoney = decimal.Parse(SingletonMonoBehaviour<Framework.Core>.Instance.App.tblActiveSkillMoney.getStr(level + 1, (int)type - 1));
-                // The bulk costs are filled only while the 10 or 100 levels all fall below max;
+                // The bulk costs are filled only while the 10 or 100 levels all fit up to max;
                 // otherwise they are 0.
-                if (level + 10 < max_level)
+                if (level + 10 <= max_level)
                 {
                     decimal temp = 0;
                     for (var i = 0; i < 10; i++)
@@ -253,7 +253,7 @@ public class ActiveSkillData
                     needMoney10 = temp;
                 }
                 else needMoney10 = 0;
-                if (level + 100 < max_level)
+                if (level + 100 <= max_level)
                 {
                     decimal temp = 0;
                     for (var i = 0; i < 100; i++)

@@ -96,9 +96,8 @@ public class CookPanel : BaseActionButton
     {
         get
         {
-            // Blocks a 10x step that would reach the cap; at level 990 the sum is 1000, so 10x is
-            // refused even though it would land exactly on it.
-            return (Core.Instance.App.cookToolList[mId].level + 10) >= 1000;
+            // Blocks a 10x step that would pass the cap; at level 990 it lands exactly on it.
+            return (Core.Instance.App.cookToolList[mId].level + 10) > 1000;
         }
     }
 
@@ -106,7 +105,7 @@ public class CookPanel : BaseActionButton
     {
         get
         {
-            return (Core.Instance.App.cookToolList[mId].level + 100) >= 1000;
+            return (Core.Instance.App.cookToolList[mId].level + 100) > 1000;
         }
     }
 
@@ -208,35 +207,25 @@ public class CookPanel : BaseActionButton
     {
         base.LevelUp(lv);
 
-        // A failed purchase returns only when the step is at its cap; otherwise execution
-        // continues to the effects and save below.
+        // A failed purchase returns before the effects and save below.
         switch (lv)
         {
            case LEVEL.LEVLE_UP_1:
               if (!CheckCanLvUp(LEVEL.LEVLE_UP_1, Core.Instance.App.cookToolList[mId].needMoney))
               {
-                 if (IsLvMax)
-                 {
-                    return;
-                 }
+                 return;
               }
               break;
             case LEVEL.LEVLE_UP_10:
               if (!CheckCanLvUp(LEVEL.LEVLE_UP_10, Core.Instance.App.cookToolList[mId].needMoney10))
               {
-                 if (IsLvMax10)
-                 {
-                    return;
-                 }
+                 return;
               }
               break;
             case LEVEL.LEVLE_UP_100:
               if (!CheckCanLvUp(LEVEL.LEVLE_UP_100, Core.Instance.App.cookToolList[mId].needMoney100))
               {
-                 if (IsLvMax100)
-                 {
-                    return;
-                 }
+                 return;
               }
               break;
        }

@@ -346,9 +346,9 @@ public class CookToolData
             // The single-step cost comes from the row for the level being bought, which is
             // level+1.
             needMoney = decimal.Parse(SingletonMonoBehaviour<Core>.Instance.App.cookToolMoneyTbl.getStr(this.level + 1, (int)type));
-            // Bulk costs are offered only when ten more levels fit below MAX_LEVEL; otherwise 0
+            // Bulk costs are offered only when ten more levels fit up to MAX_LEVEL; otherwise 0
             // marks the bulk purchase as unavailable.
-            if (level + 10 < CookToolData.MAX_LEVEL)
+            if (level + 10 <= CookToolData.MAX_LEVEL)
             {
                 decimal money = 0;
                 for (int i = 0; i < 10; i++)
@@ -363,7 +363,7 @@ public class CookToolData
                 needMoney10 = 0;
             }
 
-            if (level + 100 < CookToolData.MAX_LEVEL)
+            if (level + 100 <= CookToolData.MAX_LEVEL)
             {
                 decimal money = 0;
                 for (int i = 0; i < 100; i++)

@@ -119,9 +119,8 @@ public class CookingToolCtrl : SingletonMonoBehaviour<CookingToolCtrl> {
 	public void OnFireDanceActive(){
 		var items = cookingTools.Select((obj, i) => new {obj, i});
 		foreach(var item in items){
-			// Each item is a freshly built anonymous object and is never null, so empty tool slots
-			// still reach FindChild below.
-			if(item != null)
+			// Empty tool slots are skipped.
+			if(item.obj != null)
 			{
 				//開放情報を所得
 				bool open = LocalData.I.cookToolOpenList[item.i + 1];

@@ -206,7 +206,8 @@ public class FeverCtrl : MonoBehaviour
 	private void UpdateFeverGauge()
 	{
 		//目標数値を超えたらフィーバー終了
-		if (nowTapCount >= needTapCount) {
+		// Skipped when the timer has just ended the fever in the same frame, so the finish starts once.
+		if (IsFever && nowTapCount >= needTapCount) {
 			SoundCtrl.PlaySe(MST_SOUND_DATA.ROW.Whistle_Se);
 			// IsFever is cleared here too so the finish starts only once from this check.
 			IsFever = false;

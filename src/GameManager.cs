@@ -158,7 +158,9 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
                     break;
                 }
                 uiManager.ChangeBgColor(false);
-                LocalData.I.tempState = STATE.FEVER;
+                SingletonMonoBehaviour<ProductionManager>.Instance.BossHelpAlertEnd();
+                // The nested call takes nowState as its tempState, so FEVER reaches the LOOP case.
+                LocalData.I.nowState = STATE.FEVER;
                 ChangePhase(STATE.LOOP);
                 uiManager.eventUiCtrl.ChangeActiveButton(EventUiCtrl.EventButtonType.Retry, true);
                 uiManager.eventUiCtrl.ChangeActiveBossUi(false);

@@ -44,7 +44,6 @@ public class NukoPanel : BaseActionButton
     {
         get
         {
-            // At 989 the 10x step is already blocked because 989 + 10 = 999.
             return 999 <= Framework.Core.Instance.App.nyachiData.level;
         }
     }
@@ -53,7 +52,7 @@ public class NukoPanel : BaseActionButton
     {
         get
         {
-            return 999 <= Framework.Core.Instance.App.nyachiData.level + 10;
+            return 999 < Framework.Core.Instance.App.nyachiData.level + 10;
         }
     }
 
@@ -61,7 +60,7 @@ public class NukoPanel : BaseActionButton
     {
         get
         {
-            return 999 <= Framework.Core.Instance.App.nyachiData.level + 100;
+            return 999 < Framework.Core.Instance.App.nyachiData.level + 100;
         }
     }
     #endregion
@@ -135,35 +134,25 @@ public class NukoPanel : BaseActionButton
         // The sound plays before the money check, so it plays even when the level-up fails.
         SoundCtrl.PlaySe(MST_SOUND_DATA.ROW.Decision_Se);
         base.LevelUp(lv);
-        // A failed purchase returns only when the step is at its cap; otherwise the labels update
-        // and the data is saved anyway.
+        // A failed purchase returns before the labels update and the data is saved.
         switch (lv)
         {
            case LEVEL.LEVLE_UP_1:
               if (!CheckCanLvUp(LEVEL.LEVLE_UP_1, Framework.Core.Instance.App.nyachiData.needMoney))
               {
-                 if (IsLvMax)
-                 {
-                    return;
-                 }
+                 return;
               }
               break;
              case LEVEL.LEVLE_UP_10:
               if (!CheckCanLvUp(LEVEL.LEVLE_UP_10, Framework.Core.Instance.App.nyachiData.needMoney10))
               {
-                 if (IsLvMax10)
-                 {
-                    return;
-                 }
+                 return;
               }
               break;
             case LEVEL.LEVLE_UP_100:
               if (!CheckCanLvUp(LEVEL.LEVLE_UP_100, Framework.Core.Instance.App.nyachiData.needMoney100))
               {
-                 if (IsLvMax100)
-                 {
-                    return;
-                 }
+                 return;
               }
               break;
         }

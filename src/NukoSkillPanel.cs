@@ -43,9 +43,9 @@ public class NukoSkillPanel : BaseActionButton {
     /// <summary>レベルが最大であるか</summary>
     public bool IsLvMax { get { return SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].level >= SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].max_level; } }
     /// <summary>レベルが最大であるか(10レベルアップ)</summary>
-    public bool IsLvMax10 { get { return SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].level + 10 >= SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].max_level; } }
+    public bool IsLvMax10 { get { return SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].level + 10 > SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].max_level; } }
     /// <summary>レベルが最大であるか(100レベルアップ)</summary>
-    public bool IsLvMax100 { get { return SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].level + 100 >= SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].max_level; } }
+    public bool IsLvMax100 { get { return SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].level + 100 > SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].max_level; } }
     /// <summary>アクティブスキルを開放したか</summary>
 	public bool isOpen { get { return SingletonMonoBehaviour<Framework.Core>.Instance.App.openActiveSkillList[mId]; } }
     /// <summary>スキルを開放できるか</summary>
@@ -155,15 +155,14 @@ public class NukoSkillPanel : BaseActionButton {
 		base.LevelUp(lv);
         switch (lv) {
             case LEVEL.LEVLE_UP_1:
-                // Returns only when the purchase failed and the cap is also reached; a failed
-                // purchase below the cap still falls through to the feedback and saving below.
-                if (!CheckCanLvUp(LEVEL.LEVLE_UP_1, SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].needMoney) && IsLvMax) { return; }
+                // A failed purchase returns before the feedback and saving below.
+                if (!CheckCanLvUp(LEVEL.LEVLE_UP_1, SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].needMoney)) { return; }
                 break;
             case LEVEL.LEVLE_UP_10:
-                if (!CheckCanLvUp(LEVEL.LEVLE_UP_10, SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].needMoney10) && IsLvMax10) { return; }
+                if (!CheckCanLvUp(LEVEL.LEVLE_UP_10, SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].needMoney10)) { return; }
                 break;
             case LEVEL.LEVLE_UP_100:
-                if (!CheckCanLvUp(LEVEL.LEVLE_UP_100, SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].needMoney100) && IsLvMax100) { return; }
+                if (!CheckCanLvUp(LEVEL.LEVLE_UP_100, SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].needMoney100)) { return; }
                 break;
         }
         OnLevelUpLabel();

@@ -157,9 +157,9 @@ public class NyachiData
             nextCpt = decimal.Parse(SingletonMonoBehaviour<Core>.Instance.App.nyachiMoneyTbl.getStr(lv + 1, 1));
             nextAddCpt = nextCpt - CpT;
             needMoney = decimal.Parse(SingletonMonoBehaviour<Core>.Instance.App.nyachiMoneyTbl.getStr(lv, 0));
-            // Bulk costs are offered only while lv plus 10 or plus 100 stays below 999; otherwise
+            // Bulk costs are offered only while lv plus 10 or plus 100 stays within 999; otherwise
             // 0 means they are unavailable.
-            if (lv + 10 < MAX_LEVEL)
+            if (lv + 10 <= MAX_LEVEL)
             {
                 decimal money = 0;
                 for (int i = 0; i < 10; i++)
@@ -173,7 +173,7 @@ public class NyachiData
                 needMoney10 = 0;
             }
 
-            if (lv + 100 < MAX_LEVEL)
+            if (lv + 100 <= MAX_LEVEL)
             {
                 decimal money = 0;
                 for (int i = 0; i < 100; i++)

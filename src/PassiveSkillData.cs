@@ -64,11 +64,10 @@ public class PassiveSkillData
     /// </summary>
     public void SetLevel(int lv){
         level = lv;
-        // At level 0 the active value is zero and next_param is the level 1 value, which here
-        // equals initial_param minus one step.
+        // At level 0 the active value is zero and next_param is the level 1 value, initial_param.
         if(lv == 0){
             param = 0;
-            next_param =  Mathf.FloorToInt((level - 1) * ((max - min)/9f)) + initial_param;
+            next_param =  Mathf.FloorToInt(level * ((max - min)/9f)) + initial_param;
         }else{
             param = Mathf.FloorToInt((level - 1) * ((max - min)/9f)) + initial_param;
             // Level 10 is the cap, so there is no next value and next_param is 0.

@@ -48,7 +48,7 @@ public class SkillButton : MonoBehaviour
 		mIsPushed = false;
 		mCounter = 0F;
 		//coolTime分進んでいるのであればクールタイム状態にしてあげる
-		if (Framework.Core.Instance.App.activeSkillDataList[skillId].coolTime >= 0F) {
+		if (Framework.Core.Instance.App.activeSkillDataList[skillId].coolTime > 0F) {
 			//ボタンを無効化
 			skillButton.state = UIButtonColor.State.Pressed;
 			skillButton.isEnabled = false;

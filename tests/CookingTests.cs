@@ -52,6 +52,20 @@ public class CookingTests {
 	}
 
 	[Fact]
+	public void AFeverDuringTheBossEndsInTheLoopWithoutTheLostBossAlert() {
+		Player player = AtBoss();
+		Fresh.TicketFever(player);
+		for (int i = 0; i < 600 && LocalData.I.nowState == GameManager.STATE.FEVER; i++) player.Wait(1f / 30);
+		Assert.Equal(GameManager.STATE.LOOP, LocalData.I.nowState);
+		Assert.False(ProductionManager.Instance.AlertList[(int)ProductionManager.ALERT.LOSE_BOSS].gameObject.activeSelf);
+		player.Wait(3f);
+		string shown = player.Show();
+		Assert.Contains("bossRetryButton", shown);
+		Assert.DoesNotContain("bossHelpAlert", shown);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void TheStage2000ClearPlaysTheEndingAndComesBackWithTheShareDialog() {
 		Player player = Fresh.MainScreen();
 		Fresh.ClearStage(player, 2000);

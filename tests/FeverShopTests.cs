@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using Framework;
 using Host;
 using UnityEngine;
@@ -11,14 +12,10 @@ public class FeverShopTests {
 	[Fact]
 	public void ATicketFeverPaysItsCoinsOnce() {
 		Player player = Fresh.MainScreen();
-		LocalData.I.feverTicketNum = 1;
 		decimal start = LocalData.I.moneyCount;
 		// The pot: the boss dish's price, seven times over.
 		decimal pot = Core.Instance.App.stageData.phaseList[9].GetPrice(0, true, 30f) * 7;
-		Assert.Equal("ok", player.Tap("EventUiCtrl.OnReserve"));
-		player.Wait(1f);
-		Assert.Equal("ok", player.Tap("ReserveDialog.buyBtn"));
-		player.Wait(2.5f);
+		Fresh.TicketFever(player);
 		Assert.Equal(0, LocalData.I.feverTicketNum);
 		Assert.Equal(GameManager.STATE.FEVER, LocalData.I.nowState);
 		for (int i = 0; i < 300 && player.Tap("FeverCtrl.TapRecieve") == "ok"; i++) { }
@@ -28,6 +25,22 @@ public class FeverShopTests {
 		player.Wait(1f);
 		Assert.Equal(start + pot, LocalData.I.moneyCount);
 		Assert.StartsWith("refused", player.Tap("GetItemDialog.OnPushOK"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void TheLastTapInTheTimersLastFrameFinishesTheFeverOnce() {
+		Player player = Fresh.MainScreen();
+		Fresh.TicketFever(player);
+		FeverCtrl fever = Object.FindObjectOfType<FeverCtrl>();
+		BindingFlags field = BindingFlags.Instance | BindingFlags.NonPublic;
+		int need = (int)typeof(FeverCtrl).GetField("needTapCount", field).GetValue(fever);
+		for (int i = 1; i < need; i++) player.Tap("FeverCtrl.TapRecieve");
+		typeof(FeverCtrl).GetField("mTimeCounter", field).SetValue(fever, 0.01f);
+		Assert.Equal("ok", player.Tap("FeverCtrl.TapRecieve"));
+		player.Wait(2f);
+		Assert.Equal(1, LocalData.I.statisticsFeverSuccessCount);
+		Assert.Equal(0, LocalData.I.statisticsFeverFailedCount);
 		Assert.Empty(Engine.Errors);
 	}
 

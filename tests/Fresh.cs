@@ -67,6 +67,15 @@ public static class Fresh {
 		player.Wait(6f);
 	}
 
+	/// <summary>Starts a fever with a ticket, through the fever button and its dialog.</summary>
+	public static void TicketFever(Player player) {
+		LocalData.I.feverTicketNum = 1;
+		player.Tap("EventUiCtrl.OnReserve");
+		player.Wait(1f);
+		player.Tap("ReserveDialog.buyBtn");
+		player.Wait(2.5f);
+	}
+
 	/// <summary>What the stand-ins say while the action runs.</summary>
 	public static string Said(Action action) {
 		TextWriter was = Console.Out;

@@ -44,6 +44,56 @@ public class ToolTests {
 	}
 
 	[Fact]
+	public void ATapThatCanNoLongerBePaidBuysNothing() {
+		Player player = Fresh.Saved(Fresh.DataFolder(), () => { LocalData.I.nyachiLevel = 10; LocalData.I.tutorialFlag[TutorialManager.TYPE.Tutorial_02] = true; });
+		// The coins are spent in the frame of the tap, so the button is still enabled.
+		string TapUnpaid(string button) {
+			LocalData.I.moneyCount = 100000m;
+			player.Wait(0.1f);
+			LocalData.I.moneyCount = 0m;
+			return player.Tap(button);
+		}
+		player.Tap("TabCtrl.buttons#0");
+		Assert.Equal("ok", TapUnpaid("NukoSkillPanel.button"));
+		Assert.False(Core.Instance.App.openActiveSkillList[1]);
+		NukoPanel cat = UnityEngine.Object.FindObjectOfType<NukoPanel>();
+		int labels = cat.iconSprite.transform.childCount;
+		Assert.Equal("ok", TapUnpaid("NukoPanel.button"));
+		Assert.Equal(labels, cat.iconSprite.transform.childCount);
+
+		LocalData.I.moneyCount = 100000m;
+		player.Wait(0.1f);
+		player.Tap("TabCtrl.buttons#1");
+		player.Wait(1f);
+		Assert.Equal("ok", TapUnpaid("CookPanel#0.button"));
+		Assert.False(LocalData.I.cookToolOpenList[1]);
+		Assert.Equal(0, LocalData.I.cookToolLevelList[1]);
+	}
+
+	[Fact]
+	public void TenLevelsMayLandExactlyOnTheCap() {
+		Player player = Fresh.Saved(Fresh.DataFolder(), () => {
+			LocalData.I.moneyCount = 10000000000000000000000000000m; LocalData.I.nyachiLevel = 989;
+			LocalData.I.cookToolOpenList[1] = true; LocalData.I.cookToolLevelList[1] = 990;
+			LocalData.I.activeSkillOpenList[1] = true; LocalData.I.activeSkillLevelList[1] = 190;
+		});
+		foreach (string panel in new[] { "NukoPanel", "NukoSkillPanel", "CookPanel#0" }) {
+			player.Tap("TabCtrl.buttons#" + (panel == "CookPanel#0" ? 1 : 0));
+			player.Wait(1f);
+			player.Tap(panel + ".OnPressButton");
+			player.Wait(1.2f);
+			player.Tap(panel + ".OnReleaseButton");
+			decimal before = LocalData.I.moneyCount;
+			Assert.Equal("ok", player.Tap(panel + ".sumUpButton10"));
+			Assert.True(LocalData.I.moneyCount < before, panel + " took no coins");
+		}
+		Assert.Equal(999, Core.Instance.App.nyachiData.level);
+		Assert.Equal(200, Core.Instance.App.activeSkillDataList[1].level);
+		Assert.Equal(1000, Core.Instance.App.cookToolList[1].level);
+		Assert.Empty(UnityEngine.Engine.Errors);
+	}
+
+	[Fact]
 	public void TenLevelsCostTheNextTenSinglePrices() {
 		Player player = MainScreenOnTab(1000000m, 1);
 		CookToolData pot = Core.Instance.App.cookToolList[1];
