@@ -96,8 +96,8 @@ public class AudioManager : MonoBehaviour {
 	
 	public void SetSeVolume(float volume) {
 		sePlayer.Volume = volume;
-		// Looped-effect volume is left unchanged here, unlike the VolumeSe setter.
 		jinglePlayer.Volume = volume;
+		loopSePlayer.Volume = volume;
 	}
 
 	///------------------------

@@ -31,9 +31,9 @@ public class ChageScale : MonoBehaviour
 			float differentialinterval = durationTimer / duration;
 			transform.localScale = Vector3.Lerp(from, to, differentialinterval);
 
-			// Ends only once the scale equals the target; with duration 0 the ratio is infinite,
-			// which Lerp clamps.
-			if (transform.localScale.Equals(to))
+			// Ends once the ratio reaches 1; with duration 0 the ratio is infinite, which Lerp
+			// clamps.
+			if (differentialinterval >= 1f)
 			{
 				if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
 				{

@@ -32,8 +32,8 @@ public class CircleDeployer : MonoBehaviour
 
         for (var i = 0; i < children.Count; i += 1)
         {
-            // The circle is centred on this object's own localPosition, not on the origin.
-            var position = transform.localPosition;
+            // The children sit in this object's space, so the circle is centred on its origin.
+            var position = Vector3.zero;
 
             // The first child sits at the top (90°) and the rest go clockwise. For example, 4
             // children land at 90, 0, -90 and -180 degrees.

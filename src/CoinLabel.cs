@@ -57,7 +57,7 @@ public class CoinLabel : MonoBehaviour
 			// Fading only starts once the label has risen past 80% of targetPosY.
 			if (tempY + targetPosY * 0.8f < transformCache.localPosition.y)
 			{
-				animAlpha.alpha = 1f - (transformCache.localPosition.y - targetPosY * 0.8f) / (targetY - targetPosY * 0.8f);
+				animAlpha.alpha = 1f - (transformCache.localPosition.y - (tempY + targetPosY * 0.8f)) / (targetY - (tempY + targetPosY * 0.8f));
 			}
 		}
 		else

@@ -37,8 +37,7 @@ System.TimeSpan ts;
 
 		inputNyachi.input.value = SingletonMonoBehaviour<Framework.Core>.Instance.App.nyachiData.level.ToString();
 
-		// The stage field is filled from the nyachi level, as it is in OnOpen.
-		inputStage.input.value = SingletonMonoBehaviour<Framework.Core>.Instance.App.nyachiData.level.ToString();
+		inputStage.input.value = LocalData.I.nowStageNum.ToString();
 		
 		inputCookTool.input.value = SingletonMonoBehaviour<Framework.Core>.Instance.App.cookToolList[ 0 ].level.ToString();
 
@@ -156,7 +155,7 @@ System.TimeSpan ts;
 		Time.timeScale = 0;
 		Object.gameObject.SetActive( true );
 		inputNyachi.input.value = SingletonMonoBehaviour<Framework.Core>.Instance.App.nyachiData.level.ToString();
-		inputStage.input.value = SingletonMonoBehaviour<Framework.Core>.Instance.App.nyachiData.level.ToString();
+		inputStage.input.value = LocalData.I.nowStageNum.ToString();
 		inputCookTool.input.value = SingletonMonoBehaviour<Framework.Core>.Instance.App.cookToolList[ 0 ].level.ToString();
 
 		nowMoney.text = LocalData.I.moneyCount.ToString();

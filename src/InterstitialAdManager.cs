@@ -28,6 +28,7 @@ public class InterstitialAdManager : SingletonMonoBehaviour<InterstitialAdManage
 				imobileInterstitial.Initialize();
 				imobileInterstitial_stageClear.Initialize();
 				imobileBanner.Initialize();
+				imobileMedRect.Initialize();
 				isAdInit = true;
 			}
 #endif

@@ -235,6 +235,7 @@ public class LocalData
         main_data.Add(MAIN_DATA_KEY_FEVER_PROBABILITY, 0);
         main_data.Add(MAIN_DATA_KEY_TEMP_STAGE_TYPE, CuisineData.TYPE.NONE);
         main_data.Add(MAIN_DATA_KEY_GAME_CLEAR_FLG, false);
+        main_data.Add(MAIN_DATA_KEY_CLEAR_TIME, 0);
         // The default is 1800.0f, which is 30 minutes if the unit is seconds.
         main_data.Add(MAIN_DATA_KEY_FEVER_FREE_TIME, 1800.0f);
         main_data.Add(MAIN_DATA_KEY_TUTORIAL_FLAG, new Dictionary<TutorialManager.TYPE, bool>());
@@ -1308,10 +1309,8 @@ public class LocalData
     /// </summary>
     public bool FileCheck(string file_path)
     {
-        // The argument is tested as a directory, so passing a file path returns false even when
-        // that file exists.
-        DirectoryInfo dir_info = new DirectoryInfo(file_path);
-        return dir_info.Exists;
+        FileInfo file_info = new FileInfo(file_path);
+        return file_info.Exists;
     }
 
 

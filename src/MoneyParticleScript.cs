@@ -74,7 +74,7 @@ public class MoneyParticleScript : MonoBehaviour {
         {
             // The render queue is taken from the current material so the swapped material keeps
             // the same draw order.
-            int queueData = new Material(renderer.sharedMaterial).renderQueue;
+            int queueData = renderer.sharedMaterial.renderQueue;
             // moneyMaterial needs one entry per MAT_TYPE, in enum order.
             material = moneyMaterial[(int)type];
             material.renderQueue = queueData;

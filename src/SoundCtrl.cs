@@ -76,6 +76,7 @@ public class SoundCtrl : MonoBehaviour {
     // 見つかったらOK
     public static void StopBgm()
     {
+        NowBgm = MST_SOUND_DATA.ROW.None;
         SingletonMonoBehaviour<Framework.Core>.Instance.Audio.StopBgm();
     }
 

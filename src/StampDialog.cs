@@ -51,6 +51,7 @@ public class StampDialog : DialogBase {
 		IsCheckStamp = true;
 		ChangeActiveCursor(false);
 		button.isEnabled = false;
+		mId = -1;
 	}
 
 	/// <summary>

@@ -87,7 +87,7 @@ public class TapLabel : MonoBehaviour
 			transformCache.SetLocalPositionX(transformCache.localPosition.x + Time.deltaTime * 30f * speed * (1f - (transformCache.localPosition.x - tempX) / (targetX - tempX)) * (float)vec);
 			if (tempY + targetPosY * 0.8f < transformCache.localPosition.y)
 			{
-				animAlpha.alpha = 1f - (transformCache.localPosition.y - targetPosY * 0.8f) / (targetY - targetPosY * 0.8f);
+				animAlpha.alpha = 1f - (transformCache.localPosition.y - (tempY + targetPosY * 0.8f)) / (targetY - (tempY + targetPosY * 0.8f));
 			}
 		}
 		else

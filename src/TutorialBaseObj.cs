@@ -30,8 +30,10 @@ public class TutorialBaseObj : MonoBehaviour
 	public void CompleteClose()
 	{
 		gameObject.SetActive( false );
-		// Resumes the game that the tutorial paused.
-		Time.timeScale = 1;
+		// Resumes the game that the tutorial paused, unless a newer tutorial page is open.
+		if( !SingletonMonoBehaviour<TutorialManager>.Instance.isTutorialOpen ) {
+			Time.timeScale = 1;
+		}
 	}
 
 	/// <summary>

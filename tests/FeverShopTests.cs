@@ -77,6 +77,12 @@ public class FeverShopTests {
 	}
 
 	[Fact]
+	public void TheMediumRectangleAdIsReadyFromTheStart() {
+		Fresh.MainScreen();
+		Assert.Contains("[ads] i-mobile shown medium rectangle spot imobileMedRect", Fresh.Said(() => InterstitialAdManager.Instance.OnDispMedRect()));
+	}
+
+	[Fact]
 	public void ARefusedPurchaseGrantsNothing() {
 		Player player = Fresh.MainScreen();
 		Assert.Equal("ok", player.Tap("ItemFeverTicket#0.useButton"));

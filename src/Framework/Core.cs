@@ -154,7 +154,7 @@ public class Core : SingletonMonoBehaviour<Core> {
 		}
 		// The Android Back key saves, pauses through timeScale 0 and opens the close dialog. It is
 		// ignored during a scene change.
-		if(!IsChangeScene && Application.platform == RuntimePlatform.Android && Input.GetKey (KeyCode.Escape)) {
+		if(!IsChangeScene && Application.platform == RuntimePlatform.Android && Input.GetKeyDown (KeyCode.Escape)) {
 			if(SaveLoad.I.isLoaded) SaveLoad.I.Save();
 			Time.timeScale = 0;
 			this.closeDialog.Init();
@@ -219,6 +219,10 @@ public class Core : SingletonMonoBehaviour<Core> {
 
 		// The scene activates only after the close transition has covered the screen.
 		async.allowSceneActivation = true;
+
+		while (!async.isDone) {
+			yield return new WaitForSeconds(0);
+		}
 
 		Transition.enabled = true;
 		yield return StartCoroutine(Transition.transitionOpen(interval));

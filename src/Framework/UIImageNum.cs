@@ -54,12 +54,12 @@ namespace Framework {
 				GenerateSprite();
 			} else {
 				spriteList = mNumRoot.GetComponentsInChildren<UISprite>();
+				value = defaultValue;
 			}
 		}
 
 		/// <summary>
-		/// When sprites come from an existing child, Awake never sets value, so the first draw
-		/// happens here.
+		/// Draws the initial state, which the value setter skips when defaultValue is 0.
 		/// </summary>
 		void Start() {
 			UpdateSprite();

@@ -46,7 +46,7 @@ namespace Serialize
 		}
 
 		public void Apply() {
-			list = ConvertDictionaryToList(table);
+			list = ConvertDictionaryToList(GetTable());
 		}
 
 		private static Dictionary<TKey, TValue> ConvertListToDictionary(List<TPair> list) {
