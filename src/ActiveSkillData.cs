@@ -56,7 +56,7 @@ public class ActiveSkillData
         {
             // The LEVEL passive lowers the cost by a fraction; e.g. a base of 1000 with 0.2 gives
             // 800.
-            return _needMoney - _needMoney * SingletonMonoBehaviour<Framework.Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.LEVEL);
+            return _needMoney - _needMoney * Framework.Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.LEVEL);
         }
         private set { _needMoney = value; }
     }
@@ -64,7 +64,7 @@ public class ActiveSkillData
     {
         get
         {
-            return _needMoney10 - _needMoney10 * SingletonMonoBehaviour<Framework.Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.LEVEL);
+            return _needMoney10 - _needMoney10 * Framework.Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.LEVEL);
         }
         private set { _needMoney10 = value; }
     }
@@ -72,7 +72,7 @@ public class ActiveSkillData
     {
         get
         {
-            return _needMoney100 - _needMoney100 * SingletonMonoBehaviour<Framework.Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.LEVEL);
+            return _needMoney100 - _needMoney100 * Framework.Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.LEVEL);
         }
         private set { _needMoney100 = value; }
     }
@@ -88,7 +88,7 @@ public class ActiveSkillData
                 case TYPE.ONE_SHOT:
                     // Only ONE_SHOT power grows with a passive; the bonus is truncated to int, so
                     // e.g. 15 with 0.1 adds 1, giving 16.
-                    return (_param + (int)(_param * SingletonMonoBehaviour<Framework.Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.ACTIVE_2_UP)));
+                    return (_param + (int)(_param * Framework.Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.ACTIVE_2_UP)));
                 case TYPE.COOK_RATE_UP:
                     return (_param);
                 case TYPE.AUTO_TAP:
@@ -117,15 +117,15 @@ public class ActiveSkillData
                 case TYPE.TAP_UP:
                     // Duration passives lengthen the time with the bonus truncated; e.g. 30 with
                     // 0.25 gives 30 + 7 = 37.
-                    return (_time + (int)(_time * SingletonMonoBehaviour<Framework.Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.ACTIVE_TIME_01)));
+                    return (_time + (int)(_time * Framework.Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.ACTIVE_TIME_01)));
                 case TYPE.ONE_SHOT:
                     return (_time);
                 case TYPE.COOK_RATE_UP:
-                    return (_time + (int)(_time * SingletonMonoBehaviour<Framework.Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.ACTIVE_TIME_03)));
+                    return (_time + (int)(_time * Framework.Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.ACTIVE_TIME_03)));
                 case TYPE.AUTO_TAP:
-                    return (_time + (int)(_time * SingletonMonoBehaviour<Framework.Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.ACTIVE_TIME_04)));
+                    return (_time + (int)(_time * Framework.Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.ACTIVE_TIME_04)));
                 case TYPE.GET_NYAN:
-                    return (_time + (int)(_time * SingletonMonoBehaviour<Framework.Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.ACTIVE_TIME_05)));
+                    return (_time + (int)(_time * Framework.Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.ACTIVE_TIME_05)));
                 default:
                     return _time;
             }
@@ -141,15 +141,15 @@ public class ActiveSkillData
                 case TYPE.TAP_UP:
                     // Cooldown passives shorten the delay, truncated; e.g. 60 with 0.15 gives 60 -
                     // 9 = 51.
-                    return (_delay - (int)(_delay * SingletonMonoBehaviour<Framework.Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.ACTIVE_COOL_01)));
+                    return (_delay - (int)(_delay * Framework.Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.ACTIVE_COOL_01)));
                 case TYPE.ONE_SHOT:
-                    return (_delay - (int)(_delay * SingletonMonoBehaviour<Framework.Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.ACTIVE_COOL_02)));
+                    return (_delay - (int)(_delay * Framework.Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.ACTIVE_COOL_02)));
                 case TYPE.COOK_RATE_UP:
-                    return (_delay - (int)(_delay * SingletonMonoBehaviour<Framework.Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.ACTIVE_COOL_03)));
+                    return (_delay - (int)(_delay * Framework.Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.ACTIVE_COOL_03)));
                 case TYPE.AUTO_TAP:
-                    return (_delay - (int)(_delay * SingletonMonoBehaviour<Framework.Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.ACTIVE_COOL_04)));
+                    return (_delay - (int)(_delay * Framework.Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.ACTIVE_COOL_04)));
                 case TYPE.GET_NYAN:
-                    return (_delay - (int)(_delay * SingletonMonoBehaviour<Framework.Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.ACTIVE_COOL_05)));
+                    return (_delay - (int)(_delay * Framework.Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.ACTIVE_COOL_05)));
                 default:
                     return _delay;
             }
@@ -173,22 +173,22 @@ public class ActiveSkillData
     {
         isSkillActive = false;
         isLevelMax = false;
-        this.id = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(id, (int)ACTIVE_SKILL_DATA.COLUMN.ID);
+        this.id = Framework.Core.Instance.App.activeSkillData.getInt(id, (int)ACTIVE_SKILL_DATA.COLUMN.ID);
         // The skill type is the table id itself, so the table order must match the TYPE values.
         type = (TYPE)this.id;
-        name = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getStr(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.name);
-        denominator = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.denominator);
-        min_level = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.min_level);
-        max_level = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.max_level);
-        description = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getStr(id, (int)ACTIVE_SKILL_DATA.COLUMN.description);
-        initial_param = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.ac_param);
-        initial_price = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.ac_price);
-        min_param = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.min);
-        max_param = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.max);
-        iconRid = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getStr(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.iconRid);
-        textRid = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getStr(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.textRid);
-        telopRid = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getStr(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.teropRid);
-        needNyachiLevel = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.nyatti_level);
+        name = Framework.Core.Instance.App.activeSkillData.getStr(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.name);
+        denominator = Framework.Core.Instance.App.activeSkillData.getInt(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.denominator);
+        min_level = Framework.Core.Instance.App.activeSkillData.getInt(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.min_level);
+        max_level = Framework.Core.Instance.App.activeSkillData.getInt(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.max_level);
+        description = Framework.Core.Instance.App.activeSkillData.getStr(id, (int)ACTIVE_SKILL_DATA.COLUMN.description);
+        initial_param = Framework.Core.Instance.App.activeSkillData.getInt(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.ac_param);
+        initial_price = Framework.Core.Instance.App.activeSkillData.getInt(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.ac_price);
+        min_param = Framework.Core.Instance.App.activeSkillData.getInt(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.min);
+        max_param = Framework.Core.Instance.App.activeSkillData.getInt(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.max);
+        iconRid = Framework.Core.Instance.App.activeSkillData.getStr(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.iconRid);
+        textRid = Framework.Core.Instance.App.activeSkillData.getStr(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.textRid);
+        telopRid = Framework.Core.Instance.App.activeSkillData.getStr(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.teropRid);
+        needNyachiLevel = Framework.Core.Instance.App.activeSkillData.getInt(this.id, (int)ACTIVE_SKILL_DATA.COLUMN.nyatti_level);
         SetLevel(level);
 
     }
@@ -229,8 +229,8 @@ public class ActiveSkillData
             // range gives floor(4*10)+initial_param. max_level must be above 1 or this divides by
             // zero.
             param = Mathf.FloorToInt((this.level - 1) * ((float)(max_param - min_param) / (max_level - 1))) + initial_param;
-            var initial_time = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(id, (int)ACTIVE_SKILL_DATA.COLUMN.min_time);
-            var max_time = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(id, (int)ACTIVE_SKILL_DATA.COLUMN.max_time);
+            var initial_time = Framework.Core.Instance.App.activeSkillData.getInt(id, (int)ACTIVE_SKILL_DATA.COLUMN.min_time);
+            var max_time = Framework.Core.Instance.App.activeSkillData.getInt(id, (int)ACTIVE_SKILL_DATA.COLUMN.max_time);
             time = Mathf.FloorToInt((this.level - 1) * ((float)(max_time - initial_time) / (max_level - 1))) + initial_time;
             if (!isLevelMax)
             {
@@ -240,7 +240,7 @@ public class ActiveSkillData
                 addTime = Mathf.FloorToInt((this.level) * ((float)(max_time - initial_time) / (max_level - 1))) + initial_time - _time;
                 // The next-level cost row is level+1, and the column is type-1, since type starts
                 // at 1.
-                needMoney = decimal.Parse(SingletonMonoBehaviour<Framework.Core>.Instance.App.tblActiveSkillMoney.getStr(level + 1, (int)type - 1));
+                needMoney = decimal.Parse(Framework.Core.Instance.App.tblActiveSkillMoney.getStr(level + 1, (int)type - 1));
                 // The bulk costs are filled only while the 10 or 100 levels all fit up to max;
                 // otherwise they are 0.
                 if (level + 10 <= max_level)
@@ -248,7 +248,7 @@ public class ActiveSkillData
                     decimal temp = 0;
                     for (var i = 0; i < 10; i++)
                     {
-                        temp += decimal.Parse(SingletonMonoBehaviour<Framework.Core>.Instance.App.tblActiveSkillMoney.getStr(level + 1 + i, (int)type - 1));
+                        temp += decimal.Parse(Framework.Core.Instance.App.tblActiveSkillMoney.getStr(level + 1 + i, (int)type - 1));
                     }
                     needMoney10 = temp;
                 }
@@ -258,7 +258,7 @@ public class ActiveSkillData
                     decimal temp = 0;
                     for (var i = 0; i < 100; i++)
                     {
-                        temp += decimal.Parse(SingletonMonoBehaviour<Framework.Core>.Instance.App.tblActiveSkillMoney.getStr(level + 1 + i, (int)type - 1));
+                        temp += decimal.Parse(Framework.Core.Instance.App.tblActiveSkillMoney.getStr(level + 1 + i, (int)type - 1));
                     }
                     needMoney100 = temp;
                 }
@@ -278,15 +278,15 @@ public class ActiveSkillData
             // Below level 1 the gain shown is the whole initial value, since nothing has been
             // learned yet.
             addParam = (float)initial_param / denominator;
-            var initial_time = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(id, (int)ACTIVE_SKILL_DATA.COLUMN.min_time);
-            var max_time = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(id, (int)ACTIVE_SKILL_DATA.COLUMN.max_time);
+            var initial_time = Framework.Core.Instance.App.activeSkillData.getInt(id, (int)ACTIVE_SKILL_DATA.COLUMN.min_time);
+            var max_time = Framework.Core.Instance.App.activeSkillData.getInt(id, (int)ACTIVE_SKILL_DATA.COLUMN.max_time);
             time = initial_time + (int)(max_time / (max_level - 1f));
             addTime = Mathf.FloorToInt((this.level) * ((float)(max_time - initial_time) / (max_level - 1))) + initial_time - _time;
-            needMoney = decimal.Parse(SingletonMonoBehaviour<Framework.Core>.Instance.App.tblActiveSkillMoney.getStr(level + 1, (int)type - 1));
+            needMoney = decimal.Parse(Framework.Core.Instance.App.tblActiveSkillMoney.getStr(level + 1, (int)type - 1));
         }
         // The base cooldown is read fresh on every level change; the passive reduction applies
         // only when read.
-        delay = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillData.getInt(id, (int)ACTIVE_SKILL_DATA.COLUMN.delay);
+        delay = Framework.Core.Instance.App.activeSkillData.getInt(id, (int)ACTIVE_SKILL_DATA.COLUMN.delay);
 
     }
 

@@ -68,7 +68,7 @@ public class CoinLabel : MonoBehaviour
 
 	public void PopUp(float local_x, float local_y, decimal num)
 	{
-		label_num.text = "+" + SingletonMonoBehaviour<Core>.Instance.App.UnitChange(num, true);
+		label_num.text = "+" + Core.Instance.App.UnitChange(num, true);
 		transformCache.localPosition = new Vector3(local_x, local_y);
 		animAlpha.alpha = 1f;
 		tempY = local_y;

@@ -248,7 +248,7 @@ public class CookPanel : BaseActionButton
             SoundCtrl.PlaySe(MST_SOUND_DATA.ROW.Buy_Se);
             // Set before ChangeButtonSprite(isOpen) so the button switches to the level-up art.
             LocalData.I.cookToolOpenList[mId] = true;
-            SingletonMonoBehaviour<CookingToolCtrl>.Instance.Open(mId);
+            CookingToolCtrl.Instance.Open(mId);
             ChangeButtonSprite(isOpen);
 
             buttonLabel.ChangeLabel(LEVELUP_LABEL_NAME + "_00");
@@ -257,7 +257,7 @@ public class CookPanel : BaseActionButton
             // 取れるお菓子の名前旗のLVごとの画像変更
             ChangeProductSprite(Core.Instance.App.cookToolList[mId].telopRid);
 
-            SingletonMonoBehaviour<ProductionManager>.Instance.StartAlert(ProductionManager.ALERT.GET_COOKTOOL);
+            ProductionManager.Instance.StartAlert(ProductionManager.ALERT.GET_COOKTOOL);
         }
         else
         {
@@ -271,7 +271,7 @@ public class CookPanel : BaseActionButton
         {
             ChangeActiveLvUpButton(button, false);
         }
-        SingletonMonoBehaviour<LabelManager>.Instance.UpdateLabel();
+        LabelManager.Instance.UpdateLabel();
 
        // Saves only after loading has finished, so the save file is not overwritten with data from
        // before the load.

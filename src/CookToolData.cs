@@ -32,18 +32,18 @@ public class CookToolData
 	public CookToolData() { }
 	public CookToolData( int id )
     {
-        this.id = SingletonMonoBehaviour<Core>.Instance.App.cookToolDb.getInt(id, 0);
+        this.id = Core.Instance.App.cookToolDb.getInt(id, 0);
         // The enum value is id minus one, so row 1 maps to POT (0) and row 0 maps to NONE (-1).
         type = (CookToolData.TYPE)id - 1;
-        name = SingletonMonoBehaviour<Core>.Instance.App.cookToolDb.getStr(id, 1);
-        description = SingletonMonoBehaviour<Core>.Instance.App.cookToolDb.getStr(id, 2);
-        baseAmount = decimal.Parse(SingletonMonoBehaviour<Core>.Instance.App.cookToolDb.getStr(id, 3));
+        name = Core.Instance.App.cookToolDb.getStr(id, 1);
+        description = Core.Instance.App.cookToolDb.getStr(id, 2);
+        baseAmount = decimal.Parse(Core.Instance.App.cookToolDb.getStr(id, 3));
         // Row 1 of the money table holds this tool's first purchase price, read by type column
         // rather than by id.
-        initialPrice = decimal.Parse(SingletonMonoBehaviour<Core>.Instance.App.cookToolMoneyTbl.getStr(1, (int)type));
-        iconRid = SingletonMonoBehaviour<Core>.Instance.App.cookToolDb.getStr(id, 5);
-        textRid = SingletonMonoBehaviour<Core>.Instance.App.cookToolDb.getStr(id, 6);
-        telopRid = SingletonMonoBehaviour<Core>.Instance.App.cookToolDb.getStr(id, 7);
+        initialPrice = decimal.Parse(Core.Instance.App.cookToolMoneyTbl.getStr(1, (int)type));
+        iconRid = Core.Instance.App.cookToolDb.getStr(id, 5);
+        textRid = Core.Instance.App.cookToolDb.getStr(id, 6);
+        telopRid = Core.Instance.App.cookToolDb.getStr(id, 7);
         cps = 0;
         nextAddCps = 0;
     }
@@ -74,71 +74,71 @@ public class CookToolData
         get {
             // Total per-second and shared tap/per-second passive percents both scale the base
             // rate; for example, a base of 100 with 0.1 and 0.05 adds 15.
-            decimal addCps = _cps * (SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.TCpS)
-                                     + SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpTandTCpS));
+            decimal addCps = _cps * (Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.TCpS)
+                                     + Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpTandTCpS));
 
             decimal addPassiveParam = 0;
             // Each tool type has its own passive target; NONE matches no case and gets no per-tool
             // bonus.
             switch( type ) {
             case TYPE.POT:
-                addPassiveParam = _cps * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_01);
+                addPassiveParam = _cps * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_01);
                 break;
 
             case TYPE.CUTTING_BOARD:
-                addPassiveParam = _cps * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_02);
+                addPassiveParam = _cps * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_02);
                 break;
 
             case TYPE.KITCHEN_KNIFE:
-                addPassiveParam = _cps * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_03);
+                addPassiveParam = _cps * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_03);
                 break;
 
             case TYPE.FRYPAN:
-                addPassiveParam = _cps * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_04);
+                addPassiveParam = _cps * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_04);
                 break;
 
             case TYPE.TURNER:
-                addPassiveParam = _cps * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_05);
+                addPassiveParam = _cps * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_05);
                 break;
 
             case TYPE.CHOPSTICKS:
-                addPassiveParam = _cps * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_06);
+                addPassiveParam = _cps * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_06);
                 break;
 
             case TYPE.LADLE:
-                addPassiveParam = _cps * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_07);
+                addPassiveParam = _cps * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_07);
                 break;
 
             case TYPE.BOWL:
-                addPassiveParam = _cps * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_08);
+                addPassiveParam = _cps * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_08);
                 break;
 
             case TYPE.STRAINER:
-                addPassiveParam = _cps * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_09);
+                addPassiveParam = _cps * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_09);
                 break;
 
             case TYPE.MIXER:
-                addPassiveParam = _cps * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_10);
+                addPassiveParam = _cps * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_10);
                 break;
 
             case TYPE.KETTLE:
-                addPassiveParam = _cps * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_11);
+                addPassiveParam = _cps * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_11);
                 break;
 
             case TYPE.WOK:
-                addPassiveParam = _cps * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_12);
+                addPassiveParam = _cps * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_12);
                 break;
 
             case TYPE.STOVE:
-                addPassiveParam = _cps * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_13);
+                addPassiveParam = _cps * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_13);
                 break;
 
             case TYPE.OVEN:
-                addPassiveParam = _cps * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_14);
+                addPassiveParam = _cps * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_14);
                 break;
 
             case TYPE.REFRIGERATOR:
-                addPassiveParam = _cps * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_15);
+                addPassiveParam = _cps * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_15);
                 break;
             }
  
@@ -164,68 +164,68 @@ public class CookToolData
     /// </summary>
     public decimal nextCps {
         get {
-            decimal addCps = _nextCps * (SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.TCpS)
-                                       + SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpTandTCpS));
+            decimal addCps = _nextCps * (Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.TCpS)
+                                       + Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpTandTCpS));
             decimal addPassiveParam = 0;
             switch( type ) {
             case TYPE.POT:
-                addPassiveParam = _nextCps * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_01);
+                addPassiveParam = _nextCps * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_01);
                 break;
 
             case TYPE.CUTTING_BOARD:
-                addPassiveParam = _nextCps * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_02);
+                addPassiveParam = _nextCps * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_02);
                 break;
 
             case TYPE.KITCHEN_KNIFE:
-                addPassiveParam = _nextCps * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_03);
+                addPassiveParam = _nextCps * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_03);
                 break;
 
             case TYPE.FRYPAN:
-                addPassiveParam = _nextCps * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_04);
+                addPassiveParam = _nextCps * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_04);
                 break;
 
             case TYPE.TURNER:
-                addPassiveParam = _nextCps * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_05);
+                addPassiveParam = _nextCps * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_05);
                 break;
 
             case TYPE.CHOPSTICKS:
-                addPassiveParam = _nextCps * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_06);
+                addPassiveParam = _nextCps * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_06);
                 break;
 
             case TYPE.LADLE:
-                addPassiveParam = _nextCps * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_07);
+                addPassiveParam = _nextCps * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_07);
                 break;
 
             case TYPE.BOWL:
-                addPassiveParam = _nextCps * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_08);
+                addPassiveParam = _nextCps * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_08);
                 break;
 
             case TYPE.STRAINER:
-                addPassiveParam = _nextCps * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_09);
+                addPassiveParam = _nextCps * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_09);
                 break;
 
             case TYPE.MIXER:
-                addPassiveParam = _nextCps * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_10);
+                addPassiveParam = _nextCps * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_10);
                 break;
 
             case TYPE.KETTLE:
-                addPassiveParam = _nextCps * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_11);
+                addPassiveParam = _nextCps * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_11);
                 break;
 
             case TYPE.WOK:
-                addPassiveParam = _nextCps * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_12);
+                addPassiveParam = _nextCps * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_12);
                 break;
 
             case TYPE.STOVE:
-                addPassiveParam = _nextCps * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_13);
+                addPassiveParam = _nextCps * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_13);
                 break;
 
             case TYPE.OVEN:
-                addPassiveParam = _nextCps * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_14);
+                addPassiveParam = _nextCps * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_14);
                 break;
 
             case TYPE.REFRIGERATOR:
-                addPassiveParam = _nextCps * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_15);
+                addPassiveParam = _nextCps * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT_15);
                 break;
 
             default: break;
@@ -249,17 +249,17 @@ public class CookToolData
     }
     public decimal needMoney {
         // The LEVEL passive is a fractional discount; 0.2 turns a cost of 1000 into 800.
-        get { return (_needMoney - (_needMoney * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.LEVEL))); }
+        get { return (_needMoney - (_needMoney * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.LEVEL))); }
         private set { _needMoney = value; }
     }
     public decimal needMoney10
     {
-        get { return (_needMoney10 - (_needMoney10 * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.LEVEL))); }
+        get { return (_needMoney10 - (_needMoney10 * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.LEVEL))); }
         private set { _needMoney10 = value; }
     }
     public decimal needMoney100
     {
-        get { return (_needMoney100 - (_needMoney100 * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.LEVEL))); }
+        get { return (_needMoney100 - (_needMoney100 * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.LEVEL))); }
         private set { _needMoney100 = value; }
     }
     public bool isLevelMax {
@@ -280,19 +280,19 @@ public class CookToolData
                 uiManager.GaugeReduce(cps);
 
                 // 剛力
-                if( SingletonMonoBehaviour<Core>.Instance.App.activeSkillDataList[3].isSkillActive ) {
+                if( Core.Instance.App.activeSkillDataList[3].isSkillActive ) {
   
-                    SingletonMonoBehaviour<CookingToolCtrl>.Instance.OnPlayFireDance(id);
+                    CookingToolCtrl.Instance.OnPlayFireDance(id);
                 }
 
                 interval--;
             }
 
             //　Skill剛力が発動中な速度をアップさせる
-            if( SingletonMonoBehaviour<Core>.Instance.App.activeSkillDataList[3].isSkillActive ) {
+            if( Core.Instance.App.activeSkillDataList[3].isSkillActive ) {
                 // While active skill 3 is on, interval grows by an extra param percent per frame;
                 // with param 50, time runs 1.5 times as fast.
-                interval += UnityEngine.Time.deltaTime * (SingletonMonoBehaviour<Core>.Instance.App.activeSkillDataList[3].param / 100.0f);
+                interval += UnityEngine.Time.deltaTime * (Core.Instance.App.activeSkillDataList[3].param / 100.0f);
             }
 
             interval += UnityEngine.Time.deltaTime;
@@ -322,9 +322,9 @@ public class CookToolData
             this.level = MAX_LEVEL;
         }
 
-        cps      = decimal.Parse(SingletonMonoBehaviour<Core>.Instance.App.cookToolCpsTbl.getStr(this.level, (int)type));
+        cps      = decimal.Parse(Core.Instance.App.cookToolCpsTbl.getStr(this.level, (int)type));
         // This reads level+1 even at max level, so the table needs a row past MAX_LEVEL.
-        nextCps = decimal.Parse(SingletonMonoBehaviour<Core>.Instance.App.cookToolCpsTbl.getStr(this.level + 1, (int)type));
+        nextCps = decimal.Parse(Core.Instance.App.cookToolCpsTbl.getStr(this.level + 1, (int)type));
         // When the next rate is not higher than the current one, nextAddCps takes the raw next
         // value instead of the difference.
         if (nextCps > cps)
@@ -345,7 +345,7 @@ public class CookToolData
         {
             // The single-step cost comes from the row for the level being bought, which is
             // level+1.
-            needMoney = decimal.Parse(SingletonMonoBehaviour<Core>.Instance.App.cookToolMoneyTbl.getStr(this.level + 1, (int)type));
+            needMoney = decimal.Parse(Core.Instance.App.cookToolMoneyTbl.getStr(this.level + 1, (int)type));
             // Bulk costs are offered only when ten more levels fit up to MAX_LEVEL; otherwise 0
             // marks the bulk purchase as unavailable.
             if (level + 10 <= CookToolData.MAX_LEVEL)
@@ -354,7 +354,7 @@ public class CookToolData
                 for (int i = 0; i < 10; i++)
                 {
                     // The ten-level sum starts at row level+1, the row needMoney reads.
-                    money += decimal.Parse(SingletonMonoBehaviour<Core>.Instance.App.cookToolMoneyTbl.getStr(level + 1 + i, (int)type));
+                    money += decimal.Parse(Core.Instance.App.cookToolMoneyTbl.getStr(level + 1 + i, (int)type));
                 }
                 needMoney10 = money;
             }
@@ -368,7 +368,7 @@ public class CookToolData
                 decimal money = 0;
                 for (int i = 0; i < 100; i++)
                 {
-                    money += decimal.Parse(SingletonMonoBehaviour<Core>.Instance.App.cookToolMoneyTbl.getStr(level + 1 + i, (int)type));
+                    money += decimal.Parse(Core.Instance.App.cookToolMoneyTbl.getStr(level + 1 + i, (int)type));
                 }
                 needMoney100 = money;
             }

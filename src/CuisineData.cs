@@ -29,15 +29,15 @@ public class CuisineData
     }
 	public CuisineData( int id )
     {
-        this.id          = SingletonMonoBehaviour<Core>.Instance.App.cuisineDb.getInt(id, 0);
-        name        = SingletonMonoBehaviour<Core>.Instance.App.cuisineDb.getStr(id, 1);
-        type        = (CuisineData.TYPE)SingletonMonoBehaviour<Core>.Instance.App.cuisineDb.getInt(id, 2);
-        flagTool    = SingletonMonoBehaviour<Core>.Instance.App.cuisineDb.getInt(id, 5);
-        iconRid     = SingletonMonoBehaviour<Core>.Instance.App.cuisineDb.getStr(id, 6);
-        baseCost    = SingletonMonoBehaviour<Core>.Instance.App.cuisineDb.getInt(id, 4);
-        basePrice   = SingletonMonoBehaviour<Core>.Instance.App.cuisineDb.getInt(id, 3);
-        textRid     = SingletonMonoBehaviour<Core>.Instance.App.cuisineDb.getStr(id, 8);
-        feverRid    = SingletonMonoBehaviour<Core>.Instance.App.cuisineDb.getStr(id, 7);
+        this.id          = Core.Instance.App.cuisineDb.getInt(id, 0);
+        name        = Core.Instance.App.cuisineDb.getStr(id, 1);
+        type        = (CuisineData.TYPE)Core.Instance.App.cuisineDb.getInt(id, 2);
+        flagTool    = Core.Instance.App.cuisineDb.getInt(id, 5);
+        iconRid     = Core.Instance.App.cuisineDb.getStr(id, 6);
+        baseCost    = Core.Instance.App.cuisineDb.getInt(id, 4);
+        basePrice   = Core.Instance.App.cuisineDb.getInt(id, 3);
+        textRid     = Core.Instance.App.cuisineDb.getStr(id, 8);
+        feverRid    = Core.Instance.App.cuisineDb.getStr(id, 7);
     }
     public int id { get; private set; }                 // ID
     public string name { get; private set; }            // 料理名
@@ -51,34 +51,34 @@ public class CuisineData
 
     public void UpdateParam( int id )
     {
-        this.id          = SingletonMonoBehaviour<Core>.Instance.App.cuisineDb.getInt(id, 0);
-        name        = SingletonMonoBehaviour<Core>.Instance.App.cuisineDb.getStr(id, 1);
-        type        = (CuisineData.TYPE)SingletonMonoBehaviour<Core>.Instance.App.cuisineDb.getInt(id, 2);
-        flagTool    = SingletonMonoBehaviour<Core>.Instance.App.cuisineDb.getInt(id, 5);
-        iconRid     = SingletonMonoBehaviour<Core>.Instance.App.cuisineDb.getStr(id, 6);
-        baseCost    = SingletonMonoBehaviour<Core>.Instance.App.cuisineDb.getInt(id, 4);
-        basePrice   = SingletonMonoBehaviour<Core>.Instance.App.cuisineDb.getInt(id, 3);
-        textRid     = SingletonMonoBehaviour<Core>.Instance.App.cuisineDb.getStr(id, 8);
-        feverRid    = SingletonMonoBehaviour<Core>.Instance.App.cuisineDb.getStr(id, 7);
+        this.id          = Core.Instance.App.cuisineDb.getInt(id, 0);
+        name        = Core.Instance.App.cuisineDb.getStr(id, 1);
+        type        = (CuisineData.TYPE)Core.Instance.App.cuisineDb.getInt(id, 2);
+        flagTool    = Core.Instance.App.cuisineDb.getInt(id, 5);
+        iconRid     = Core.Instance.App.cuisineDb.getStr(id, 6);
+        baseCost    = Core.Instance.App.cuisineDb.getInt(id, 4);
+        basePrice   = Core.Instance.App.cuisineDb.getInt(id, 3);
+        textRid     = Core.Instance.App.cuisineDb.getStr(id, 8);
+        feverRid    = Core.Instance.App.cuisineDb.getStr(id, 7);
     }
 
     public void InitCuisineCost(int stage, bool isboss) {
         // The stage's work amount is rounded to a whole number before it is multiplied by the base
         // cost.
-        work = decimal.Round(decimal.Parse(SingletonMonoBehaviour<Core>.Instance.App.stageDb.getStr(stage, 3)));
+        work = decimal.Round(decimal.Parse(Core.Instance.App.stageDb.getStr(stage, 3)));
         cost = work * baseCost;
         // Boss dishes cost three times as much, applied after the BOSS_COST discount; for example,
         // 100 with 0.1 becomes 270.
         if(isboss) {
-            if (SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.BOSS_COST) > 0)
-                cost = ((cost - (cost * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.BOSS_COST)))) * 3;
+            if (Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.BOSS_COST) > 0)
+                cost = ((cost - (cost * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.BOSS_COST)))) * 3;
             else
                 cost *= 3;
         }
         else {
             // Normal dishes apply only the COOK_COST discount and get no multiplier.
-            if (SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.COOK_COST) > 0)
-                cost -= (cost * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.COOK_COST));
+            if (Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.COOK_COST) > 0)
+                cost -= (cost * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.COOK_COST));
         }
         
     }
@@ -89,7 +89,7 @@ public class CuisineData
     /// </summary>
     public decimal GetPrice( float time_left = 0, bool isboss = false, float time_limit = 30)
     {
-        price = decimal.Parse(SingletonMonoBehaviour<Core>.Instance.App.stageMoneyDb.getStr( LocalData.I.nowStageNum, id % 10));
+        price = decimal.Parse(Core.Instance.App.stageMoneyDb.getStr( LocalData.I.nowStageNum, id % 10));
         if (isboss)
         {
             double coefficient = 1;
@@ -104,8 +104,8 @@ public class CuisineData
         }
 
         // The NYAN passive is a percent bonus, applied after the boss scaling.
-        if (SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.NYAN) > 0)
-            price += (price * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.NYAN));
+        if (Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.NYAN) > 0)
+            price += (price * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.NYAN));
 
         return price;
     }

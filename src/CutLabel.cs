@@ -46,7 +46,7 @@ public class CutLabel : MonoBehaviour
 		else
 		{
 			// The object is returned to the pool, so Init must reset alpha and the timer.
-			SingletonMonoBehaviour<ObjectPool>.Instance.ReleaseGameObject(base.gameObject);
+			ObjectPool.Instance.ReleaseGameObject(base.gameObject);
 		}
 	}
 }

@@ -53,7 +53,7 @@ public class EventUiCtrl : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
 	{
-        SingletonMonoBehaviour<LabelManager>.Instance.UpDateFeverCountLabel();
+        LabelManager.Instance.UpDateFeverCountLabel();
 
 		// The countdown pauses while the game is in the FEVER state.
 		if (mIsBossBattle)
@@ -130,7 +130,7 @@ public class EventUiCtrl : MonoBehaviour {
 			bossTimerGauge.SetGauge (1, false);
 			bossTimeLabel.text = string.Format("{0" + ":0.0}",mCounter);
 			ChangeActiveBossUi (false);
-			SingletonMonoBehaviour<GameManager>.Instance.ChangePhase (GameManager.STATE.LOOP);
+			GameManager.Instance.ChangePhase (GameManager.STATE.LOOP);
 			ChangeActiveButton (EventButtonType.Retry, true);
 
 			phaseUi.ChangePhotoBack (false);
@@ -148,7 +148,7 @@ public class EventUiCtrl : MonoBehaviour {
 	public void OnPushMoney()
     {
         // Taps are ignored while a scene change is in progress.
-        if (SingletonMonoBehaviour<Framework.Core>.Instance.IsChangeScene) 
+        if (Framework.Core.Instance.IsChangeScene) 
                return;
 
         SoundCtrl.PlaySe(MST_SOUND_DATA.ROW.Decision_Se);
@@ -162,13 +162,13 @@ public class EventUiCtrl : MonoBehaviour {
 
 	// ボス錬成変更
 	public void OnPushBossBattle(){
-        if (SingletonMonoBehaviour<Framework.Core>.Instance.IsChangeScene) 
+        if (Framework.Core.Instance.IsChangeScene) 
             return;
 
 		if(!phaseUi.IsPlayingCookinIconAnim()){
 	        SoundCtrl.PlaySe(MST_SOUND_DATA.ROW.Decision_Se);
 
-	        SingletonMonoBehaviour<GameManager>.Instance.ChangePhase (GameManager.STATE.BOSS);
+	        GameManager.Instance.ChangePhase (GameManager.STATE.BOSS);
 	        ChangeActiveButton (EventButtonType.Retry, false);
 	        // ChangeActiveBossUi(true) already runs Init, which resets the counter to the full
 	        // battle time.
@@ -181,28 +181,28 @@ public class EventUiCtrl : MonoBehaviour {
 
 			BossBattleTime = battleTime;
 
-	        SingletonMonoBehaviour<ProductionManager>.Instance.BossHelpAlert();
+	        ProductionManager.Instance.BossHelpAlert();
 		}
 	}
 
 	public void OnPushBossBreak(){
-        if (SingletonMonoBehaviour<Framework.Core>.Instance.IsChangeScene) 
+        if (Framework.Core.Instance.IsChangeScene) 
             return;
 		
 		if (!phaseUi.IsPlayingCookinIconAnim()){
 	        SoundCtrl.PlaySe(MST_SOUND_DATA.ROW.Decision_Se);
-	        SingletonMonoBehaviour<GameManager>.Instance.ChangePhase (GameManager.STATE.LOOP);
+	        GameManager.Instance.ChangePhase (GameManager.STATE.LOOP);
 	        ChangeActiveButton (EventButtonType.Retry, true);
 	        ChangeActiveBossUi (false);
 	        StartBossBattle (false);
-	        SingletonMonoBehaviour<ProductionManager>.Instance.BossHelpAlertEnd();
+	        ProductionManager.Instance.BossHelpAlertEnd();
 		}
 	}
 
 	// リザーブダイアログ開く
 	public void OnReserve()
 	{
-        if (SingletonMonoBehaviour<Framework.Core>.Instance.IsChangeScene) 
+        if (Framework.Core.Instance.IsChangeScene) 
             return;
 		// The reserve dialog cannot be opened during fever.
 		if (GameManager.STATE.FEVER == LocalData.I.nowState)

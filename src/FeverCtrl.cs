@@ -254,7 +254,7 @@ public class FeverCtrl : MonoBehaviour
 		}
 
 		// The game returns to the state saved before fever.
-		SingletonMonoBehaviour<GameManager>.Instance.ChangePhase (LocalData.I.tempState);
+		GameManager.Instance.ChangePhase (LocalData.I.tempState);
 
         ItemData data = new ItemData();
 

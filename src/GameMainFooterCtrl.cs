@@ -18,10 +18,10 @@ public class GameMainFooterCtrl : MonoBehaviour
 		{
 			var result = false;
 			// All three checks start at index 1, so entry 0 of each list never lights an icon.
-			for (var i = 1; i < SingletonMonoBehaviour<Core>.Instance.App.activeSkillDataList.Length; i++)
+			for (var i = 1; i < Core.Instance.App.activeSkillDataList.Length; i++)
 			{
 				// A skill needs both the nyachi level and the money, and it must still be closed.
-				if (SingletonMonoBehaviour<Core>.Instance.App.nyachiData.level >= SingletonMonoBehaviour<Core>.Instance.App.activeSkillDataList[i].needNyachiLevel && LocalData.I.moneyCount >= SingletonMonoBehaviour<Core>.Instance.App.activeSkillDataList[i].needMoney && !SingletonMonoBehaviour<Core>.Instance.App.openActiveSkillList[i])
+				if (Core.Instance.App.nyachiData.level >= Core.Instance.App.activeSkillDataList[i].needNyachiLevel && LocalData.I.moneyCount >= Core.Instance.App.activeSkillDataList[i].needMoney && !Core.Instance.App.openActiveSkillList[i])
 				{
 					result = true;
 					break;
@@ -36,9 +36,9 @@ public class GameMainFooterCtrl : MonoBehaviour
 		get
 		{
 			var result = false;
-			for (var i = 1; i < SingletonMonoBehaviour<Core>.Instance.App.cookToolList.Length; i++)
+			for (var i = 1; i < Core.Instance.App.cookToolList.Length; i++)
 			{
-				if (LocalData.I.moneyCount >= SingletonMonoBehaviour<Core>.Instance.App.cookToolList[i].initialPrice && !LocalData.I.cookToolOpenList[i])
+				if (LocalData.I.moneyCount >= Core.Instance.App.cookToolList[i].initialPrice && !LocalData.I.cookToolOpenList[i])
 				{
 					result = true;
 					break;
@@ -53,9 +53,9 @@ public class GameMainFooterCtrl : MonoBehaviour
 		get
 		{
 			var result = false;
-			for (var i = 1; i < SingletonMonoBehaviour<Core>.Instance.App.skillDataList.Length; i++)
+			for (var i = 1; i < Core.Instance.App.skillDataList.Length; i++)
 			{
-				if (LocalData.I.nyachiPoint >= SingletonMonoBehaviour<Core>.Instance.App.skillDataList[i].cost && !LocalData.I.storeOpenList[i])
+				if (LocalData.I.nyachiPoint >= Core.Instance.App.skillDataList[i].cost && !LocalData.I.storeOpenList[i])
 				{
 					result = true;
 					break;

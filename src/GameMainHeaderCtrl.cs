@@ -18,10 +18,10 @@ public class GameMainHeaderCtrl : MonoBehaviour
 		get
 		{
 			var flag = false;
-			for (var i = 0; i < SingletonMonoBehaviour<Core>.Instance.App.achievementDataList.Length; i++)
+			for (var i = 0; i < Core.Instance.App.achievementDataList.Length; i++)
 			{
 				// STAGE achievements never light the header icon.
-				if (SingletonMonoBehaviour<Core>.Instance.App.achievementDataList[i].isComp && SingletonMonoBehaviour<Core>.Instance.App.achievementDataList[i].type != AchievementData.TYPE.STAGE)
+				if (Core.Instance.App.achievementDataList[i].isComp && Core.Instance.App.achievementDataList[i].type != AchievementData.TYPE.STAGE)
 				{
 					flag = true;
 					break;
@@ -39,9 +39,9 @@ public class GameMainHeaderCtrl : MonoBehaviour
 		{
 			var flag = false;
 			// Starts at 1. An openState of 1 counts as a new stamp.
-			for (var i = 1; i < SingletonMonoBehaviour<Core>.Instance.App.stampDataList.Length; i++)
+			for (var i = 1; i < Core.Instance.App.stampDataList.Length; i++)
 			{
-				if (SingletonMonoBehaviour<Core>.Instance.App.stampDataList[i].openState == 1)
+				if (Core.Instance.App.stampDataList[i].openState == 1)
 				{
 					flag = true;
 					break;
@@ -58,7 +58,7 @@ public class GameMainHeaderCtrl : MonoBehaviour
 	private void Update()
 	{
 		// The data lists are only read once loading has finished.
-		if (!SingletonMonoBehaviour<Core>.Instance.App.isLoadedComp)
+		if (!Core.Instance.App.isLoadedComp)
 		{
 			return;
 		}

@@ -41,11 +41,11 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
     private IEnumerator Start()
     {
         // Wait until data is loaded and no scene change is running.
-        while (!SingletonMonoBehaviour<Core>.Instance.App.isLoadedComp || SingletonMonoBehaviour<Core>.Instance.IsChangeScene)
+        while (!Core.Instance.App.isLoadedComp || Core.Instance.IsChangeScene)
         {
             yield return null;
         }
-        SingletonMonoBehaviour<TutorialManager>.Instance.TutorialActive(TutorialManager.TYPE.Tutorial_01, 1f);
+        TutorialManager.Instance.TutorialActive(TutorialManager.TYPE.Tutorial_01, 1f);
         SoundCtrl.Init();
         SoundCtrl.PlayBgm(MST_SOUND_DATA.ROW.GameMain_Bgm);
         // Only a fresh state (NONE) runs the start sequence. A restored state is kept as it is.
@@ -56,7 +56,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
         yield return new WaitForSeconds(0.1f);
         // The share dialog only shows after the game is cleared and the player has just come from
         // the ending scene.
-        if (LocalData.I.gameClear && string.Equals(SingletonMonoBehaviour<Core>.Instance.PrevSceneName, "SceneEnding"))
+        if (LocalData.I.gameClear && string.Equals(Core.Instance.PrevSceneName, "SceneEnding"))
         {
             shareDialog.Init(2000);
         }
@@ -68,8 +68,8 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
         {
             return;
         }
-        SingletonMonoBehaviour<Core>.Instance.App.statisticsData.CountPlayTime();
-        if (SingletonMonoBehaviour<Core>.Instance.App.itemParam.isMoneyTree)
+        Core.Instance.App.statisticsData.CountPlayTime();
+        if (Core.Instance.App.itemParam.isMoneyTree)
         {
             LocalData.I.itemMoneyTime -= Time.deltaTime;
         }
@@ -82,31 +82,31 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
             {
                 LocalData.I.feverFreeTime = 0f;
             }
-            SingletonMonoBehaviour<LabelManager>.Instance.UpDateFeverCountLabel();
+            LabelManager.Instance.UpDateFeverCountLabel();
         }
         // Tools and nyachi pause while the cooking icon animation or a fade plays. The check is
         // repeated inside the loop, so a tool that starts one stops the rest for this frame.
-        if (phaseUi.IsPlayingCookinIconAnim() || SingletonMonoBehaviour<ProductionManager>.Instance.isFade)
+        if (phaseUi.IsPlayingCookinIconAnim() || ProductionManager.Instance.isFade)
         {
             return;
         }
         if (LocalData.I.nowState != STATE.FEVER && uiManager.isInitComp)
         {
-            CookToolData[] cookToolList = SingletonMonoBehaviour<Core>.Instance.App.cookToolList;
+            CookToolData[] cookToolList = Core.Instance.App.cookToolList;
             foreach (var cookToolData in cookToolList)
             {
-                if (phaseUi.IsPlayingCookinIconAnim() || SingletonMonoBehaviour<ProductionManager>.Instance.isFade)
+                if (phaseUi.IsPlayingCookinIconAnim() || ProductionManager.Instance.isFade)
                 {
                     return;
                 }
                 cookToolData.Update(uiManager);
             }
-            SingletonMonoBehaviour<Core>.Instance.App.nyachiData.Update(uiManager, tapAction);
+            Core.Instance.App.nyachiData.Update(uiManager, tapAction);
         }
         // This is requested every frame while money stays at 30 or more.
         if (LocalData.I.moneyCount >= 30m)
         {
-            SingletonMonoBehaviour<TutorialManager>.Instance.TutorialActive(TutorialManager.TYPE.Tutorial_02, 1f);
+            TutorialManager.Instance.TutorialActive(TutorialManager.TYPE.Tutorial_02, 1f);
         }
     }
 
@@ -132,7 +132,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
                 ChangePhase(STATE.GAME_START);
                 break;
             case STATE.GAME_START:
-                SingletonMonoBehaviour<ProductionManager>.Instance.StartAlert(ProductionManager.ALERT.GAME_START);
+                ProductionManager.Instance.StartAlert(ProductionManager.ALERT.GAME_START);
                 // GAME_START passes straight into NORMAL. The nested call saves, and this call
                 // saves again afterwards.
                 ChangePhase(STATE.NORMAL);
@@ -147,7 +147,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
                 // play leaves for LOOP with the retry button shown.
                 if (LocalData.I.tempState != STATE.FEVER)
                 {
-                    SingletonMonoBehaviour<ProductionManager>.Instance.StartAlert(ProductionManager.ALERT.APPER_BOSS);
+                    ProductionManager.Instance.StartAlert(ProductionManager.ALERT.APPER_BOSS);
                     uiManager.ChangeBgColor(true);
                     // Coming from NORMAL, the phase and gauge are not re-initialised.
                     if (LocalData.I.tempState != STATE.NORMAL)
@@ -158,7 +158,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
                     break;
                 }
                 uiManager.ChangeBgColor(false);
-                SingletonMonoBehaviour<ProductionManager>.Instance.BossHelpAlertEnd();
+                ProductionManager.Instance.BossHelpAlertEnd();
                 // The nested call takes nowState as its tempState, so FEVER reaches the LOOP case.
                 LocalData.I.nowState = STATE.FEVER;
                 ChangePhase(STATE.LOOP);
@@ -173,9 +173,9 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
                     // The lose-boss alert only shows up to stage 2000.
                     if (LocalData.I.nowStageNum <= 2000)
                     {
-                        SingletonMonoBehaviour<ProductionManager>.Instance.StartAlert(ProductionManager.ALERT.LOSE_BOSS);
+                        ProductionManager.Instance.StartAlert(ProductionManager.ALERT.LOSE_BOSS);
                     }
-                    SingletonMonoBehaviour<ProductionManager>.Instance.BossHelpAlertEnd();
+                    ProductionManager.Instance.BossHelpAlertEnd();
                 }
                 if (LocalData.I.tempState != STATE.LOOP)
                 {
@@ -233,13 +233,13 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
                 feverCtrl.gameObject.SetActive(false);
                 ChangePhase(LocalData.I.tempState);
             }
-            SingletonMonoBehaviour<InterstitialAdManager>.Instance.Reload();
-            SingletonMonoBehaviour<UnityAdsScript>.Instance.Initialize();
+            InterstitialAdManager.Instance.Reload();
+            UnityAdsScript.Instance.Initialize();
             // If an ad left timeScale below 1, normal speed is restored and the flag is cleared.
-            if (SingletonMonoBehaviour<UnityAdsScript>.Instance.isMovePlay && Time.timeScale < 1f)
+            if (UnityAdsScript.Instance.isMovePlay && Time.timeScale < 1f)
             {
                 Time.timeScale = 1f;
-                SingletonMonoBehaviour<UnityAdsScript>.Instance.isMovePlay = false;
+                UnityAdsScript.Instance.isMovePlay = false;
             }
             if (SaveLoad.I.isLoaded)
             {

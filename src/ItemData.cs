@@ -36,17 +36,17 @@ public class ItemData
     }
     public ItemData( int id )
     {
-        this.id             = SingletonMonoBehaviour<Core>.Instance.App.itemDb.getInt(id, 0);
-        name           = SingletonMonoBehaviour<Core>.Instance.App.itemDb.getStr(id, 1);
-		price		   = SingletonMonoBehaviour<Core>.Instance.App.itemDb.getInt(id, 7);
-		base_param	   = SingletonMonoBehaviour<Core>.Instance.App.itemDb.getInt(id, 6);
-		target	   	   = (TARGET) SingletonMonoBehaviour<Core>.Instance.App.itemDb.getInt(id, 2);
+        this.id             = Core.Instance.App.itemDb.getInt(id, 0);
+        name           = Core.Instance.App.itemDb.getStr(id, 1);
+		price		   = Core.Instance.App.itemDb.getInt(id, 7);
+		base_param	   = Core.Instance.App.itemDb.getInt(id, 6);
+		target	   	   = (TARGET) Core.Instance.App.itemDb.getInt(id, 2);
 		// The description text must be a format string; a stray brace in it would make
 		// string.Format throw.
-		discription    = string.Format ( SingletonMonoBehaviour<Core>.Instance.App.itemDb.getStr(id, 3), base_param );
-        day            = (DAY)SingletonMonoBehaviour<Core>.Instance.App.itemDb.getInt(id, 8);
-        iconRid        = SingletonMonoBehaviour<Core>.Instance.App.itemDb.getStr(id, 4);
-        textRid       = SingletonMonoBehaviour<Core>.Instance.App.itemDb.getStr(id, 5);
+		discription    = string.Format ( Core.Instance.App.itemDb.getStr(id, 3), base_param );
+        day            = (DAY)Core.Instance.App.itemDb.getInt(id, 8);
+        iconRid        = Core.Instance.App.itemDb.getStr(id, 4);
+        textRid       = Core.Instance.App.itemDb.getStr(id, 5);
 	}
 
     private DAY day;

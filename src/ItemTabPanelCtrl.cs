@@ -50,7 +50,7 @@ public class ItemTabPanelCtrl : MonoBehaviour
 
 	public void Init()
 	{
-		SingletonMonoBehaviour<IAPScript>.Instance.Initialize();
+		IAPScript.Instance.Initialize();
 		//アイテムの名前がリソースにないから、直打ちする.
 		for (int i = 0; i < ItemTypeNum; i++) {
 			itemPanels [i].SetItemData(Core.Instance.App.itemDataList [i]);
@@ -109,7 +109,7 @@ public class ItemTabPanelCtrl : MonoBehaviour
 	public void AddNP()
 	{
 		Core.Instance.App.userData.AddNyachiPoint(9999); 
-		SingletonMonoBehaviour<LabelManager>.Instance.UpdateLabel();
+		LabelManager.Instance.UpdateLabel();
 	}
 
 	/// <summary>
@@ -146,6 +146,6 @@ public class ItemTabPanelCtrl : MonoBehaviour
 
 	public void DebugPlayMove()
 	{
-		SingletonMonoBehaviour<UnityAdsScript>.Instance.PlayAdMovie();
+		UnityAdsScript.Instance.PlayAdMovie();
 	}
 }

@@ -42,25 +42,25 @@ public class LabelManager : SingletonMonoBehaviour<LabelManager>
 			nyanAnim.OnPlayAnim();
 		}
 		// isAnim only adds the pulse animation. The text updates either way.
-		SetLabelText(moneyLabel, SingletonMonoBehaviour<Core>.Instance.App.UnitChange(LocalData.I.moneyCount, true));
+		SetLabelText(moneyLabel, Core.Instance.App.UnitChange(LocalData.I.moneyCount, true));
 	}
 
 	public void UpDateNukoCpsLabel()
 	{
-		SetLabelText(nukoCookSpdLabel, SingletonMonoBehaviour<Core>.Instance.App.UnitChange(SingletonMonoBehaviour<Core>.Instance.App.nyachiData.CpT, true));
+		SetLabelText(nukoCookSpdLabel, Core.Instance.App.UnitChange(Core.Instance.App.nyachiData.CpT, true));
 	}
 
 	public void UpDateToolCpsLabel()
 	{
 		// This update also copies tCps into the achievement data.
-		SingletonMonoBehaviour<Core>.Instance.App.userData.achiveData.cookingSpeed = SingletonMonoBehaviour<Core>.Instance.App.tCps;
-		SetLabelText(toolCookSpdLabel, SingletonMonoBehaviour<Core>.Instance.App.UnitChange(SingletonMonoBehaviour<Core>.Instance.App.tCps, true));
+		Core.Instance.App.userData.achiveData.cookingSpeed = Core.Instance.App.tCps;
+		SetLabelText(toolCookSpdLabel, Core.Instance.App.UnitChange(Core.Instance.App.tCps, true));
 	}
 
 	public void UpDateCookSpeedUpValLabel()
 	{
 		// Shows the sum of the two passive bonuses that affect tool speed.
-		var num = SingletonMonoBehaviour<Core>.Instance.App.passiveDic[PassiveSkillData.TARGET.TCpS] + SingletonMonoBehaviour<Core>.Instance.App.passiveDic[PassiveSkillData.TARGET.CpTandTCpS];
+		var num = Core.Instance.App.passiveDic[PassiveSkillData.TARGET.TCpS] + Core.Instance.App.passiveDic[PassiveSkillData.TARGET.CpTandTCpS];
 		SetLabelText(cookSpdUpValLabel, num.ToString());
 	}
 

@@ -158,8 +158,8 @@ public class NukoPanel : BaseActionButton
         }
 
         UpdateLabel();
-        SingletonMonoBehaviour<LabelManager>.Instance.UpDateMoneyLabel(false);
-        SingletonMonoBehaviour<LabelManager>.Instance.UpDateNukoCpsLabel();
+        LabelManager.Instance.UpDateMoneyLabel(false);
+        LabelManager.Instance.UpDateNukoCpsLabel();
         // The name is refreshed after levelling because it is reread from nyachiData.
         SetLabelText(this.nameLabel, Framework.Core.Instance.App.nyachiData.name);
         OnLevelUpLabel();

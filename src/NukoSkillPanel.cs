@@ -35,27 +35,27 @@ public class NukoSkillPanel : BaseActionButton {
     // プロパティ
     //===========================================================
     /// <summary>レベルを上げられるか</summary>
-    public bool CanLvUp { get { return LocalData.I.moneyCount >= SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].needMoney && !IsLvMax; } }
+    public bool CanLvUp { get { return LocalData.I.moneyCount >= Framework.Core.Instance.App.activeSkillDataList[mId].needMoney && !IsLvMax; } }
     /// <summary>レベルを10上げられるか</summary>
-    public bool CanLvUp10 { get { return LocalData.I.moneyCount >= SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].needMoney10 && !IsLvMax10; } }
+    public bool CanLvUp10 { get { return LocalData.I.moneyCount >= Framework.Core.Instance.App.activeSkillDataList[mId].needMoney10 && !IsLvMax10; } }
     /// <summary>レベルを100上げられるか</summary>
-    public bool CanLvUp100 { get { return LocalData.I.moneyCount >= SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].needMoney100 && !IsLvMax100; } }
+    public bool CanLvUp100 { get { return LocalData.I.moneyCount >= Framework.Core.Instance.App.activeSkillDataList[mId].needMoney100 && !IsLvMax100; } }
     /// <summary>レベルが最大であるか</summary>
-    public bool IsLvMax { get { return SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].level >= SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].max_level; } }
+    public bool IsLvMax { get { return Framework.Core.Instance.App.activeSkillDataList[mId].level >= Framework.Core.Instance.App.activeSkillDataList[mId].max_level; } }
     /// <summary>レベルが最大であるか(10レベルアップ)</summary>
-    public bool IsLvMax10 { get { return SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].level + 10 > SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].max_level; } }
+    public bool IsLvMax10 { get { return Framework.Core.Instance.App.activeSkillDataList[mId].level + 10 > Framework.Core.Instance.App.activeSkillDataList[mId].max_level; } }
     /// <summary>レベルが最大であるか(100レベルアップ)</summary>
-    public bool IsLvMax100 { get { return SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].level + 100 > SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].max_level; } }
+    public bool IsLvMax100 { get { return Framework.Core.Instance.App.activeSkillDataList[mId].level + 100 > Framework.Core.Instance.App.activeSkillDataList[mId].max_level; } }
     /// <summary>アクティブスキルを開放したか</summary>
-	public bool isOpen { get { return SingletonMonoBehaviour<Framework.Core>.Instance.App.openActiveSkillList[mId]; } }
+	public bool isOpen { get { return Framework.Core.Instance.App.openActiveSkillList[mId]; } }
     /// <summary>スキルを開放できるか</summary>
-    public bool canOpenSkill { get { return SingletonMonoBehaviour<Framework.Core>.Instance.App.nyachiData.level >= SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].needNyachiLevel &&
-                LocalData.I.moneyCount >= SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].needMoney; } }
+    public bool canOpenSkill { get { return Framework.Core.Instance.App.nyachiData.level >= Framework.Core.Instance.App.activeSkillDataList[mId].needNyachiLevel &&
+                LocalData.I.moneyCount >= Framework.Core.Instance.App.activeSkillDataList[mId].needMoney; } }
     /// <summary>
     /// True once the character level meets needNyachiLevel while the skill is still locked; money
     /// is not checked here, unlike canOpenSkill.
     /// </summary>
-    public bool isNew { get { return SingletonMonoBehaviour<Framework.Core>.Instance.App.nyachiData.level >= SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].needNyachiLevel
+    public bool isNew { get { return Framework.Core.Instance.App.nyachiData.level >= Framework.Core.Instance.App.activeSkillDataList[mId].needNyachiLevel
                 && !isOpen; } }
     
     //===========================================================
@@ -102,15 +102,15 @@ public class NukoSkillPanel : BaseActionButton {
 
     /// <summary>データの参照を代入するメソッド</summary>
     public void UpdateLabel() {
-        SetLabelText(levelLabel, "Lv." + SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].level);
-        SetLabelText(upRateLabel,	(	SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].addParam * 100f).ToString());
-        SetLabelText(speedLabel, SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].description);
-        SetLabelText(effectTime, SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].addTime.ToString());
+        SetLabelText(levelLabel, "Lv." + Framework.Core.Instance.App.activeSkillDataList[mId].level);
+        SetLabelText(upRateLabel,	(	Framework.Core.Instance.App.activeSkillDataList[mId].addParam * 100f).ToString());
+        SetLabelText(speedLabel, Framework.Core.Instance.App.activeSkillDataList[mId].description);
+        SetLabelText(effectTime, Framework.Core.Instance.App.activeSkillDataList[mId].addTime.ToString());
         // Shows the required character level, e.g. needNyachiLevel 15 gives "Lv.15で\n解放".
-        SetLabelText(openConditionsLabel, "Lv." + SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].needNyachiLevel + "で\n解放");
-		SetLabelText(moneyLabel, SingletonMonoBehaviour<Framework.Core>.Instance.App.UnitChange(SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].needMoney, true));
-		SetLabelText(moneyLabel10, SingletonMonoBehaviour<Framework.Core>.Instance.App.UnitChange(SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].needMoney10, true));
-		SetLabelText(moneyLabel100, SingletonMonoBehaviour<Framework.Core>.Instance.App.UnitChange(SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].needMoney100, true));
+        SetLabelText(openConditionsLabel, "Lv." + Framework.Core.Instance.App.activeSkillDataList[mId].needNyachiLevel + "で\n解放");
+		SetLabelText(moneyLabel, Framework.Core.Instance.App.UnitChange(Framework.Core.Instance.App.activeSkillDataList[mId].needMoney, true));
+		SetLabelText(moneyLabel10, Framework.Core.Instance.App.UnitChange(Framework.Core.Instance.App.activeSkillDataList[mId].needMoney10, true));
+		SetLabelText(moneyLabel100, Framework.Core.Instance.App.UnitChange(Framework.Core.Instance.App.activeSkillDataList[mId].needMoney100, true));
 	}
 
     /// <summary>パネルの更新処理</summary>
@@ -128,8 +128,8 @@ public class NukoSkillPanel : BaseActionButton {
         ChangeActiveLvUpButton(sumUpButton100, CanLvUp100);
         ChangeButtonSprite(isOpen);
         string suffix = canOpenSkill || isOpen ? "_00" : "_02";
-        iconSprite.spriteName = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].iconRid + suffix;
-        SetNameSprite(SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].textRid + suffix);
+        iconSprite.spriteName = Framework.Core.Instance.App.activeSkillDataList[mId].iconRid + suffix;
+        SetNameSprite(Framework.Core.Instance.App.activeSkillDataList[mId].textRid + suffix);
         openedActive.SetActive(isOpen);
     }
 
@@ -139,11 +139,11 @@ public class NukoSkillPanel : BaseActionButton {
     public bool CheckCanLvUp(LEVEL lv, decimal needMoney) {
         // Checks before deducting so a shortfall never reaches SubMoney; the level is raised only
         // when SubMoney reports success.
-        if (!SingletonMonoBehaviour<Framework.Core>.Instance.App.userData.CanSubMoney(needMoney)) { return false; }
-        if (SingletonMonoBehaviour<Framework.Core>.Instance.App.userData.SubMoney(needMoney)) {
+        if (!Framework.Core.Instance.App.userData.CanSubMoney(needMoney)) { return false; }
+        if (Framework.Core.Instance.App.userData.SubMoney(needMoney)) {
             // Adds the enum's integer value, so the LEVEL values must equal the step sizes of 1,
             // 10 and 100.
-            SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].SetLevel(SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].level + (int)lv);
+            Framework.Core.Instance.App.activeSkillDataList[mId].SetLevel(Framework.Core.Instance.App.activeSkillDataList[mId].level + (int)lv);
             return true;
         }
         return false;
@@ -156,25 +156,25 @@ public class NukoSkillPanel : BaseActionButton {
         switch (lv) {
             case LEVEL.LEVLE_UP_1:
                 // A failed purchase returns before the feedback and saving below.
-                if (!CheckCanLvUp(LEVEL.LEVLE_UP_1, SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].needMoney)) { return; }
+                if (!CheckCanLvUp(LEVEL.LEVLE_UP_1, Framework.Core.Instance.App.activeSkillDataList[mId].needMoney)) { return; }
                 break;
             case LEVEL.LEVLE_UP_10:
-                if (!CheckCanLvUp(LEVEL.LEVLE_UP_10, SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].needMoney10)) { return; }
+                if (!CheckCanLvUp(LEVEL.LEVLE_UP_10, Framework.Core.Instance.App.activeSkillDataList[mId].needMoney10)) { return; }
                 break;
             case LEVEL.LEVLE_UP_100:
-                if (!CheckCanLvUp(LEVEL.LEVLE_UP_100, SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].needMoney100)) { return; }
+                if (!CheckCanLvUp(LEVEL.LEVLE_UP_100, Framework.Core.Instance.App.activeSkillDataList[mId].needMoney100)) { return; }
                 break;
         }
         OnLevelUpLabel();
 		//お金のラベルの更新
-		SingletonMonoBehaviour<LabelManager>.Instance.UpDateMoneyLabel(false);
+		LabelManager.Instance.UpDateMoneyLabel(false);
 		if(newIcon.activeSelf){
             newIcon.SetActive(false);
         }
         //開放した時の処理
         if (!isOpen) {
             SoundCtrl.PlaySe(MST_SOUND_DATA.ROW.Buy_Se);
-			SingletonMonoBehaviour<Framework.Core>.Instance.App.openActiveSkillList[mId] = true;
+			Framework.Core.Instance.App.openActiveSkillList[mId] = true;
             skillButton.ChangeIsActiveObj(true);
             ChangeButtonSprite(isOpen);
 			openedActive.SetActive(isOpen);
@@ -186,8 +186,8 @@ public class NukoSkillPanel : BaseActionButton {
             if (openConditionsLabel.gameObject.activeSelf) {
                 openConditionsLabel.gameObject.SetActive(false);
             }
-            ChangeProductSprite(SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].telopRid);
-			SingletonMonoBehaviour<ProductionManager>.Instance.StartAlert(ProductionManager.ALERT.GET_SKILL);
+            ChangeProductSprite(Framework.Core.Instance.App.activeSkillDataList[mId].telopRid);
+			ProductionManager.Instance.StartAlert(ProductionManager.ALERT.GET_SKILL);
         } else {
             SoundCtrl.PlaySe(MST_SOUND_DATA.ROW.Decision_Se);
 		}

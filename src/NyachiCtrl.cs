@@ -168,7 +168,7 @@ public class NyachiCtrl : MonoBehaviour
 			{
 				// The change animation persists after its skill phase only while the tap is held
 				// and auto tap is on; otherwise it ends.
-				if (tapAction.isHold == false || !SingletonMonoBehaviour<Framework.Core>.Instance.App.itemParam.isAutoTap)
+				if (tapAction.isHold == false || !Framework.Core.Instance.App.itemParam.isAutoTap)
 				{
 					EndCutExAnim();
 					return;

@@ -23,10 +23,10 @@ public class NyachiData
 
         // nyachiDb must be sorted by ascending level; the scan stops at the first row that is
         // still locked.
-        for( int i = 0; i < SingletonMonoBehaviour<Core>.Instance.App.nyachiDb.count; i++ ) {
-            int lv = SingletonMonoBehaviour<Core>.Instance.App.nyachiDb.getInt(i, 1);
+        for( int i = 0; i < Core.Instance.App.nyachiDb.count; i++ ) {
+            int lv = Core.Instance.App.nyachiDb.getInt(i, 1);
             if( this.level >= lv ) {
-                id = SingletonMonoBehaviour<Core>.Instance.App.nyachiDb.getInt(i, 0);
+                id = Core.Instance.App.nyachiDb.getInt(i, 0);
             }
             else {
                 break;
@@ -34,8 +34,8 @@ public class NyachiData
         }
 
         // If no row matches, id remains 0, and row 0 supplies the name.
-        name = SingletonMonoBehaviour<Core>.Instance.App.nyachiDb.getStr(id, 2);
-        description = SingletonMonoBehaviour<Core>.Instance.App.nyachiDb.getStr(id, 3);
+        name = Core.Instance.App.nyachiDb.getStr(id, 2);
+        description = Core.Instance.App.nyachiDb.getStr(id, 3);
 
         CulcCpt( this.level );
     }
@@ -54,7 +54,7 @@ public class NyachiData
     public decimal CpT {
         get {
             // The bonus is rounded up, so any positive percent adds at least 1 per tap.
-            decimal addCpT = Decimal.Ceiling(_CpT * (SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT) + SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpTandTCpS)));
+            decimal addCpT = Decimal.Ceiling(_CpT * (Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT) + Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpTandTCpS)));
             if( (_CpT + addCpT) >= 10000000000000000000000000000m ) {
                 return 10000000000000000000000000000m;
             }
@@ -72,7 +72,7 @@ public class NyachiData
     // tap率は常にかかっていい
     public decimal nextCpt {
         get {
-            decimal addNextCpt = Decimal.Ceiling(_nextCpt * (SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT) + SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpTandTCpS)));
+            decimal addNextCpt = Decimal.Ceiling(_nextCpt * (Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT) + Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpTandTCpS)));
             if( (_nextCpt + addNextCpt) >= 10000000000000000000000000000m ) {
                 return 10000000000000000000000000000m;
             }
@@ -89,17 +89,17 @@ public class NyachiData
     }
     public decimal nextAddCpt { get; private set; }
     public decimal needMoney {
-        get { return (_needMoney - (_needMoney * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.LEVEL))); }
+        get { return (_needMoney - (_needMoney * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.LEVEL))); }
         private set { _needMoney = value; }
     }
     public decimal needMoney10
     {
-        get { return (_needMoney10 - (_needMoney10 * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.LEVEL))); }
+        get { return (_needMoney10 - (_needMoney10 * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.LEVEL))); }
         private set { _needMoney10 = value; }
     }
     public decimal needMoney100
     {
-        get { return (_needMoney100 - (_needMoney100 * SingletonMonoBehaviour<Core>.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.LEVEL))); }
+        get { return (_needMoney100 - (_needMoney100 * Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.LEVEL))); }
         private set { _needMoney100 = value; }
     }
     public bool isLevelMax {
@@ -110,10 +110,10 @@ public class NyachiData
 
     public void Update( UiManager uiManager, TapAction tapAction )
     {// ニャン達人がONの時毎秒タップ
-        if( SingletonMonoBehaviour<Core>.Instance.App.activeSkillDataList[4].isSkillActive ) {
+        if( Core.Instance.App.activeSkillDataList[4].isSkillActive ) {
             // While active skill 4 is on, it taps param times per second; with param 2 it taps
             // every 0.5 seconds, and the leftover time is dropped because interval resets to 0.
-            if( interval >= (1.0f / SingletonMonoBehaviour<Core>.Instance.App.activeSkillDataList[4].param) ) {
+            if( interval >= (1.0f / Core.Instance.App.activeSkillDataList[4].param) ) {
                 tapAction.OnPressTapArea();
                 uiManager.GaugeReduce(tapAction.damage);
                 interval = 0;
@@ -131,18 +131,18 @@ public class NyachiData
         else {
             this.level = level;
         }
-        for( int i = 0; i < SingletonMonoBehaviour<Core>.Instance.App.nyachiDb.count; i++ ) {
-            int lv = SingletonMonoBehaviour<Core>.Instance.App.nyachiDb.getInt(i, 1);
+        for( int i = 0; i < Core.Instance.App.nyachiDb.count; i++ ) {
+            int lv = Core.Instance.App.nyachiDb.getInt(i, 1);
             if( this.level >= lv ) {
-                id = SingletonMonoBehaviour<Core>.Instance.App.nyachiDb.getInt(i, 0);
+                id = Core.Instance.App.nyachiDb.getInt(i, 0);
             }
             else {
                 break;
             }
         }
 
-        name = SingletonMonoBehaviour<Core>.Instance.App.nyachiDb.getStr(id, 2);
-        description = SingletonMonoBehaviour<Core>.Instance.App.nyachiDb.getStr(id, 3);
+        name = Core.Instance.App.nyachiDb.getStr(id, 2);
+        description = Core.Instance.App.nyachiDb.getStr(id, 3);
 
         CulcCpt( this.level );
     }
@@ -152,11 +152,11 @@ public class NyachiData
     /// </summary>
     public void CulcCpt( int lv )
     {
-        CpT = decimal.Parse(SingletonMonoBehaviour<Core>.Instance.App.nyachiMoneyTbl.getStr(lv, 1));
+        CpT = decimal.Parse(Core.Instance.App.nyachiMoneyTbl.getStr(lv, 1));
         if( !isLevelMax ) {
-            nextCpt = decimal.Parse(SingletonMonoBehaviour<Core>.Instance.App.nyachiMoneyTbl.getStr(lv + 1, 1));
+            nextCpt = decimal.Parse(Core.Instance.App.nyachiMoneyTbl.getStr(lv + 1, 1));
             nextAddCpt = nextCpt - CpT;
-            needMoney = decimal.Parse(SingletonMonoBehaviour<Core>.Instance.App.nyachiMoneyTbl.getStr(lv, 0));
+            needMoney = decimal.Parse(Core.Instance.App.nyachiMoneyTbl.getStr(lv, 0));
             // Bulk costs are offered only while lv plus 10 or plus 100 stays within 999; otherwise
             // 0 means they are unavailable.
             if (lv + 10 <= MAX_LEVEL)
@@ -164,7 +164,7 @@ public class NyachiData
                 decimal money = 0;
                 for (int i = 0; i < 10; i++)
                 {
-                    money += decimal.Parse(SingletonMonoBehaviour<Core>.Instance.App.nyachiMoneyTbl.getStr(lv + i, 0));
+                    money += decimal.Parse(Core.Instance.App.nyachiMoneyTbl.getStr(lv + i, 0));
                 }
                 needMoney10 = money;
             }
@@ -178,7 +178,7 @@ public class NyachiData
                 decimal money = 0;
                 for (int i = 0; i < 100; i++)
                 {
-                    money += decimal.Parse(SingletonMonoBehaviour<Core>.Instance.App.nyachiMoneyTbl.getStr(lv + i, 0));
+                    money += decimal.Parse(Core.Instance.App.nyachiMoneyTbl.getStr(lv + i, 0));
                 }
                 needMoney100 = money;
             }

@@ -38,8 +38,8 @@ public class PhaseUi : MonoBehaviour
 	public void SetGauge(float value)
 	{
 		// nowPhaseNum is one-based; a phase of 0 would index out of range.
-		cookingIcon.spriteName = SingletonMonoBehaviour<Core>.Instance.App.stageData.phaseList[LocalData.I.nowPhaseNum - 1].iconRid + "_00";
-		cookingIconBack.spriteName = SingletonMonoBehaviour<Core>.Instance.App.stageData.phaseList[LocalData.I.nowPhaseNum - 1].iconRid + "_02";
+		cookingIcon.spriteName = Core.Instance.App.stageData.phaseList[LocalData.I.nowPhaseNum - 1].iconRid + "_00";
+		cookingIconBack.spriteName = Core.Instance.App.stageData.phaseList[LocalData.I.nowPhaseNum - 1].iconRid + "_02";
 		// A full value hides the icon and sets the rest gauge to 0 without animation before
 		// animating to the value.
 		if (value == 1)
@@ -65,10 +65,10 @@ public class PhaseUi : MonoBehaviour
 		var now = decimal.Ceiling(now_hp / cost);
 		var max = decimal.Ceiling(max_hp / cost);
 
-		restHpParent.text = SingletonMonoBehaviour<Core>.Instance.App.UnitChange(max, true);
-		restHpChild.text = SingletonMonoBehaviour<Core>.Instance.App.UnitChange(max - now,true);
+		restHpParent.text = Core.Instance.App.UnitChange(max, true);
+		restHpChild.text = Core.Instance.App.UnitChange(max - now,true);
 		// Shows raw hp consumed, not the unit count used by the other two labels.
-		totalCookingLabel.text = SingletonMonoBehaviour<Core>.Instance.App.UnitChange(max_hp - now_hp, true);
+		totalCookingLabel.text = Core.Instance.App.UnitChange(max_hp - now_hp, true);
 	}
 
 	public void SetPhaseLabel(int phase)
@@ -90,13 +90,13 @@ public class PhaseUi : MonoBehaviour
 
 	public void UpdateLabel()
 	{
-		cuisineType.spriteName = SingletonMonoBehaviour<Core>.Instance.App.stageData.textRid;
+		cuisineType.spriteName = Core.Instance.App.stageData.textRid;
 		cuisineType.MakePixelPerfect();
 
-		string tmpStr = SingletonMonoBehaviour<Core>.Instance.App.stageData.phaseList[LocalData.I.nowPhaseNum - 1].name;
+		string tmpStr = Core.Instance.App.stageData.phaseList[LocalData.I.nowPhaseNum - 1].name;
 
 		//直接スプライトで表示
-		cookingName.spriteName = SingletonMonoBehaviour<Core>.Instance.App.stageData.phaseList[LocalData.I.nowPhaseNum - 1].textRid;
+		cookingName.spriteName = Core.Instance.App.stageData.phaseList[LocalData.I.nowPhaseNum - 1].textRid;
 		cookingName.MakePixelPerfect();
 		//ステージ書き換え追加
 		var num = LocalData.I.nowStageNum;

@@ -28,11 +28,11 @@ public class SkillPanel : BaseActionButton {
     /// <summary>スキルを開いたか</summary>
 	public bool isOpen { get { return LocalData.I.storeOpenList[mId]; } }
     /// <summary>開放可能か</summary>
-    public bool canOpen { get { return LocalData.I.nyachiPoint >= SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList[mId].cost; } }
+    public bool canOpen { get { return LocalData.I.nyachiPoint >= Framework.Core.Instance.App.skillDataList[mId].cost; } }
     /// <summary>レベルを上げられるか</summary>
-    public bool canLvUp { get { return LocalData.I.nyachiPoint >= SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList[mId].cost && !IsLvMax; } }
+    public bool canLvUp { get { return LocalData.I.nyachiPoint >= Framework.Core.Instance.App.skillDataList[mId].cost && !IsLvMax; } }
     /// <summary>レベルが最大であるか</summary>
-    public bool IsLvMax { get { return SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList[mId].level >= LvMax; } }
+    public bool IsLvMax { get { return Framework.Core.Instance.App.skillDataList[mId].level >= LvMax; } }
     /// <summary>学習可能かどうか</summary>
 	public bool IsNew { get { return (!isOpen && canOpen); } }
 	
@@ -56,15 +56,15 @@ public class SkillPanel : BaseActionButton {
         //ボタンのラベルスプライトをセット
         buttonSprite.ChangeLabel(isOpen ? LvUpSprite + suffix : LearnSprite + suffix);
         //スキル名描画
-        SetNameSprite(SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList[mId].textRid + suffix);
+        SetNameSprite(Framework.Core.Instance.App.skillDataList[mId].textRid + suffix);
     }
 
     /// <summary>データの参照を代入するメソッド</summary>
     public void UpdateLabel() {
-        SetLabelText(speedLabel, SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList[mId].passive_01.name);
-        SetLabelText(upRateLabel, SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList[mId].passive_02.name);
-        SetLabelText(moneyLabel, SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList[mId].cost.ToString());
-        SetLabelText(levelLabel, "Lv." + SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList[mId].level);
+        SetLabelText(speedLabel, Framework.Core.Instance.App.skillDataList[mId].passive_01.name);
+        SetLabelText(upRateLabel, Framework.Core.Instance.App.skillDataList[mId].passive_02.name);
+        SetLabelText(moneyLabel, Framework.Core.Instance.App.skillDataList[mId].cost.ToString());
+        SetLabelText(levelLabel, "Lv." + Framework.Core.Instance.App.skillDataList[mId].level);
     }
 
     /// <summary>パネルの更新処理</summary>
@@ -75,8 +75,8 @@ public class SkillPanel : BaseActionButton {
         ChangeActiveLvUpButton(button, canLvUp || (canOpen && !IsLvMax));
         ChangeButtonSprite(isOpen);
         string suffix = isOpen ? "_00" : "_02";
-        if (!String.Equals(SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList[mId].iconRid + suffix, iconSprite.spriteName)) {
-            iconSprite.spriteName = SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList[mId].iconRid + suffix;
+        if (!String.Equals(Framework.Core.Instance.App.skillDataList[mId].iconRid + suffix, iconSprite.spriteName)) {
+            iconSprite.spriteName = Framework.Core.Instance.App.skillDataList[mId].iconRid + suffix;
             iconSprite.MakePixelPerfect();
         }
     }
@@ -87,11 +87,11 @@ public class SkillPanel : BaseActionButton {
 		base.LevelUp(lv);
         // Points are deducted before any state change; a failed deduction leaves the panel
         // untouched.
-        if (!SingletonMonoBehaviour<Framework.Core>.Instance.App.userData.SubNyachiPoint(SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList[mId].cost)) { return; }
+        if (!Framework.Core.Instance.App.userData.SubNyachiPoint(Framework.Core.Instance.App.skillDataList[mId].cost)) { return; }
         OnLevelUpLabel();
         // The level is raised before the open flag is set, so the first purchase also counts as a
         // level.
-        SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList[mId].UpdateParam(SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList[mId].level + (int)lv);
+        Framework.Core.Instance.App.skillDataList[mId].UpdateParam(Framework.Core.Instance.App.skillDataList[mId].level + (int)lv);
         //開放した時の処理
         if (!isOpen) {
             SoundCtrl.PlaySe(MST_SOUND_DATA.ROW.Buy_Se);
@@ -100,16 +100,16 @@ public class SkillPanel : BaseActionButton {
 			string suffix = isOpen ? "_00" : "_02";
             buttonSprite.ChangeLabel(isOpen ? LvUpSprite + suffix : LearnSprite + suffix);
             //スキル名描画
-            SetNameSprite(SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList[mId].textRid + suffix);
+            SetNameSprite(Framework.Core.Instance.App.skillDataList[mId].textRid + suffix);
 			this.newIcon.SetActive(false);
-            SingletonMonoBehaviour<Framework.Core>.Instance.App.statisticsData.AddSkillCount();
+            Framework.Core.Instance.App.statisticsData.AddSkillCount();
 		} else {
             SoundCtrl.PlaySe(MST_SOUND_DATA.ROW.Decision_Se);
 		}
         UpdateLabel();
-        SingletonMonoBehaviour<LabelManager>.Instance.UpdateLabel();
+        LabelManager.Instance.UpdateLabel();
         // Counted on every successful purchase, opening or levelling alike.
-        SingletonMonoBehaviour<Framework.Core>.Instance.App.userData.achiveData.learningSkillNum++;
+        Framework.Core.Instance.App.userData.achiveData.learningSkillNum++;
         if (IsLvMax) { ChangeActiveLvUpButton(button, false); }
         // Saving is skipped until the save data has loaded.
         if (SaveLoad.I.isLoaded) {

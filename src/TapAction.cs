@@ -33,8 +33,8 @@ public class TapAction : MonoBehaviour {
 
 	/// <summary>タップが成功した時のカウント処理</summary>
 	public void OnTapCounter() {
-        SingletonMonoBehaviour<Framework.Core>.Instance.App.userData.achiveData.totalTapCount += 1;
-        SingletonMonoBehaviour<Framework.Core>.Instance.App.statisticsData.addTapCount();
+        Framework.Core.Instance.App.userData.achiveData.totalTapCount += 1;
+        Framework.Core.Instance.App.statisticsData.addTapCount();
 	}
 
     /// <summary>タップエリアを押した時</summary>
@@ -42,14 +42,14 @@ public class TapAction : MonoBehaviour {
 		// Cleared first so an early return leaves no old damage in the public field.
 		damage = 0;
 		// Taps are ignored during the cooking icon animation, fever and screen fades.
-		if (phaseUi.IsPlayingCookinIconAnim() || LocalData.I.nowState == GameManager.STATE.FEVER || SingletonMonoBehaviour<ProductionManager>.Instance.isFade) { return; }
+		if (phaseUi.IsPlayingCookinIconAnim() || LocalData.I.nowState == GameManager.STATE.FEVER || ProductionManager.Instance.isFade) { return; }
         // パーティクル表示
-        TapLabel tapLabel = SingletonMonoBehaviour<Framework.ObjectPool>.Instance.GetGameObject(parent, popUpLabel).GetComponent<TapLabel>();
+        TapLabel tapLabel = Framework.ObjectPool.Instance.GetGameObject(parent, popUpLabel).GetComponent<TapLabel>();
         // ランダムにX座標を設定
         float randX = UnityEngine.Random.Range(-RAND_PARAM, RAND_PARAM);
-        if (SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_01].isSkillActive) {
-            float skillParam = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_01].param / SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_01].denominator;
-            decimal CpTTest = decimal.Ceiling(SingletonMonoBehaviour<Framework.Core>.Instance.App.nyachiData.CpT * (decimal)skillParam);
+        if (Framework.Core.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_01].isSkillActive) {
+            float skillParam = Framework.Core.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_01].param / Framework.Core.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_01].denominator;
+            decimal CpTTest = decimal.Ceiling(Framework.Core.Instance.App.nyachiData.CpT * (decimal)skillParam);
             // Caps damage at 1e28 to stay within the decimal range, e.g. CpT 5e27 times a
             // multiplier of 3 is cut to 1e28.
             if (CpTTest > 1e28m) {
@@ -57,14 +57,14 @@ public class TapAction : MonoBehaviour {
             }
             damage = CpTTest;
         } else {
-            damage = SingletonMonoBehaviour<Framework.Core>.Instance.App.nyachiData.CpT;
+            damage = Framework.Core.Instance.App.nyachiData.CpT;
         }
 
         // While Double_speed_up is active the tap still hits but plays no cut sound, animation or
         // label.
-        if (!SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_04].isSkillActive) {
+        if (!Framework.Core.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_04].isSkillActive) {
             SoundCtrl.PlaySe(MST_SOUND_DATA.ROW.Cut_Se);
-            if (!SingletonMonoBehaviour<Framework.Core>.Instance.App.itemParam.isAutoTap) {
+            if (!Framework.Core.Instance.App.itemParam.isAutoTap) {
                 nyachiCtrl.PlayCutAnim();
             } else if(nyachiCtrl.nowPlayingType != NyachiCtrl.TYPE.CUT_EX) {
                 nyachiCtrl.PlayCutExAnim();
@@ -73,7 +73,7 @@ public class TapAction : MonoBehaviour {
         }
 
 		// nowPhaseNum counts from 1, so it must be at least 1 to index phaseList.
-		tapLabel.PopUp(popPosObject.localPosition.x + randX, popPosObject.localPosition.y, damage, SingletonMonoBehaviour<Framework.Core>.Instance.App.stageData.phaseList[(LocalData.I.nowPhaseNum - 1)].baseCost);
+		tapLabel.PopUp(popPosObject.localPosition.x + randX, popPosObject.localPosition.y, damage, Framework.Core.Instance.App.stageData.phaseList[(LocalData.I.nowPhaseNum - 1)].baseCost);
 		uiManager.GaugeReduce(damage);
         damage = 0;
 	}
@@ -82,26 +82,26 @@ public class TapAction : MonoBehaviour {
     public void OnOneShotSkill() {
         SoundCtrl.PlaySe(MST_SOUND_DATA.ROW.Cut_Se);
         // パーティクル表示
-        TapLabel tapLabel = SingletonMonoBehaviour<Framework.ObjectPool>.Instance.GetGameObject(parent, popUpLabel).GetComponent<TapLabel>();
+        TapLabel tapLabel = Framework.ObjectPool.Instance.GetGameObject(parent, popUpLabel).GetComponent<TapLabel>();
         // ランダムにX座標を設定
         float randX = UnityEngine.Random.Range(-RAND_PARAM, RAND_PARAM);
         // Multiplier of 1 when Muscle_level_up is off, so only the Super_attack ratio applies.
         float skillBase = 1;
-        if (SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_01].isSkillActive) {
-            skillBase = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_01].param / SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_01].denominator;
+        if (Framework.Core.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_01].isSkillActive) {
+            skillBase = Framework.Core.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_01].param / Framework.Core.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_01].denominator;
         }
-        float skillOneShot = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_02].param / SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_02].denominator;
+        float skillOneShot = Framework.Core.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_02].param / Framework.Core.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_02].denominator;
         tapLabel.InitSkillLabel();
 
         // Both skill ratios multiply CpT, e.g. CpT 100 with ratios 2 and 1.5 gives 300 after
         // rounding up.
-        decimal test = decimal.Ceiling(SingletonMonoBehaviour<Framework.Core>.Instance.App.nyachiData.CpT * (decimal)skillBase * (decimal)skillOneShot);
+        decimal test = decimal.Ceiling(Framework.Core.Instance.App.nyachiData.CpT * (decimal)skillBase * (decimal)skillOneShot);
         if (test > 1e28m) {
             test = 1e28m;
         }
         damage = test;
-        tapLabel.PopUp(popPosObject.localPosition.x + randX, popPosObject.localPosition.y, damage, SingletonMonoBehaviour<Framework.Core>.Instance.App.stageData.phaseList[(LocalData.I.nowPhaseNum - 1)].baseCost);
-        if (!SingletonMonoBehaviour<Framework.Core>.Instance.App.itemParam.isAutoTap) {
+        tapLabel.PopUp(popPosObject.localPosition.x + randX, popPosObject.localPosition.y, damage, Framework.Core.Instance.App.stageData.phaseList[(LocalData.I.nowPhaseNum - 1)].baseCost);
+        if (!Framework.Core.Instance.App.itemParam.isAutoTap) {
             nyachiCtrl.PlayCutAnim();
         } else if(nyachiCtrl.nowPlayingType != NyachiCtrl.TYPE.CUT_EX) {
             nyachiCtrl.PlayCutExAnim();
@@ -112,12 +112,12 @@ public class TapAction : MonoBehaviour {
 
     /// <summary>ネコ千円札取得スキルにタッチしたケース</summary>
     public void OnTapGetNyanSkill(){
-		if(SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_05].isSkillActive){
-			float skillBase = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_05].param / SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_05].denominator;
+		if(Framework.Core.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_05].isSkillActive){
+			float skillBase = Framework.Core.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_05].param / Framework.Core.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_05].denominator;
 
 			// The coin value is the phase price scaled by the Money_level_up ratio; nothing is
 			// granted while the skill is off.
-			decimal moneyValue =  SingletonMonoBehaviour<Framework.Core>.Instance.App.stageData.phaseList[LocalData.I.nowPhaseNum-1].GetPrice(0f, false, 30f) * (decimal)skillBase;
+			decimal moneyValue =  Framework.Core.Instance.App.stageData.phaseList[LocalData.I.nowPhaseNum-1].GetPrice(0f, false, 30f) * (decimal)skillBase;
 			coinManager.CreateMoneyParticle(moneyValue,Vector3.zero,gameObject);
 		}
 	}

@@ -99,7 +99,7 @@ public class TapLabel : MonoBehaviour
 	public void PopUp(float local_x, float local_y, decimal num, decimal baseCost)
 	{
 		// Shows num divided by baseCost as a count. A baseCost of 0 throws DivideByZeroException.
-		label_num.text = "+" + SingletonMonoBehaviour<Core>.Instance.App.UnitChange(num / baseCost, true) + "個";
+		label_num.text = "+" + Core.Instance.App.UnitChange(num / baseCost, true) + "個";
 		transformCache.localPosition = new Vector3(local_x, local_y);
 		// vec is always -1 after PopUp, so the label always drifts left.
 		vec = -1;
@@ -128,6 +128,6 @@ public class TapLabel : MonoBehaviour
 	public void OnMoveEnd()
 	{
 		animAlpha.alpha = 0f;
-		SingletonMonoBehaviour<ObjectPool>.Instance.ReleaseGameObject(base.gameObject);
+		ObjectPool.Instance.ReleaseGameObject(base.gameObject);
 	}
 }

@@ -153,8 +153,8 @@ public class UiManager : MonoBehaviour
 	/// </summary>
 	public void ChangeBgColor(bool isBoss = false)
 	{
-        SingletonMonoBehaviour<GameMainBgCtrl>.Instance.ChangeBg();
-        SingletonMonoBehaviour<GameMainBgCtrl>.Instance.ChangeBoss(isBoss);
+        GameMainBgCtrl.Instance.ChangeBg();
+        GameMainBgCtrl.Instance.ChangeBoss(isBoss);
 	}
 
     /// <summary>
@@ -174,13 +174,13 @@ public class UiManager : MonoBehaviour
                 // number.
                 LocalData.I.nowPhaseNum++;
 
-                SingletonMonoBehaviour<GameManager>.Instance.ChangePhase(GameManager.STATE.NORMAL);
+                GameManager.Instance.ChangePhase(GameManager.STATE.NORMAL);
                 cookData = Framework.Core.Instance.App.stageData.phaseList[LocalData.I.nowPhaseNum - 1];
                 // Phase 10 is the boss phase; reaching it switches state to BOSS immediately.
                 if(LocalData.I.nowPhaseNum == 10)
                 {
-                    SingletonMonoBehaviour<ProductionManager>.Instance.BossHelpAlert();
-                    SingletonMonoBehaviour<GameManager>.Instance.ChangePhase(GameManager.STATE.BOSS);
+                    ProductionManager.Instance.BossHelpAlert();
+                    GameManager.Instance.ChangePhase(GameManager.STATE.BOSS);
 
                     ActiveBossUi(true);
                 }
@@ -198,7 +198,7 @@ public class UiManager : MonoBehaviour
                     // stage 6 phase 1.
                     if(LocalData.I.nowPhaseNum > 10)
                     {
-                        SingletonMonoBehaviour<ProductionManager>.Instance.BossHelpAlertEnd();
+                        ProductionManager.Instance.BossHelpAlertEnd();
                         // Records the stage just finished, before nowStageNum is incremented.
                         Framework.Core.Instance.App.statisticsData.SetHighestNumberOfStages(LocalData.I.nowStageNum);
                         LocalData.I.nowPhaseNum = 1;
@@ -209,7 +209,7 @@ public class UiManager : MonoBehaviour
                         Framework.Core.Instance.App.stageData.UpdateData(LocalData.I.nowStageNum);
                         cookData = Framework.Core.Instance.App.stageData.phaseList[LocalData.I.nowPhaseNum - 1];
                         
-                        SingletonMonoBehaviour<ProductionManager>.Instance.StartWhiteFade(false);
+                        ProductionManager.Instance.StartWhiteFade(false);
 
                         //到達ステージ数の実績のために必須//
                         Framework.Core.Instance.App.userData.achiveData.reachingStageNum = LocalData.I.nowStageNum - 1;
@@ -220,7 +220,7 @@ public class UiManager : MonoBehaviour
                         Framework.Core.Instance.App.statisticsData.AddBossCount();
 
 
-                        SingletonMonoBehaviour<GameManager>.Instance.ChangePhase(GameManager.STATE.NORMAL);
+                        GameManager.Instance.ChangePhase(GameManager.STATE.NORMAL);
                         ActiveBossUi(false);
                         //ゲームクリア
                         if(LocalData.I.nowStageNum > 2000)
@@ -231,7 +231,7 @@ public class UiManager : MonoBehaviour
                             LocalData.I.nowPhaseNum = UnityEngine.Random.Range(1, 10);
                             cookData = Framework.Core.Instance.App.stageData.phaseList[LocalData.I.nowPhaseNum - 1];
 
-                            SingletonMonoBehaviour<GameManager>.Instance.ChangePhase(GameManager.STATE.LOOP);
+                            GameManager.Instance.ChangePhase(GameManager.STATE.LOOP);
                             LocalData.I.nowStageNum = 2000;
 
                             // Clear time is measured from the last reset, in seconds.
@@ -258,10 +258,10 @@ public class UiManager : MonoBehaviour
                 }
                 else
                 {
-                    SingletonMonoBehaviour<ProductionManager>.Instance.BossHelpAlert();
+                    ProductionManager.Instance.BossHelpAlert();
                     LocalData.I.nowPhaseNum = 10;
                     cookData = Framework.Core.Instance.App.stageData.phaseList[LocalData.I.nowPhaseNum - 1];
-                    SingletonMonoBehaviour<GameManager>.Instance.ChangePhase(GameManager.STATE.BOSS);
+                    GameManager.Instance.ChangePhase(GameManager.STATE.BOSS);
                     ActiveBossUi(true);
                 }
             break;
@@ -276,7 +276,7 @@ public class UiManager : MonoBehaviour
                 else
                 {
                     cookData = Framework.Core.Instance.App.stageData.phaseList[LocalData.I.nowPhaseNum - 1];
-                    SingletonMonoBehaviour<GameManager>.Instance.ChangePhase(GameManager.STATE.LOOP);
+                    GameManager.Instance.ChangePhase(GameManager.STATE.LOOP);
                 }
 
                 if(!LocalData.I.gameClear)
@@ -370,7 +370,7 @@ public class UiManager : MonoBehaviour
         // dish cannot be counted twice.
         if (phaseUi.IsPlayingCookinIconAnim() ||
             LocalData.I.nowState == GameManager.STATE.FEVER ||
-            SingletonMonoBehaviour<ProductionManager>.Instance.isFade)
+            ProductionManager.Instance.isFade)
         {
             return;
         }
@@ -410,7 +410,7 @@ public class UiManager : MonoBehaviour
     /// </summary>
     public void UpdateCookData()
     {
-        SingletonMonoBehaviour<GameManager>.Instance.ChangePhase(GameManager.STATE.NORMAL);
+        GameManager.Instance.ChangePhase(GameManager.STATE.NORMAL);
         cookData = Framework.Core.Instance.App.stageData.phaseList[LocalData.I.nowPhaseNum - 1];
     }
 }
