@@ -136,16 +136,16 @@ public class AchievementData
         // Sets the saved clear count before the reads below, because every read uses row +
         // clear_num; e.g. base row 20 with 2 clears reads row 22.
         this.clear_num = clear_num;
-        id = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.id);
-        name = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.name);
-        description = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.description);
-        param = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.param);
-        isMeasure = (MEASURE)SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.measure);
-        isReset = (RESET)SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.reset);
-        type = (TYPE)SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.type);
-        reward_type = (REWARD)SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.reward);
-        inventory_id = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.inventory_id);
-        var quantityStr = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.quantity);
+        id = Framework.Core.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.id);
+        name = Framework.Core.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.name);
+        description = Framework.Core.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.description);
+        param = Framework.Core.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.param);
+        isMeasure = (MEASURE)Framework.Core.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.measure);
+        isReset = (RESET)Framework.Core.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.reset);
+        type = (TYPE)Framework.Core.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.type);
+        reward_type = (REWARD)Framework.Core.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.reward);
+        inventory_id = Framework.Core.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.inventory_id);
+        var quantityStr = Framework.Core.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.quantity);
         // A blank quantity cell counts as 0; any other text must parse as a decimal or this
         // throws.
         quantity = string.IsNullOrEmpty(quantityStr) ? 0 : decimal.Parse(quantityStr);
@@ -161,16 +161,16 @@ public class AchievementData
         isComp = false;
 
         //ゲーム通して現在見れる情報
-        id = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.id);
-        name = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.name);
-        description = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.description);
-        param = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.param);
-        isMeasure = (MEASURE)SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.measure);
-        isReset = (RESET)SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.reset);
-        type = (TYPE)SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.type);
-        reward_type = (REWARD)SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.reward);
-        inventory_id = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.inventory_id);
-        var quantityStr = SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.quantity);
+        id = Framework.Core.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.id);
+        name = Framework.Core.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.name);
+        description = Framework.Core.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.description);
+        param = Framework.Core.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.param);
+        isMeasure = (MEASURE)Framework.Core.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.measure);
+        isReset = (RESET)Framework.Core.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.reset);
+        type = (TYPE)Framework.Core.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.type);
+        reward_type = (REWARD)Framework.Core.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.reward);
+        inventory_id = Framework.Core.Instance.App.achievementDb.getInt((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.inventory_id);
+        var quantityStr = Framework.Core.Instance.App.achievementDb.getStr((int)row + clear_num, (int)MST_ACHIEVEMENT_DATA.COLUMN.quantity);
         quantity = string.IsNullOrEmpty(quantityStr) ? 0 : decimal.Parse(quantityStr);
 
         CompCheck();
@@ -199,19 +199,19 @@ public class AchievementData
                 // The stamp is opened both in saved data and in the live stamp list so the change
                 // is seen without a reload.
                 LocalData.I.stampOpenList[inventory_id] = 1;
-                SingletonMonoBehaviour<Framework.Core>.Instance.App.stampDataList[inventory_id].openState = 1;
+                Framework.Core.Instance.App.stampDataList[inventory_id].openState = 1;
                 // Advancing clear_num moves this slot to the next row of its chain.
                 clear_num++;
             break;
 
             case REWARD.NYAN:
-                SingletonMonoBehaviour<Framework.Core>.Instance.App.userData.AddMoney(quantity);
+                Framework.Core.Instance.App.userData.AddMoney(quantity);
                 clear_num++;
                 break;
 
             case REWARD.NYACHI_POINT:
                 // The quantity is cut to int for points; any fractional part is dropped.
-                SingletonMonoBehaviour<Framework.Core>.Instance.App.userData.AddNyachiPoint((int)quantity);
+                Framework.Core.Instance.App.userData.AddNyachiPoint((int)quantity);
                 clear_num++;
                 break;
             default: break;
@@ -245,91 +245,91 @@ public class AchievementData
 
             //条件タイプ：手持ちのにゃん
             case TYPE.NYAN:
-                if (SingletonMonoBehaviour<Framework.Core>.Instance.App.userData.achiveData.totalNyan >= decimal.Parse(param))
+                if (Framework.Core.Instance.App.userData.achiveData.totalNyan >= decimal.Parse(param))
                     isComp = true;
                 break;
 
             //条件タイプ：最高到達フロア
             case TYPE.STAGE:
-                if (SingletonMonoBehaviour<Framework.Core>.Instance.App.userData.achiveData.reachingStageNum >= int.Parse(param))
+                if (Framework.Core.Instance.App.userData.achiveData.reachingStageNum >= int.Parse(param))
                     isComp = true;
                 break;
 
             //条件タイプ：倒したボスの数
             case TYPE.BOSS:
-                if (SingletonMonoBehaviour<Framework.Core>.Instance.App.userData.achiveData.bossSubdueNum >= int.Parse(param))
+                if (Framework.Core.Instance.App.userData.achiveData.bossSubdueNum >= int.Parse(param))
                     isComp = true;
                 break;
 
             //条件タイプ：料理作成速度
             case TYPE.COOK_SPEED:
-                if (SingletonMonoBehaviour<Framework.Core>.Instance.App.userData.achiveData.cookingSpeed >= decimal.Parse(param))
+                if (Framework.Core.Instance.App.userData.achiveData.cookingSpeed >= decimal.Parse(param))
                     isComp = true;
                 break;
 
             //条件タイプ：獲得スキル数
             case TYPE.SKILL_COUNT:
-                if (SingletonMonoBehaviour<Framework.Core>.Instance.App.userData.achiveData.learningSkillNum >= int.Parse(param))
+                if (Framework.Core.Instance.App.userData.achiveData.learningSkillNum >= int.Parse(param))
                     isComp = true;
                 break;
 
             //条件タイプ：ニャチポイント
             case TYPE.NYACHI_POINT:
-                if (SingletonMonoBehaviour<Framework.Core>.Instance.App.userData.achiveData.totalNyachiPoint >= int.Parse(param))
+                if (Framework.Core.Instance.App.userData.achiveData.totalNyachiPoint >= int.Parse(param))
                     isComp = true;
                 break;
 
             //条件タイプ：タップ数 
             case TYPE.TAP_COUNT:
-                if (SingletonMonoBehaviour<Framework.Core>.Instance.App.userData.achiveData.totalTapCount >= decimal.Parse(param))
+                if (Framework.Core.Instance.App.userData.achiveData.totalTapCount >= decimal.Parse(param))
                     isComp = true;
                 break;
 
             //条件タイプ：フィーバー数
             case TYPE.FEVER_COUNT:
-                if (SingletonMonoBehaviour<Framework.Core>.Instance.App.userData.achiveData.totalFeverCount >= int.Parse(param))
+                if (Framework.Core.Instance.App.userData.achiveData.totalFeverCount >= int.Parse(param))
                     isComp = true;
                 break;
 
             //条件タイプ：和食店を倒した数
             case TYPE.JP_COUNT:
-                if (SingletonMonoBehaviour<Framework.Core>.Instance.App.userData.achiveData.totalCuisineJP >= int.Parse(param))
+                if (Framework.Core.Instance.App.userData.achiveData.totalCuisineJP >= int.Parse(param))
                     isComp = true;
                 break;
 
             //条件タイプ：中華店を倒した数
             case TYPE.CHINA_COUNT:
-                if (SingletonMonoBehaviour<Framework.Core>.Instance.App.userData.achiveData.totalCuisineCHINA >= int.Parse(param))
+                if (Framework.Core.Instance.App.userData.achiveData.totalCuisineCHINA >= int.Parse(param))
                     isComp = true;
                 break;
 
             //条件タイプ：洋食店を倒した数
             case TYPE.WESTERN_COUNT:
-                if (SingletonMonoBehaviour<Framework.Core>.Instance.App.userData.achiveData.totalCuisineWESTERN >= int.Parse(param))
+                if (Framework.Core.Instance.App.userData.achiveData.totalCuisineWESTERN >= int.Parse(param))
                     isComp = true;
                 break;
 
             //条件タイプ：麺類作った数
             case TYPE.NOODLES_COUNT:
-                if (SingletonMonoBehaviour<Framework.Core>.Instance.App.userData.achiveData.totalCuisineNOODLES >= int.Parse(param))
+                if (Framework.Core.Instance.App.userData.achiveData.totalCuisineNOODLES >= int.Parse(param))
                     isComp = true;
                 break;
 
             //条件タイプ：デザートと喫茶店を倒した数
             case TYPE.DESSERT_COUNT:
-                if (SingletonMonoBehaviour<Framework.Core>.Instance.App.userData.achiveData.totalCuisineDESSERT >= int.Parse(param))
+                if (Framework.Core.Instance.App.userData.achiveData.totalCuisineDESSERT >= int.Parse(param))
                     isComp = true;
                 break;
             //条件タイプ：リセット回数
             case TYPE.RESET_COUNT:
-                if (SingletonMonoBehaviour<Framework.Core>.Instance.App.userData.achiveData.totalRestCount >= int.Parse(param))
+                if (Framework.Core.Instance.App.userData.achiveData.totalRestCount >= int.Parse(param))
                     isComp = true;
                 break;
             //条件タイプ：指定時間以内にクリアタイム
             case TYPE.CLEAR_TIME:
                 // Param is in hours and is converted to seconds; e.g. "2" gives 7200, and a clear
                 // time at or under that completes.
-                if (SingletonMonoBehaviour<Framework.Core>.Instance.App.userData.achiveData.clearTime <= (float)ulong.Parse(param) * 60f * 60f)
+                if (Framework.Core.Instance.App.userData.achiveData.clearTime <= (float)ulong.Parse(param) * 60f * 60f)
                     isComp = true;
                 break;
         }

@@ -33,14 +33,14 @@ public class AchievementDialog : DialogBase {
 			{
 				IsOpen = true;
 				gameObject.SetActive(true);
-				SingletonMonoBehaviour<TutorialManager>.Instance.TutorialActive(TutorialManager.TYPE.Tutorial_04, 1.0f);
+				TutorialManager.Instance.TutorialActive(TutorialManager.TYPE.Tutorial_04, 1.0f);
 			}
 		}
 		else
 		{
 			IsOpen = true;
 			gameObject.SetActive(true);
-			SingletonMonoBehaviour<TutorialManager>.Instance.TutorialActive(TutorialManager.TYPE.Tutorial_04, 1.0f);
+			TutorialManager.Instance.TutorialActive(TutorialManager.TYPE.Tutorial_04, 1.0f);
 		}
 		// Scroll is reset before and after the layout change and grid sort so the view starts at
 		// the top of the resized panel.
@@ -53,8 +53,8 @@ public class AchievementDialog : DialogBase {
 		// long as the panel array.
 		for(int i=0; i<achievementPanels.Length; ++i)
 		{
-			achievementPanels[i].InitPanel(SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDataList[i]);
-			if(SingletonMonoBehaviour<Framework.Core>.Instance.App.achievementDataList[i].type == AchievementData.TYPE.STAGE)
+			achievementPanels[i].InitPanel(Framework.Core.Instance.App.achievementDataList[i]);
+			if(Framework.Core.Instance.App.achievementDataList[i].type == AchievementData.TYPE.STAGE)
 			{
 				// Stage achievements are hidden but still initialised, so the grid skips them.
 				achievementPanels[i].gameObject.SetActive(false);
@@ -82,14 +82,14 @@ public class AchievementDialog : DialogBase {
 		
 		// The tall layout is used whenever the native ad is not loaded or its object is inactive;
 		// the short layout leaves 400 units of height for the ad.
-		if(!SingletonMonoBehaviour<NativeAdManager>.Instance.isNativeLoaded ||
+		if(!NativeAdManager.Instance.isNativeLoaded ||
 		   !nativeWideAd.activeSelf)
 		{
 			scrollPanel.SetRect(-10, 0, 588, 936);
 			slider.foregroundWidget.SetDimensions((int)slider.foregroundWidget.width, 900);
 			slider.backgroundWidget.SetDimensions((int)slider.backgroundWidget.width, 900);
 			panelBg.SetDimensions((int)panelBg.width, 1000);
-			SingletonMonoBehaviour<GameMainAdManager>.Instance.OnHideNativeWide();
+			GameMainAdManager.Instance.OnHideNativeWide();
 		}
 		else
 		{
@@ -97,7 +97,7 @@ public class AchievementDialog : DialogBase {
 			slider.foregroundWidget.SetDimensions((int)slider.foregroundWidget.width, 510);
 			slider.backgroundWidget.SetDimensions((int)slider.backgroundWidget.width, 510);
 			panelBg.SetDimensions((int)panelBg.width, 601);
-			SingletonMonoBehaviour<GameMainAdManager>.Instance.OnDispNativeWide();
+			GameMainAdManager.Instance.OnDispNativeWide();
 		}
 	}
 

@@ -459,10 +459,10 @@ public class AppMain : MonoBehaviour
         userData.achiveData.totalRestCount += 1;
 
         //再計算させる
-        SingletonMonoBehaviour<GameManager>.Instance.Reset();
+        GameManager.Instance.Reset();
 
         //ラベルの更新
-        SingletonMonoBehaviour<LabelManager>.Instance.UpdateLabel();
-        SingletonMonoBehaviour<CookingToolCtrl>.Instance.Init();
+        LabelManager.Instance.UpdateLabel();
+        CookingToolCtrl.Instance.Init();
     }
 }

@@ -57,14 +57,14 @@ public class ConfigDialog : DialogBase {
 	{
 		// The banner is hidden before the close animation so it doesn't stay on screen after the
 		// dialog goes.
-		SingletonMonoBehaviour<InterstitialAdManager>.Instance.OnHideBanner();
+		InterstitialAdManager.Instance.OnHideBanner();
 		base.OnClose ();
 	}
 
 	public void OnPushHowToPlay()
 	{
 		SoundCtrl.PlaySe(MST_SOUND_DATA.ROW.Decision_Se);
-		SingletonMonoBehaviour<InterstitialAdManager>.Instance.OnHideBanner();
+		InterstitialAdManager.Instance.OnHideBanner();
 		howToPlay.Init();
 	}
 
@@ -93,7 +93,7 @@ public class ConfigDialog : DialogBase {
 	public void OnPushNotice()
 	{
 		SoundCtrl.PlaySe(MST_SOUND_DATA.ROW.Decision_Se);
-		SingletonMonoBehaviour<InterstitialAdManager>.Instance.OnHideBanner();
+		InterstitialAdManager.Instance.OnHideBanner();
 		statistics.Init();
 	}
 }

@@ -35,17 +35,17 @@ System.TimeSpan ts;
 	{
 		Object.gameObject.SetActive( false );
 
-		inputNyachi.input.value = SingletonMonoBehaviour<Framework.Core>.Instance.App.nyachiData.level.ToString();
+		inputNyachi.input.value = Framework.Core.Instance.App.nyachiData.level.ToString();
 
 		inputStage.input.value = LocalData.I.nowStageNum.ToString();
 		
-		inputCookTool.input.value = SingletonMonoBehaviour<Framework.Core>.Instance.App.cookToolList[ 0 ].level.ToString();
+		inputCookTool.input.value = Framework.Core.Instance.App.cookToolList[ 0 ].level.ToString();
 
 		nowMoney.text = LocalData.I.moneyCount.ToString();
 		nowNp.text = LocalData.I.nyachiPoint.ToString();
 
 		// Shows the formatted price of phase index 9, so phaseList needs at least ten entries.
-		feverNayn.text = SingletonMonoBehaviour<Framework.Core>.Instance.App.UnitChange( SingletonMonoBehaviour<Framework.Core>.Instance.App.stageData.phaseList[ 9 ].GetPrice(0,true,30 ), true );
+		feverNayn.text = Framework.Core.Instance.App.UnitChange( Framework.Core.Instance.App.stageData.phaseList[ 9 ].GetPrice(0,true,30 ), true );
 
 		// Whole seconds shown as minutes and seconds, e.g. 125 gives "2:05"; minutes are not
 		// capped at 59.
@@ -64,8 +64,8 @@ System.TimeSpan ts;
 		// int.Parse throws on empty or non-numeric text, and values of 0 or below are ignored.
 		if( int.Parse( inputNyachi.input.value ) > 0 )
 		{
-			SingletonMonoBehaviour<Framework.Core>.Instance.App.nyachiData.UpdateParam( int.Parse( inputNyachi.input.value ) );
-			SingletonMonoBehaviour<LabelManager>.Instance.UpDateNukoCpsLabel();
+			Framework.Core.Instance.App.nyachiData.UpdateParam( int.Parse( inputNyachi.input.value ) );
+			LabelManager.Instance.UpDateNukoCpsLabel();
 			
 		}
 	}
@@ -84,14 +84,14 @@ System.TimeSpan ts;
 		LocalData.I.nowPhaseNum = 1;
 		LocalData.I.nowPhaseHp = 0;
 		LocalData.I.nowState = GameManager.STATE.NORMAL;
-		SingletonMonoBehaviour<Framework.Core>.Instance.App.stageData.UpdateData( target );
+		Framework.Core.Instance.App.stageData.UpdateData( target );
 		uiManager.UpdateCookData();
 		uiManager.InitGauge();
 		uiManager.phaseUi.SetPhaseLabel( LocalData.I.nowPhaseNum );
 		uiManager.eventUiCtrl.ChangeActiveButton( EventUiCtrl.EventButtonType.Retry, false );
-		SingletonMonoBehaviour<LabelManager>.Instance.UpdateLabel();
+		LabelManager.Instance.UpdateLabel();
 		
-		feverNayn.text = SingletonMonoBehaviour<Framework.Core>.Instance.App.UnitChange( SingletonMonoBehaviour<Framework.Core>.Instance.App.stageData.phaseList[ 9 ].GetPrice(0,true,30 ), true );
+		feverNayn.text = Framework.Core.Instance.App.UnitChange( Framework.Core.Instance.App.stageData.phaseList[ 9 ].GetPrice(0,true,30 ), true );
 	}
 
 	public void OnPopSelect()
@@ -100,7 +100,7 @@ System.TimeSpan ts;
 		// Popup item i maps to cookToolList[i + 1], so entry 0 is never picked here; a value that
 		// is not in the list gives index 0.
 		int index = popList.items.FindIndex( x => x == popList.value ) + 1;
-		inputCookTool.input.value = SingletonMonoBehaviour<Framework.Core>.Instance.App.cookToolList[ index ].level.ToString();
+		inputCookTool.input.value = Framework.Core.Instance.App.cookToolList[ index ].level.ToString();
 	}
 	
 	public void OnCookToolOk()
@@ -110,9 +110,9 @@ System.TimeSpan ts;
 		// The level is clamped to 1..1000 before the tool is opened and marked open.
 		if( target <= 0 ){ target = 1; }
 		if( target > 1000 ){ target = 1000; }
-		SingletonMonoBehaviour<CookingToolCtrl>.Instance.Open( index );
+		CookingToolCtrl.Instance.Open( index );
 		LocalData.I.cookToolOpenList[ index ] = true;
-		SingletonMonoBehaviour<Framework.Core>.Instance.App.cookToolList[ index ].SetLevel( target );
+		Framework.Core.Instance.App.cookToolList[ index ].SetLevel( target );
 	}
 
 	//ニャンゼロ
@@ -120,24 +120,24 @@ System.TimeSpan ts;
 	{
 		LocalData.I.moneyCount = 0;
 		nowMoney.text = LocalData.I.moneyCount.ToString();
-		SingletonMonoBehaviour<LabelManager>.Instance.UpDateMoneyLabel( false );
+		LabelManager.Instance.UpDateMoneyLabel( false );
 	}
 
 	public void OnNpZero()
 	{
 		LocalData.I.nyachiPoint = 0;
 		nowNp.text = LocalData.I.nyachiPoint.ToString();
-		SingletonMonoBehaviour<LabelManager>.Instance.UpDateNyachiPointLabel();
+		LabelManager.Instance.UpDateNyachiPointLabel();
 	}
 
 	//ニャン入手
 	public void OnFeverGet()
 	{
 		// Adds the same amount that the fever label shows.
-		decimal dec = SingletonMonoBehaviour<Framework.Core>.Instance.App.stageData.phaseList[ 9 ].GetPrice(0,true,30 );
-		SingletonMonoBehaviour<Framework.Core>.Instance.App.userData.AddMoney( dec );
+		decimal dec = Framework.Core.Instance.App.stageData.phaseList[ 9 ].GetPrice(0,true,30 );
+		Framework.Core.Instance.App.userData.AddMoney( dec );
 		nowMoney.text = LocalData.I.moneyCount.ToString();
-		SingletonMonoBehaviour<LabelManager>.Instance.UpDateMoneyLabel( false );
+		LabelManager.Instance.UpDateMoneyLabel( false );
 	}
 
 	//条件0
@@ -146,7 +146,7 @@ System.TimeSpan ts;
 		LocalData.I.feverFreeTime = 0;
 		ts = new TimeSpan( 0,0,( int )LocalData.I.feverFreeTime );
 		feverTime.text = string.Format("{0:0}:{1:00}", (int)ts.TotalMinutes, ts.Seconds);
-		SingletonMonoBehaviour<LabelManager>.Instance.UpDateFeverCountLabel();
+		LabelManager.Instance.UpDateFeverCountLabel();
 	}
 
 	public void OnOpen()
@@ -154,14 +154,14 @@ System.TimeSpan ts;
 		// Pausing game time while the panel is open; OnClose sets it back to 1.
 		Time.timeScale = 0;
 		Object.gameObject.SetActive( true );
-		inputNyachi.input.value = SingletonMonoBehaviour<Framework.Core>.Instance.App.nyachiData.level.ToString();
+		inputNyachi.input.value = Framework.Core.Instance.App.nyachiData.level.ToString();
 		inputStage.input.value = LocalData.I.nowStageNum.ToString();
-		inputCookTool.input.value = SingletonMonoBehaviour<Framework.Core>.Instance.App.cookToolList[ 0 ].level.ToString();
+		inputCookTool.input.value = Framework.Core.Instance.App.cookToolList[ 0 ].level.ToString();
 
 		nowMoney.text = LocalData.I.moneyCount.ToString();
 		nowNp.text = LocalData.I.nyachiPoint.ToString();
 
-		feverNayn.text = SingletonMonoBehaviour<Framework.Core>.Instance.App.UnitChange( SingletonMonoBehaviour<Framework.Core>.Instance.App.stageData.phaseList[ 9 ].GetPrice(0,true,30 ), true );
+		feverNayn.text = Framework.Core.Instance.App.UnitChange( Framework.Core.Instance.App.stageData.phaseList[ 9 ].GetPrice(0,true,30 ), true );
 		
 		ts = new TimeSpan( 0,0,( int )LocalData.I.feverFreeTime );
 		feverTime.text = string.Format("{0:0}:{1:00}", (int)ts.TotalMinutes, ts.Seconds);

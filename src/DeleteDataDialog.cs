@@ -13,10 +13,10 @@ public class DeleteDataDialog : DialogBase {
 
 	public void OnPushOk()
 	{
-		SingletonMonoBehaviour<InterstitialAdManager>.Instance.OnHideBanner();
+		InterstitialAdManager.Instance.OnHideBanner();
 		OnClose();
 		// Data reset continues by loading "SceneLoading" after the close is started; the close
 		// tween uses ignoretimescale.
-		SingletonMonoBehaviour<Framework.Core>.Instance.ChangeScene("SceneLoading");
+		Framework.Core.Instance.ChangeScene("SceneLoading");
 	}
 }

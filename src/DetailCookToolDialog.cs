@@ -36,22 +36,22 @@ public class DetailCookToolDialog : DialogBase {
 
 		// mId indexes both cookToolList and cookToolLevelList directly, not id - 1 as in
 		// CookingToolCtrl.
-		icon.spriteName = SingletonMonoBehaviour<Framework.Core>.Instance.App.cookToolList[mId].iconRid + "_00";
-		nameSprite.spriteName = SingletonMonoBehaviour<Framework.Core>.Instance.App.cookToolList[mId].textRid + "_00";
+		icon.spriteName = Framework.Core.Instance.App.cookToolList[mId].iconRid + "_00";
+		nameSprite.spriteName = Framework.Core.Instance.App.cookToolList[mId].textRid + "_00";
 		nameSprite.MakePixelPerfect();
 		// Displayed rate is cps divided by 50 in decimal, for example cps 100 shows 2 per second.
-		SetLabelText( cps , "おにぎりを" + SingletonMonoBehaviour<Framework.Core>.Instance.App.UnitChange(SingletonMonoBehaviour<Framework.Core>.Instance.App.cookToolList[mId].cps / 50.0m, true) + "個/秒で作る能力を\n持つ" );
+		SetLabelText( cps , "おにぎりを" + Framework.Core.Instance.App.UnitChange(Framework.Core.Instance.App.cookToolList[mId].cps / 50.0m, true) + "個/秒で作る能力を\n持つ" );
 	}
 
 
 	private void UpdateLabel(){
 		SetLabelText(lv , "Lv." + LocalData.I.cookToolLevelList[mId]);
-		SetLabelText(detail , SingletonMonoBehaviour<Framework.Core>.Instance.App.cookToolList[mId].description );
+		SetLabelText(detail , Framework.Core.Instance.App.cookToolList[mId].description );
 	}
 
 	public override void OnClose ()
 	{
-		SingletonMonoBehaviour<InterstitialAdManager>.Instance.OnHideBanner();
+		InterstitialAdManager.Instance.OnHideBanner();
 		base.OnClose ();
 	}
 

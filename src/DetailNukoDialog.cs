@@ -15,12 +15,12 @@ public class DetailNukoDialog : DialogBase {
 	// 初期化
 	public void Init(){
 		base.Init();
-		SetLabelText( lvLabel , "Lv." + SingletonMonoBehaviour<Framework.Core>.Instance.App.nyachiData.level );
-		SetLabelText( spdLabel , "タップ調理量：" + SingletonMonoBehaviour<Framework.Core>.Instance.App.UnitChange(SingletonMonoBehaviour<Framework.Core>.Instance.App.nyachiData.CpT, true) );
-		SetLabelText( detailLabel , SingletonMonoBehaviour<Framework.Core>.Instance.App.nyachiData.description );
+		SetLabelText( lvLabel , "Lv." + Framework.Core.Instance.App.nyachiData.level );
+		SetLabelText( spdLabel , "タップ調理量：" + Framework.Core.Instance.App.UnitChange(Framework.Core.Instance.App.nyachiData.CpT, true) );
+		SetLabelText( detailLabel , Framework.Core.Instance.App.nyachiData.description );
 		// Per-tap amount is CpT / 50 in decimal, so CpT 250 shows 5 per tap.
-		SetLabelText( tpsLabel , "おにぎり" + SingletonMonoBehaviour<Framework.Core>.Instance.App.UnitChange(SingletonMonoBehaviour<Framework.Core>.Instance.App.nyachiData.CpT / 50.0m, true) + "個を作る/1タップ");
-		SetLabelText( nameLabel , SingletonMonoBehaviour<Framework.Core>.Instance.App.nyachiData.name );
+		SetLabelText( tpsLabel , "おにぎり" + Framework.Core.Instance.App.UnitChange(Framework.Core.Instance.App.nyachiData.CpT / 50.0m, true) + "個を作る/1タップ");
+		SetLabelText( nameLabel , Framework.Core.Instance.App.nyachiData.name );
 	}
 
 	/// <summary>
@@ -28,7 +28,7 @@ public class DetailNukoDialog : DialogBase {
 	/// DetailNukoDialog reference.
 	/// </summary>
 	public void OnClose(){
-		SingletonMonoBehaviour<InterstitialAdManager>.Instance.OnHideBanner();
+		InterstitialAdManager.Instance.OnHideBanner();
 		base.OnClose ();
 	}
 

@@ -22,16 +22,16 @@ public class DetailSkillDialog : DialogBase {
 		nameSprite.spriteName = NAME_SPRITE[mId-1] + "_00";
 		nameSprite.MakePixelPerfect();
 		// The skill list uses id directly, unlike the 1-based name array above.
-		SetLabelText ( lvLabel , "Lv." + SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[id].level);
-		SetLabelText ( detail , SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].description );
-		SetLabelText ( action , "効果時間：" + SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].time + "秒　回復時間：" + SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].delay + "分");
-		string fileName = SingletonMonoBehaviour<Framework.Core>.Instance.App.activeSkillDataList[mId].iconRid + "_00";
+		SetLabelText ( lvLabel , "Lv." + Framework.Core.Instance.App.activeSkillDataList[id].level);
+		SetLabelText ( detail , Framework.Core.Instance.App.activeSkillDataList[mId].description );
+		SetLabelText ( action , "効果時間：" + Framework.Core.Instance.App.activeSkillDataList[mId].time + "秒　回復時間：" + Framework.Core.Instance.App.activeSkillDataList[mId].delay + "分");
+		string fileName = Framework.Core.Instance.App.activeSkillDataList[mId].iconRid + "_00";
 		ChangeIcon(fileName);
 	}
 
 	public override void OnClose ()
 	{
-		SingletonMonoBehaviour<InterstitialAdManager>.Instance.OnHideBanner();
+		InterstitialAdManager.Instance.OnHideBanner();
 		base.OnClose ();
 	}
 	

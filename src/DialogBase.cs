@@ -19,7 +19,7 @@ public class DialogBase : MonoBehaviour {
 		gameObject.SetActive(true);
 		Open ();
 		IsOpen = true;
-		SingletonMonoBehaviour<InterstitialAdManager>.Instance.OnDispBanner();
+		InterstitialAdManager.Instance.OnDispBanner();
 	}
 
 	/// <summary>
@@ -33,9 +33,9 @@ public class DialogBase : MonoBehaviour {
 			gameObject.SetActive(true);
 			if(!IsFirstOpen)
 			{
-				if(SingletonMonoBehaviour<InterstitialAdManager>.Instance.isAdInit)
+				if(InterstitialAdManager.Instance.isAdInit)
 				{
-					SingletonMonoBehaviour<InterstitialAdManager>.Instance.OnDispInterstitial();
+					InterstitialAdManager.Instance.OnDispInterstitial();
 					IsFirstOpen = true;
 				}
 			}

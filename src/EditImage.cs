@@ -60,7 +60,7 @@ public class EditImage : MonoBehaviour
     {
         //選択したテクスチャから情報を取得、適応させる
         mSelectId = id;
-        mBaseImageFileName = SingletonMonoBehaviour<Framework.Core>.Instance.App.stampDataList[id].filename;
+        mBaseImageFileName = Framework.Core.Instance.App.stampDataList[id].filename;
         Texture2D texture = Resources.Load("Stamp/large/" + mBaseImageFileName) as Texture2D;
 
         if (texture != null)
@@ -69,10 +69,10 @@ public class EditImage : MonoBehaviour
             baseImage.width = ImageWidth;
             baseImage.height = ImageHeight;
 
-            int posX = SingletonMonoBehaviour<Framework.Core>.Instance.App.stampDataList[id].posX;
-            int posY = SingletonMonoBehaviour<Framework.Core>.Instance.App.stampDataList[id].posY;
-            int width = SingletonMonoBehaviour<Framework.Core>.Instance.App.stampDataList[id].width;
-            int height = SingletonMonoBehaviour<Framework.Core>.Instance.App.stampDataList[id].height;
+            int posX = Framework.Core.Instance.App.stampDataList[id].posX;
+            int posY = Framework.Core.Instance.App.stampDataList[id].posY;
+            int width = Framework.Core.Instance.App.stampDataList[id].width;
+            int height = Framework.Core.Instance.App.stampDataList[id].height;
 
             uiInput.label.transform.localPosition = new Vector3(posX, posY, 0);
             uiInput.label.width = width;
@@ -115,7 +115,7 @@ public class EditImage : MonoBehaviour
     public void ResetSerifText()
     {
         //そのスタンプのデフォルトテキストに戻す
-        string defaultText = SingletonMonoBehaviour<Framework.Core>.Instance.App.stampDataList[mSelectId].defaultText;
+        string defaultText = Framework.Core.Instance.App.stampDataList[mSelectId].defaultText;
         // mDefaultText is only set here, so the default-text check in IsInvalidScalingText depends
         // on this having run.
         uiInput.value = mDefaultText = defaultText;

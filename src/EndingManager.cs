@@ -14,7 +14,7 @@ public class EndingManager : MonoBehaviour
 	{
 		// Waits out any scene change in progress, so the ending music starts only once the
 		// transition has finished.
-		while (SingletonMonoBehaviour<Framework.Core>.Instance.IsChangeScene)
+		while (Framework.Core.Instance.IsChangeScene)
 		{
 			yield return null;
 		}
@@ -35,12 +35,12 @@ public class EndingManager : MonoBehaviour
 	public void ChangeScene()
 	{
 		// A skip during a scene change is ignored, so repeated skips start only one change.
-		if (SingletonMonoBehaviour<Framework.Core>.Instance.IsChangeScene)
+		if (Framework.Core.Instance.IsChangeScene)
 		{
 			return;
 		}
 
-		SingletonMonoBehaviour<Framework.Core>.Instance.ChangeScene("SceneGameMain");
+		Framework.Core.Instance.ChangeScene("SceneGameMain");
 		SoundCtrl.StopBgm();
 	}
 

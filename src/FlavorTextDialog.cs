@@ -41,7 +41,7 @@ public class FlavorTextDialog : MonoBehaviour {
     {
         SoundCtrl.PlaySe(MST_SOUND_DATA.ROW.Cancel_Se);
         // Closing this dialog also triggers the review tutorial.
-        SingletonMonoBehaviour<TutorialManager>.Instance.TutorialActive(TutorialManager.TYPE.Tutorial_Review);
+        TutorialManager.Instance.TutorialActive(TutorialManager.TYPE.Tutorial_Review);
         this.gameObject.SetActive (false);
 	}
 }

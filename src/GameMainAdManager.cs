@@ -32,7 +32,7 @@ public class GameMainAdManager : SingletonMonoBehaviour<GameMainAdManager>
 	public IEnumerator Reload()
 	{
 		if (Application.internetReachability == NetworkReachability.NotReachable || isAdInit) yield break;
-		while (!SingletonMonoBehaviour<NativeAdManager>.Instance.isNativeLoaded) yield return null;
+		while (!NativeAdManager.Instance.isNativeLoaded) yield return null;
 		InitNative();
 		InitNativeWide();
 	}

@@ -20,7 +20,7 @@ public class GetItemDialog : DialogBase {
 		switch (mItemData.type) 
 		{
 		case FeverCtrl.ItemType.Nyan:
-			SetLabelText( SingletonMonoBehaviour<Framework.Core>.Instance.App.UnitChange(data.num, true) + mItemData.name);
+			SetLabelText( Framework.Core.Instance.App.UnitChange(data.num, true) + mItemData.name);
 			icon.spriteName = "main_icon_0500_00";
 			// Thresholds are checked in rising order so the last one met wins, for example 5000
 			// uses 0501 and 10^12 uses 0502.
@@ -49,23 +49,23 @@ public class GetItemDialog : DialogBase {
 
 	public void OnPushOK()
 	{
-		SingletonMonoBehaviour<InterstitialAdManager>.Instance.OnHideBanner();
+		InterstitialAdManager.Instance.OnHideBanner();
 		switch (mItemData.type) {
 		case FeverCtrl.ItemType.Nyan:	// にゃん
-			SingletonMonoBehaviour<Framework.Core>.Instance.App.userData.AddMoney( mItemData.num );
-			SingletonMonoBehaviour<LabelManager>.Instance.UpDateMoneyLabel (true);
+			Framework.Core.Instance.App.userData.AddMoney( mItemData.num );
+			LabelManager.Instance.UpDateMoneyLabel (true);
 			break;
 		case FeverCtrl.ItemType.NyachiP:	// にゃっち
 			// The decimal amount is cast to int, so amounts above int range will overflow.
-			SingletonMonoBehaviour<Framework.Core>.Instance.App.userData.AddNyachiPoint( (int)mItemData.num );
-			SingletonMonoBehaviour<LabelManager>.Instance.UpDateNyachiPointLabel ();
+			Framework.Core.Instance.App.userData.AddNyachiPoint( (int)mItemData.num );
+			LabelManager.Instance.UpDateNyachiPointLabel ();
 			break;
 		// Skill rewards give nothing here; only the label and tutorial step follow.
 		case FeverCtrl.ItemType.ActiveSkill:	// アクティブスキル
 			break;
 		}
 		// The review tutorial is triggered after every reward, before closing.
-		SingletonMonoBehaviour<TutorialManager>.Instance.TutorialActive(TutorialManager.TYPE.Tutorial_Review);
+		TutorialManager.Instance.TutorialActive(TutorialManager.TYPE.Tutorial_Review);
 		OnClose();
 	}
 

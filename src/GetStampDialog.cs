@@ -27,14 +27,14 @@ public class GetStampDialog : DialogBase {
 		// DIAMOND falls through to NYACHI_POINT and is shown and iconed the same way.
 		case AchievementData.REWARD.NYACHI_POINT:
 			rewardNum = achiveData.quantity;
-			rewardName = "にゃっちポイントを " + SingletonMonoBehaviour<Framework.Core>.Instance.App.UnitChange( rewardNum, false) + " ポイントを\n獲得しました。";
+			rewardName = "にゃっちポイントを " + Framework.Core.Instance.App.UnitChange( rewardNum, false) + " ポイントを\n獲得しました。";
 			icon = "main_icon_0400_00";
 			break;
 		case AchievementData.REWARD.NYAN:
 			// The amount is rounded up before display and before the icon thresholds, so 999.2
 			// shows 1000 and uses 0501.
 			rewardNum = Math.Ceiling(achiveData.quantity);
-			rewardName = SingletonMonoBehaviour<Framework.Core>.Instance.App.UnitChange( rewardNum, false) + " ニャンを\n獲得しました。";
+			rewardName = Framework.Core.Instance.App.UnitChange( rewardNum, false) + " ニャンを\n獲得しました。";
 			icon = "main_icon_0500_00";
 			if(rewardNum >= 1000)
 			{
@@ -51,10 +51,10 @@ public class GetStampDialog : DialogBase {
 			break;
 		case AchievementData.REWARD.STAMP:
 			rewardInventoryID = achiveData.inventory_id;
-			string itemName = SingletonMonoBehaviour<Framework.Core>.Instance.App.stampDataList[rewardInventoryID].name;
+			string itemName = Framework.Core.Instance.App.stampDataList[rewardInventoryID].name;
 			rewardName = "「" + itemName + "」が\n解放されました。";
 			// Stamp icons use the "_01" variant, while other rewards use "_00".
-			icon = SingletonMonoBehaviour<Framework.Core>.Instance.App.stampDataList[rewardInventoryID].iconRid + "_01";
+			icon = Framework.Core.Instance.App.stampDataList[rewardInventoryID].iconRid + "_01";
 			break;
 		}
 		rewardIcon.spriteName = icon;
@@ -70,7 +70,7 @@ public class GetStampDialog : DialogBase {
 	/// </summary>
 	public void OnClose()
 	{
-		SingletonMonoBehaviour<InterstitialAdManager>.Instance.OnHideBanner();
+		InterstitialAdManager.Instance.OnHideBanner();
 		// 報酬取得。
 		achieveData.GetReward();
 		// The panel is refreshed after GetReward so it shows the state after the reward is
@@ -81,7 +81,7 @@ public class GetStampDialog : DialogBase {
 		mPanel.SetRewardLabel (achieveData);
 		// Re-running Init on the achievements dialog re-sorts the grid so the claimed entry moves.
 		achieve.Init ();
-		SingletonMonoBehaviour<LabelManager>.Instance.UpdateLabel();
+		LabelManager.Instance.UpdateLabel();
 		base.OnClose();
 	}
 

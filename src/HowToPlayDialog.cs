@@ -25,14 +25,14 @@ public class HowToPlayDialog : DialogBase {
 		scrollPanel.clipOffset = new Vector2(0, -393);
 		scrollPanel.clipSoftness = Vector2.zero;
 
-		if(!SingletonMonoBehaviour<NativeAdManager>.Instance.isNativeLoaded ||
+		if(!NativeAdManager.Instance.isNativeLoaded ||
 		   !nativeWideAd.activeSelf)
 		{
 			scrollPanel.SetRect(-10, 0, 588, 936);
 			slider.foregroundWidget.SetDimensions((int)slider.foregroundWidget.width, 900);
 			slider.backgroundWidget.SetDimensions((int)slider.backgroundWidget.width, 900);
 			panelBg.SetDimensions((int)panelBg.width, 1000);
-			SingletonMonoBehaviour<GameMainAdManager>.Instance.OnHideNativeWide();
+			GameMainAdManager.Instance.OnHideNativeWide();
 			// The character moves with the panel: 401 units higher in the short layout that makes
 			// room for the ad.
 			nuko.transform.localPosition = new Vector3(107, -798);
@@ -44,7 +44,7 @@ public class HowToPlayDialog : DialogBase {
 			slider.foregroundWidget.SetDimensions((int)slider.foregroundWidget.width, 500);
 			slider.backgroundWidget.SetDimensions((int)slider.backgroundWidget.width, 500);
 			panelBg.SetDimensions((int)panelBg.width, 601);
-			SingletonMonoBehaviour<GameMainAdManager>.Instance.OnDispNativeWide();
+			GameMainAdManager.Instance.OnDispNativeWide();
 			nuko.transform.localPosition = new Vector3(107, -397);
 		}
 	}
@@ -53,7 +53,7 @@ public class HowToPlayDialog : DialogBase {
 	{
 		// Unlike other dialogs this shows the banner again on close, because the settings dialog
 		// that opened it hid the banner first.
-		SingletonMonoBehaviour<InterstitialAdManager>.Instance.OnDispBanner();
+		InterstitialAdManager.Instance.OnDispBanner();
 		CloseNotOpen();
 	}
 }

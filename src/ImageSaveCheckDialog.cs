@@ -20,7 +20,7 @@ public class ImageSaveCheckDialog : DialogBase
     /// </summary>
     public void OnOk()
     {
-        SingletonMonoBehaviour<InterstitialAdManager>.Instance.OnHideBanner();
+        InterstitialAdManager.Instance.OnHideBanner();
 
         base.OnClose();
         SaveImage();
@@ -30,7 +30,7 @@ public class ImageSaveCheckDialog : DialogBase
     public void SaveImage()
     {
         //追加 一回出したファイルに上書き
-        SaveToImage.ScanMedia(SingletonMonoBehaviour<CameraRenderTex>.Instance.SaveFilePath, SingletonMonoBehaviour<CameraRenderTex>.Instance.FileName);
+        SaveToImage.ScanMedia(CameraRenderTex.Instance.SaveFilePath, CameraRenderTex.Instance.FileName);
     }
 
     /// <summary>
@@ -39,12 +39,12 @@ public class ImageSaveCheckDialog : DialogBase
     public void OnClose()
     {
         //今回出したデータは削除する
-        if (File.Exists(SingletonMonoBehaviour<CameraRenderTex>.Instance.SaveFilePath))
+        if (File.Exists(CameraRenderTex.Instance.SaveFilePath))
         {
-            File.Delete(SingletonMonoBehaviour<CameraRenderTex>.Instance.SaveFilePath);
+            File.Delete(CameraRenderTex.Instance.SaveFilePath);
         }
 
-        SingletonMonoBehaviour<InterstitialAdManager>.Instance.OnHideBanner();
+        InterstitialAdManager.Instance.OnHideBanner();
 
         base.OnClose();
     }

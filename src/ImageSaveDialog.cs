@@ -17,7 +17,7 @@ public class ImageSaveDialog : DialogBase
     /// </summary>
     public void OnClose()
     {
-        SingletonMonoBehaviour<InterstitialAdManager>.Instance.OnHideBanner();
+        InterstitialAdManager.Instance.OnHideBanner();
 
         base.OnClose();
     }

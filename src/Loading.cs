@@ -108,7 +108,7 @@ public class Loading : MonoBehaviour
         if(Application.internetReachability != NetworkReachability.NotReachable)
         {
             float time = 0;
-            while (!SingletonMonoBehaviour<NativeAdManager>.Instance.isNativeLoaded)
+            while (!NativeAdManager.Instance.isNativeLoaded)
             {
                 time += Time.deltaTime;
 

@@ -22,16 +22,16 @@ public class PassiveSkillDialog : DialogBase {
 	public void Init(int id, Action action){
 		base.Init();
 		mId = id;
-		SetTextLabel( lvLabel , "Lv." + SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList[mId].level );
-		SetTextLabel( detailLabel_1, SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList[mId].passive_01.name +" : "+ SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList[mId].passive_01.param + "%" );
-		SetTextLabel( detailLabel_2, SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList[mId].passive_02.name +" : "+ SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList[mId].passive_02.param + "%");
-		SetTextLabel( nextDetail_1, SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList[mId].passive_01.name +" : "+ SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList[mId].passive_01.next_param + "%" );
-		SetTextLabel( nextDetail_2, SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList[mId].passive_02.name +" : "+ SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList[mId].passive_02.next_param + "%");
-		SetTextLabel( detailLabel, SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList[mId].description );
-		SetTextLabel( getNPLabel , "+"+ SingletonMonoBehaviour<Framework.Core>.Instance.App.UnitChange(SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList[mId].GetDismantlNp() , true) + "NP獲得" );
-		SetTextLabel( needNyanLabel , "消費ニャン："+ SingletonMonoBehaviour<Framework.Core>.Instance.App.UnitChange(SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList[mId].GetDismantlCost(), true) + "ニャン" );
-		iconSprite.spriteName = SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList[mId].iconRid + "_00";
-		nameLabel.spriteName = SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList[mId].dialogRid + "_00";
+		SetTextLabel( lvLabel , "Lv." + Framework.Core.Instance.App.skillDataList[mId].level );
+		SetTextLabel( detailLabel_1, Framework.Core.Instance.App.skillDataList[mId].passive_01.name +" : "+ Framework.Core.Instance.App.skillDataList[mId].passive_01.param + "%" );
+		SetTextLabel( detailLabel_2, Framework.Core.Instance.App.skillDataList[mId].passive_02.name +" : "+ Framework.Core.Instance.App.skillDataList[mId].passive_02.param + "%");
+		SetTextLabel( nextDetail_1, Framework.Core.Instance.App.skillDataList[mId].passive_01.name +" : "+ Framework.Core.Instance.App.skillDataList[mId].passive_01.next_param + "%" );
+		SetTextLabel( nextDetail_2, Framework.Core.Instance.App.skillDataList[mId].passive_02.name +" : "+ Framework.Core.Instance.App.skillDataList[mId].passive_02.next_param + "%");
+		SetTextLabel( detailLabel, Framework.Core.Instance.App.skillDataList[mId].description );
+		SetTextLabel( getNPLabel , "+"+ Framework.Core.Instance.App.UnitChange(Framework.Core.Instance.App.skillDataList[mId].GetDismantlNp() , true) + "NP獲得" );
+		SetTextLabel( needNyanLabel , "消費ニャン："+ Framework.Core.Instance.App.UnitChange(Framework.Core.Instance.App.skillDataList[mId].GetDismantlCost(), true) + "ニャン" );
+		iconSprite.spriteName = Framework.Core.Instance.App.skillDataList[mId].iconRid + "_00";
+		nameLabel.spriteName = Framework.Core.Instance.App.skillDataList[mId].dialogRid + "_00";
 		iconSprite.MakePixelPerfect();
 		nameLabel.MakePixelPerfect();
 		// 解体が出来るかどうかのボタンのアクティブ・非アクティブ
@@ -48,27 +48,27 @@ public class PassiveSkillDialog : DialogBase {
 		get {
 			// Both checks are strict: money equal to the cost is not enough, and a level of 0
 			// cannot be dismantled.
-			return LocalData.I.moneyCount > SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList [mId].GetDismantlCost () && LocalData.I.storeLevelList[mId] > 0;
+			return LocalData.I.moneyCount > Framework.Core.Instance.App.skillDataList [mId].GetDismantlCost () && LocalData.I.storeLevelList[mId] > 0;
 		}
 	}
 
 	public void OnPushClose()
 	{
-		SingletonMonoBehaviour<InterstitialAdManager>.Instance.OnHideBanner();
+		InterstitialAdManager.Instance.OnHideBanner();
 		OnClose();
 	}
 
 	public void OnPushDismantle()
 	{
-		SingletonMonoBehaviour<InterstitialAdManager>.Instance.OnHideBanner();
+		InterstitialAdManager.Instance.OnHideBanner();
 		// 解体処理: the shown NP and coins, taken before the level goes to 0
-		SingletonMonoBehaviour<Framework.Core>.Instance.App.userData.AddNyachiPoint(SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList [mId].GetDismantlNp ());
-		SingletonMonoBehaviour<Framework.Core>.Instance.App.userData.SubMoney(SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList [mId].GetDismantlCost ());
-		SingletonMonoBehaviour<Framework.Core>.Instance.App.skillDataList [mId].Dismantling ();
+		Framework.Core.Instance.App.userData.AddNyachiPoint(Framework.Core.Instance.App.skillDataList [mId].GetDismantlNp ());
+		Framework.Core.Instance.App.userData.SubMoney(Framework.Core.Instance.App.skillDataList [mId].GetDismantlCost ());
+		Framework.Core.Instance.App.skillDataList [mId].Dismantling ();
 		// The caller's callback runs after Dismantling and before labels refresh; a null action
 		// passed to Init throws here.
 		dismantlAct();
-		SingletonMonoBehaviour<LabelManager>.Instance.UpdateLabel();
+		LabelManager.Instance.UpdateLabel();
 		SaveLoad.I.Save(LocalData.DATA_TYPE.GAME_STORE);
 		SaveLoad.I.Save(LocalData.DATA_TYPE.GAME_MAIN);
 		OnClose();

@@ -14,12 +14,12 @@ public class ProductionTest : MonoBehaviour {
 
 	public void OnPushStartAlert( ProductionManager.ALERT type )
 	{
-		SingletonMonoBehaviour<ProductionManager>.Instance.StartAlert( type );
+		ProductionManager.Instance.StartAlert( type );
 	}
 
 	public void OnWhiteOut()
 	{
-		SingletonMonoBehaviour<ProductionManager>.Instance.StartWhiteFade( false );
+		ProductionManager.Instance.StartWhiteFade( false );
 	}
 
 	/// <summary>
@@ -27,7 +27,7 @@ public class ProductionTest : MonoBehaviour {
 	/// </summary>
 	public void OnWhiteIn()
 	{
-		SingletonMonoBehaviour<ProductionManager>.Instance.StartWhiteFade( true );
+		ProductionManager.Instance.StartWhiteFade( true );
 		Time.timeScale = 1;
 	}
 }

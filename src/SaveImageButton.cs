@@ -33,10 +33,10 @@ public class SaveImageButton : MonoBehaviour
     private IEnumerator ImageCreate()
     {
         //編集画像をJPGで出力させて保存
-        SingletonMonoBehaviour<CameraRenderTex>.Instance.SaveImage(0);
+        CameraRenderTex.Instance.SaveImage(0);
 
         //出力処理が終わるまで待機
-        while (!SingletonMonoBehaviour<CameraRenderTex>.Instance.OnFinish)
+        while (!CameraRenderTex.Instance.OnFinish)
         {
             yield return null;
         }

@@ -61,16 +61,16 @@ public class ShareButton : MonoBehaviour
     public IEnumerator ImageCreate()
     {
         //編集画像をJPGで出力させて保存
-        SingletonMonoBehaviour<CameraRenderTex>.Instance.SaveImage(0);
+        CameraRenderTex.Instance.SaveImage(0);
 
         //出力処理が終わるまで待機
-        while (!SingletonMonoBehaviour<CameraRenderTex>.Instance.OnFinish)
+        while (!CameraRenderTex.Instance.OnFinish)
         {
             yield return null;
         }
 
         //出力した画像データの保存先のパスを取得
-        filepath = SingletonMonoBehaviour<CameraRenderTex>.Instance.SaveFilePath;
+        filepath = CameraRenderTex.Instance.SaveFilePath;
 
         yield return StartCoroutine (Share ());
 
@@ -81,7 +81,7 @@ public class ShareButton : MonoBehaviour
     private IEnumerator Share()
     {
         // Waits again for the save to finish, so Share can also be started on its own.
-        while (!SingletonMonoBehaviour<CameraRenderTex>.Instance.OnFinish)
+        while (!CameraRenderTex.Instance.OnFinish)
         {
             yield return null;
         }

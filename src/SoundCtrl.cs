@@ -37,8 +37,8 @@ public class SoundCtrl : MonoBehaviour {
     /// </summary>
     public static void Init()
     {
-        SingletonMonoBehaviour<Framework.Core>.Instance.Audio.VolumeBgm = BgmVolume[LocalData.I.bgmLevel];
-        SingletonMonoBehaviour<Framework.Core>.Instance.Audio.VolumeSe = SeVolume[LocalData.I.seLevel];
+        Framework.Core.Instance.Audio.VolumeBgm = BgmVolume[LocalData.I.bgmLevel];
+        Framework.Core.Instance.Audio.VolumeSe = SeVolume[LocalData.I.seLevel];
     }
 
     // BGM設定
@@ -47,7 +47,7 @@ public class SoundCtrl : MonoBehaviour {
         // Cycles 0,1,2,3 then back to 0, so pressing at full volume mutes; e.g. level 3 becomes
         // (3+1)%4 = 0.
         LocalData.I.bgmLevel = (LocalData.I.bgmLevel + 1) % BgmVolume.Length;
-        SingletonMonoBehaviour<Framework.Core>.Instance.Audio.VolumeBgm = BgmVolume[LocalData.I.bgmLevel];
+        Framework.Core.Instance.Audio.VolumeBgm = BgmVolume[LocalData.I.bgmLevel];
     }
 
     // SE設定
@@ -55,14 +55,14 @@ public class SoundCtrl : MonoBehaviour {
     {
         // Same wrap as BGM: level 3 goes back to 0 (mute) on the next press.
         LocalData.I.seLevel = (LocalData.I.seLevel + 1) % SeVolume.Length;
-        SingletonMonoBehaviour<Framework.Core>.Instance.Audio.VolumeSe = SeVolume[LocalData.I.seLevel];
+        Framework.Core.Instance.Audio.VolumeSe = SeVolume[LocalData.I.seLevel];
     }
 
     // 見つかったらOK
     public static void PlayBgm(MST_SOUND_DATA.ROW row)
     {
-        string fileName = SingletonMonoBehaviour<Framework.Core>.Instance.App.soundDb.getStr((int)row, (int)MST_SOUND_DATA.COLUMN.filename);
-        int type = SingletonMonoBehaviour<Framework.Core>.Instance.App.soundDb.getInt((int)row, (int)MST_SOUND_DATA.COLUMN.type);
+        string fileName = Framework.Core.Instance.App.soundDb.getStr((int)row, (int)MST_SOUND_DATA.COLUMN.filename);
+        int type = Framework.Core.Instance.App.soundDb.getInt((int)row, (int)MST_SOUND_DATA.COLUMN.type);
         // Rows whose Type is not BGM are ignored silently, so a wrong row plays nothing rather
         // than failing.
         if (type != (int)MST_SOUND_TYPE.ROW.Bgm) { return; }
@@ -70,14 +70,14 @@ public class SoundCtrl : MonoBehaviour {
         // the beginning.
         if (NowBgm == row) { return; }
         NowBgm = row;
-        SingletonMonoBehaviour<Framework.Core>.Instance.Audio.PlayBgm(fileName);
+        Framework.Core.Instance.Audio.PlayBgm(fileName);
     }
 
     // 見つかったらOK
     public static void StopBgm()
     {
         NowBgm = MST_SOUND_DATA.ROW.None;
-        SingletonMonoBehaviour<Framework.Core>.Instance.Audio.StopBgm();
+        Framework.Core.Instance.Audio.StopBgm();
     }
 
     // 見つかったらOK
@@ -86,40 +86,40 @@ public class SoundCtrl : MonoBehaviour {
         // Loads the clip by path under Resources/Sounds/Se; this overload skips the sound table
         // and its type check.
         var clip = Resources.Load("Sounds/Se/" + fileName) as AudioClip;
-        SingletonMonoBehaviour<Framework.Core>.Instance.Audio.PlaySe(clip);
+        Framework.Core.Instance.Audio.PlaySe(clip);
     }
 
     // 見つかったらOK
     public static void PlaySe(MST_SOUND_DATA.ROW row)
     {
-        string fileName = SingletonMonoBehaviour<Framework.Core>.Instance.App.soundDb.getStr((int)row, (int)MST_SOUND_DATA.COLUMN.filename);
-        int type = SingletonMonoBehaviour<Framework.Core>.Instance.App.soundDb.getInt((int)row, (int)MST_SOUND_DATA.COLUMN.type);
+        string fileName = Framework.Core.Instance.App.soundDb.getStr((int)row, (int)MST_SOUND_DATA.COLUMN.filename);
+        int type = Framework.Core.Instance.App.soundDb.getInt((int)row, (int)MST_SOUND_DATA.COLUMN.type);
         // Only SE rows play here; BGM or jingle rows are ignored.
         if (type != (int)MST_SOUND_TYPE.ROW.Se) { return; }
-        SingletonMonoBehaviour<Framework.Core>.Instance.Audio.PlaySe(fileName);
+        Framework.Core.Instance.Audio.PlaySe(fileName);
     }
 
     public static void PlayLoopSe(MST_SOUND_DATA.ROW row)
     {
-        string fileName = SingletonMonoBehaviour<Framework.Core>.Instance.App.soundDb.getStr((int)row, (int)MST_SOUND_DATA.COLUMN.filename);
-        int type = SingletonMonoBehaviour<Framework.Core>.Instance.App.soundDb.getInt((int)row, (int)MST_SOUND_DATA.COLUMN.type);
+        string fileName = Framework.Core.Instance.App.soundDb.getStr((int)row, (int)MST_SOUND_DATA.COLUMN.filename);
+        int type = Framework.Core.Instance.App.soundDb.getInt((int)row, (int)MST_SOUND_DATA.COLUMN.type);
         // Loop playback shares the SE type check; it is stopped through StopLoopSe, not by row.
         if (type != (int)MST_SOUND_TYPE.ROW.Se) { return; }
-        SingletonMonoBehaviour<Framework.Core>.Instance.Audio.PlayLoopSe(fileName);
+        Framework.Core.Instance.Audio.PlayLoopSe(fileName);
     }
 
     // 見つかったらOK
     public static void PlayJingle(MST_SOUND_DATA.ROW row)
     {
-        string fileName = SingletonMonoBehaviour<Framework.Core>.Instance.App.soundDb.getStr((int)row, (int)MST_SOUND_DATA.COLUMN.filename);
-        int type = SingletonMonoBehaviour<Framework.Core>.Instance.App.soundDb.getInt((int)row, (int)MST_SOUND_DATA.COLUMN.type);
+        string fileName = Framework.Core.Instance.App.soundDb.getStr((int)row, (int)MST_SOUND_DATA.COLUMN.filename);
+        int type = Framework.Core.Instance.App.soundDb.getInt((int)row, (int)MST_SOUND_DATA.COLUMN.type);
         if (type != (int)MST_SOUND_TYPE.ROW.Jingle) { return; }
-        SingletonMonoBehaviour<Framework.Core>.Instance.Audio.Playjingle(fileName);
+        Framework.Core.Instance.Audio.Playjingle(fileName);
     }
 
     // 見つかったらOK
     public static void StopLoopSe()
     {
-        SingletonMonoBehaviour<Framework.Core>.Instance.Audio.StopLoopSe();
+        Framework.Core.Instance.Audio.StopLoopSe();
     }
 }

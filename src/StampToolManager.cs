@@ -29,12 +29,12 @@ public class StampToolManager : MonoBehaviour {
         BeforeSerif();
 
         // The tutorial waits until the scene change is done, so it appears over the loaded scene.
-        while (SingletonMonoBehaviour<Framework.Core>.Instance.IsChangeScene)
+        while (Framework.Core.Instance.IsChangeScene)
         {
             yield return null;
         }
 
-        SingletonMonoBehaviour<TutorialManager>.Instance.TutorialActive(TutorialManager.TYPE.Tutorial_05);
+        TutorialManager.Instance.TutorialActive(TutorialManager.TYPE.Tutorial_05);
 
     }
 	
@@ -86,7 +86,7 @@ public class StampToolManager : MonoBehaviour {
     public void ReturnScene()
     {
         SoundCtrl.PlaySe(MST_SOUND_DATA.ROW.Cancel_Se);
-        SingletonMonoBehaviour<Framework.Core>.Instance.ChangeScene("SceneGameMain");
+        Framework.Core.Instance.ChangeScene("SceneGameMain");
     }
 
     public static void SetSelectStampId(int id)

@@ -5,7 +5,7 @@ public class TestManager : MonoBehaviour
     public GameObject targetGameObject;
     void Awake()
     {
-        if (!SingletonMonoBehaviour<Framework.Core>.Instance.App.isLoadedComp)
+        if (!Framework.Core.Instance.App.isLoadedComp)
         {
         }
     }

@@ -31,7 +31,7 @@ public class TutorialBaseObj : MonoBehaviour
 	{
 		gameObject.SetActive( false );
 		// Resumes the game that the tutorial paused, unless a newer tutorial page is open.
-		if( !SingletonMonoBehaviour<TutorialManager>.Instance.isTutorialOpen ) {
+		if( !TutorialManager.Instance.isTutorialOpen ) {
 			Time.timeScale = 1;
 		}
 	}

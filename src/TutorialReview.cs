@@ -33,10 +33,10 @@ public class TutorialReview : TutorialBaseObj {
 
 		// Scheduled through the manager's coroutine, so the share page still opens half a second
 		// later even though this page is hidden below.
-		SingletonMonoBehaviour<TutorialManager>.Instance.TutorialActive (TutorialManager.TYPE.Tutorial_Share,0.5f);
+		TutorialManager.Instance.TutorialActive (TutorialManager.TYPE.Tutorial_Share,0.5f);
         Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.cookinggame");
 
-        SingletonMonoBehaviour<TutorialManager>.Instance.TutorialDeactive();
+        TutorialManager.Instance.TutorialDeactive();
        
 
     }
@@ -45,7 +45,7 @@ public class TutorialReview : TutorialBaseObj {
     /// </summary>
     public void OnClose()
     {
-		SingletonMonoBehaviour<TutorialManager>.Instance.TutorialDeactive();
-		SingletonMonoBehaviour<TutorialManager>.Instance.TutorialActive(TutorialManager.TYPE.Tutorial_Share, 0.5f);
+		TutorialManager.Instance.TutorialDeactive();
+		TutorialManager.Instance.TutorialActive(TutorialManager.TYPE.Tutorial_Share, 0.5f);
 	}
 }

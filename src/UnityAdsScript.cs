@@ -99,7 +99,7 @@ public class UnityAdsScript : SingletonMonoBehaviour<UnityAdsScript>
     {
         isSetUp = false;
         isMovePlay = true;
-        isMoneyTree = SingletonMonoBehaviour<Core>.Instance.App.itemParam.isMoneyTree;
+        isMoneyTree = Core.Instance.App.itemParam.isMoneyTree;
         AdfurikunMovieRewardUtility.instance.playMovieReward();
     }
 
@@ -114,10 +114,10 @@ public class UnityAdsScript : SingletonMonoBehaviour<UnityAdsScript>
     {
         if (LocalData.I.nowState != GameManager.STATE.FEVER)
         {
-            SingletonMonoBehaviour<GameManager>.Instance.ChangePhase(GameManager.STATE.FEVER);
+            GameManager.Instance.ChangePhase(GameManager.STATE.FEVER);
             Screen.orientation = ScreenOrientation.Portrait;
-            fever.Init(SingletonMonoBehaviour<Core>.Instance.App.stageData.phaseList[9].type,
-                SingletonMonoBehaviour<Core>.Instance.App.stageData.phaseList[9].GetPrice() * (isMoneyTree ? 2 : 1));
+            fever.Init(Core.Instance.App.stageData.phaseList[9].type,
+                Core.Instance.App.stageData.phaseList[9].GetPrice() * (isMoneyTree ? 2 : 1));
             fever.FeverActive();
         }
         Time.timeScale = 1;
@@ -127,10 +127,10 @@ public class UnityAdsScript : SingletonMonoBehaviour<UnityAdsScript>
     {
         if (LocalData.I.nowState != GameManager.STATE.FEVER)
         {
-            SingletonMonoBehaviour<GameManager>.Instance.ChangePhase(GameManager.STATE.FEVER);
+            GameManager.Instance.ChangePhase(GameManager.STATE.FEVER);
             Screen.orientation = ScreenOrientation.Portrait;
-            fever.Init(SingletonMonoBehaviour<Core>.Instance.App.stageData.phaseList[9].type,
-                SingletonMonoBehaviour<Core>.Instance.App.stageData.phaseList[9].GetPrice() * (isMoneyTree ? 2 : 1));
+            fever.Init(Core.Instance.App.stageData.phaseList[9].type,
+                Core.Instance.App.stageData.phaseList[9].GetPrice() * (isMoneyTree ? 2 : 1));
             fever.FeverActive();
         }
         Time.timeScale = 1;
@@ -140,10 +140,10 @@ public class UnityAdsScript : SingletonMonoBehaviour<UnityAdsScript>
     {
         if (LocalData.I.nowState != GameManager.STATE.FEVER)
         {
-            SingletonMonoBehaviour<GameManager>.Instance.ChangePhase(GameManager.STATE.FEVER);
+            GameManager.Instance.ChangePhase(GameManager.STATE.FEVER);
             Screen.orientation = ScreenOrientation.Portrait;
-            fever.Init(SingletonMonoBehaviour<Core>.Instance.App.stageData.phaseList[9].type,
-                SingletonMonoBehaviour<Core>.Instance.App.stageData.phaseList[9].GetPrice() * (isMoneyTree ? 2 : 1));
+            fever.Init(Core.Instance.App.stageData.phaseList[9].type,
+                Core.Instance.App.stageData.phaseList[9].GetPrice() * (isMoneyTree ? 2 : 1));
             fever.FeverActive();
         }
         Time.timeScale = 1;

@@ -43,7 +43,7 @@ public class UserData
         achiveData.totalNyan  +=  add;
         Framework.Core.Instance.App.statisticsData.AddNyan(add);
 
-        SingletonMonoBehaviour<LabelManager>.Instance.UpDateMoneyLabel(true);
+        LabelManager.Instance.UpDateMoneyLabel(true);
 
     }
     /// <summary> ユーザー所持金追加 </summary>
@@ -60,7 +60,7 @@ public class UserData
 
         achiveData.totalNyan  +=  add;
         Framework.Core.Instance.App.statisticsData.AddNyan(add);
-        SingletonMonoBehaviour<LabelManager>.Instance.UpDateMoneyLabel(true);
+        LabelManager.Instance.UpDateMoneyLabel(true);
     }
 
     public bool CanSubMoney(decimal sub)
@@ -80,7 +80,7 @@ public class UserData
         // The rounded amount is what gets checked and taken, so 10.2 requires 11.
         if (LocalData.I.moneyCount >= sub) {
             LocalData.I.moneyCount -= sub;
-            SingletonMonoBehaviour<LabelManager>.Instance.UpDateMoneyLabel(false);
+            LabelManager.Instance.UpDateMoneyLabel(false);
             return true;
         }
         // 所持金が足りないのでreturn false;

@@ -94,14 +94,14 @@ public class WhiteFadeCtrl : MonoBehaviour
 
 		//初のフィーバータイム時
 		if (LocalData.I.nowStageNum == 6) {
-			SingletonMonoBehaviour<TutorialManager>.Instance.TutorialActive(
+			TutorialManager.Instance.TutorialActive(
 				TutorialManager.TYPE.Tutorial_03, 1F);
 			//初のフィーバータイムは貯蓄時間を無くす
 			LocalData.I.feverFreeTime = 0F;
 
 			//ボス初登場ステージ
 		} else if (LocalData.I.nowStageNum == 101) {
-			SingletonMonoBehaviour<TutorialManager>.Instance.TutorialActive(
+			TutorialManager.Instance.TutorialActive(
 				TutorialManager.TYPE.Tutorial_06, 1F);
 
 			//10ステージ毎
@@ -113,7 +113,7 @@ public class WhiteFadeCtrl : MonoBehaviour
 			//dialogを開いてないかチェック
 			bool isDialogOpen = dialog.Exists(x => (x.IsOpen == true));
 			if (!isDialogOpen) {
-				SingletonMonoBehaviour<InterstitialAdManager>.Instance.OnDispInterstitialStageClear();
+				InterstitialAdManager.Instance.OnDispInterstitialStageClear();
 			}
 		}
 	}
