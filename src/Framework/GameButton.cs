@@ -27,7 +27,7 @@ public class GameButton : MonoBehaviour
     void Update()
     {
         // Keys are ignored while a screen transition is running.
-        if( SingletonMonoBehaviour<Core>.Instance.Transition.enabled ) {
+        if( Core.Instance.Transition.enabled ) {
             return;
         }
 
@@ -69,7 +69,7 @@ public class GameButton : MonoBehaviour
 	    
 		// タッチでもフィックスアップデートを行うため、
 		// ここからも呼び出しを行う
-		if( target != null && !SingletonMonoBehaviour<Core>.Instance.Transition.enabled ){
+		if( target != null && !Core.Instance.Transition.enabled ){
 			target.SendMessage("OnGameButton",gameObject);
 		}
 	}
@@ -94,7 +94,7 @@ public class GameButton : MonoBehaviour
 
 
     public void press(bool isDown){
-        if( SingletonMonoBehaviour<Core>.Instance.Transition.enabled ) {
+        if( Core.Instance.Transition.enabled ) {
             return;
         }
 

@@ -143,7 +143,7 @@ namespace Framework{
 
 			// Needs the Core singleton and its debug skin to exist; drawing depends on it every
 			// GUI event.
-			GUI.skin = SingletonMonoBehaviour<Core>.Instance.GUISkinDebug;
+			GUI.skin = Core.Instance.GUISkinDebug;
 
 			GUILayout.BeginArea(new Rect(0, 0, Screen.width * 0.3f, Screen.height));
 
