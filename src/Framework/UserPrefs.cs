@@ -9,8 +9,7 @@ public class UserPrefs {
 	public string key = "cymemex.ehero.1.5";
 
 	public static bool HasKey(string key) {
-		bool result = PlayerPrefs.HasKey(key);
-		return result;
+		return PlayerPrefs.HasKey(key);
 	}
 	
 	public static void Save() {
@@ -23,23 +22,19 @@ public class UserPrefs {
 	
 	public static bool GetBool(string key, bool defaultValue) {
 		// Bools are stored as ints, and any stored value other than 1 reads as false.
-		bool result = PlayerPrefs.GetInt(key, defaultValue ? 1 : 0) == 1;
-		return result;
+		return PlayerPrefs.GetInt(key, defaultValue ? 1 : 0) == 1;
 	}
 
 	public static int GetInt(string key, int defaultValue) {
-		int result = PlayerPrefs.GetInt(key, defaultValue);
-		return result;
+		return PlayerPrefs.GetInt(key, defaultValue);
 	}
 
 	public static float GetFloat(string key, float defaultValue) {
-		float result = PlayerPrefs.GetFloat(key, defaultValue);
-		return result;
+		return PlayerPrefs.GetFloat(key, defaultValue);
 	}
 
 	public static string GetString(string key, string defaultValue) {
-		string value = PlayerPrefs.GetString(key, defaultValue);
-		return value;
+		return PlayerPrefs.GetString(key, defaultValue);
 	}
 
 	public static int[] GetIntArray(string key) {
@@ -63,8 +58,7 @@ public class UserPrefs {
 		var value = GetString(key, string.Empty);
 		if(string.IsNullOrEmpty(value)) return null;
 				
-		var result = value.Split(',');
-		return result;
+		return value.Split(',');
 	}
 	
 	public static void SetBool(string key, bool value) {
