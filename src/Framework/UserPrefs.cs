@@ -43,12 +43,12 @@ public class UserPrefs {
 		// absent value returns null, never an empty array.
 		var value = GetString(key, string.Empty);
 		if(!string.IsNullOrEmpty(value)) {
-			var keys = value.Split(',');
-			result = new int[keys.Length];
+			var items = value.Split(',');
+			result = new int[items.Length];
 			
-			for(int i=0; i<keys.Length; i++) {
+			for(int i=0; i<items.Length; i++) {
 				// int.Parse throws on any element that is not an integer.
-				result[i] = int.Parse(keys[i]);
+				result[i] = int.Parse(items[i]);
 			}
 		}
 		return result;
@@ -81,9 +81,9 @@ public class UserPrefs {
 	/// An empty array is stored as an empty string and reads back as null.
 	/// </summary>
 	public static void SetIntArray(string key, int[] data) {
-		var keys = new string[data.Length];
-		for(int i=0; i<data.Length; i ++) keys[i] = data[i].ToString();
-		SetString(key, string.Join(",", keys));
+		var items = new string[data.Length];
+		for(int i=0; i<data.Length; i ++) items[i] = data[i].ToString();
+		SetString(key, string.Join(",", items));
 	}
 	
 	/// <summary>
