@@ -29,17 +29,17 @@ public class Core : SingletonMonoBehaviour<Core> {
 		// Passing false shows a full-screen collider at depth 500 under the NGUI root to swallow
 		// touches, creating it on first use. Passing true hides it.
 		set {
-			GameObject gameObject = GameObject.Find(NGUIRootName + "/" + NGUITouchBlockName);
-			if(gameObject != null) {
-				gameObject.SetActive(!value);
+			GameObject go = GameObject.Find(NGUIRootName + "/" + NGUITouchBlockName);
+			if(go != null) {
+				go.SetActive(!value);
 			} else if(!value) {
-				gameObject = GameObject.Find(NGUIRootName);
-				if(gameObject != null) {
-					gameObject = gameObject.AddNewGameObject(NGUITouchBlockName);
-					gameObject.layer = LayerMask.NameToLayer("NGUI");
-					UIWidget widget = gameObject.AddComponent<UIWidget>();
+				go = GameObject.Find(NGUIRootName);
+				if(go != null) {
+					go = go.AddNewGameObject(NGUITouchBlockName);
+					go.layer = LayerMask.NameToLayer("NGUI");
+					UIWidget widget = go.AddComponent<UIWidget>();
 					widget.depth = 500;
-					BoxCollider boxCollider = gameObject.AddComponent<BoxCollider>();
+					BoxCollider boxCollider = go.AddComponent<BoxCollider>();
 					boxCollider.size = new Vector3 (1200, 800, 500);
 				}
 			}
