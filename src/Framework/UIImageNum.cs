@@ -88,15 +88,15 @@ namespace Framework {
         private void UpdateSprite() {
         	int posX = 0;
 
-			int num = mValue;
+			int rest = mValue;
 			int i=0;
 			// 数字文字列をセット
 			do {
-				int n = num%10;
+				int digitValue = rest%10;
 				UISprite sprite = spriteList[i];
 
 				sprite.enabled = true;
-				sprite.spriteName = spriteNames[n];
+				sprite.spriteName = spriteNames[digitValue];
 				sprite.MakePixelPerfect();
                 posX -= fixedWidth > 0 ? fixedWidth : sprite.width;
 
@@ -104,9 +104,9 @@ namespace Framework {
                 localPos.x = posX;
                 sprite.transform.localPosition = localPos;
 
-				num = num/10;
+				rest = rest/10;
 				++i;
-			} while( num > 0 && i < spriteList.Length );
+			} while( rest > 0 && i < spriteList.Length );
 
 			// 余り画像は描画しないか、0で埋める
 			for( int n=i; n<spriteList.Length; ++n ) {
