@@ -81,9 +81,9 @@ namespace Framework {
 			}
 
 			List<GameObject> pooledList = pooledGameObjects [prefabID];
-			foreach( GameObject mo in pooledList ){
+			foreach( GameObject instanceGo in pooledList ){
 				// Counts activeSelf, not the activeInHierarchy test used when handing objects out.
-				if( mo.activeSelf ){
+				if( instanceGo.activeSelf ){
 					count++;
 				}
 			}
