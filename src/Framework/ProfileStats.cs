@@ -101,7 +101,7 @@ namespace Framework{
 			
 			//0.3秒ごとにアロケーションレートを1度計算
 			if (Time.realtimeSinceStartup - m_LastAllocSet > 0.3f){
-				long allocMem = (long)m_UsedMemSize - m_LastAllocMemSize;
+				long allocMem = m_UsedMemSize - m_LastAllocMemSize;
 				m_LastAllocMemSize = m_UsedMemSize;
 				m_LastAllocSet = Time.realtimeSinceStartup;
 
