@@ -60,24 +60,23 @@ public class LabelManager : SingletonMonoBehaviour<LabelManager>
 	public void UpDateCookSpeedUpValLabel()
 	{
 		// Shows the sum of the two passive bonuses that affect tool speed.
-		var num = Core.Instance.App.passiveDic[PassiveSkillData.TARGET.TCpS] + Core.Instance.App.passiveDic[PassiveSkillData.TARGET.CpTandTCpS];
-		SetLabelText(cookSpdUpValLabel, num.ToString());
+		SetLabelText(cookSpdUpValLabel, (Core.Instance.App.passiveDic[PassiveSkillData.TARGET.TCpS] + Core.Instance.App.passiveDic[PassiveSkillData.TARGET.CpTandTCpS]).ToString());
 	}
 
 	public void UpDateFeverCountLabel()
 	{
-		var num = LocalData.I.feverTicketNum;
+		var feverCount = LocalData.I.feverTicketNum;
 		// A finished free-fever timer counts as one extra fever. For example, 2 tickets with the
 		// timer at 0 shows "3".
 		if (LocalData.I.feverFreeTime == 0f)
 		{
-			num++;
+			feverCount++;
 		}
 		// GameManager calls this every frame while the timer runs, so the text is only set when
 		// the value changes.
-		if (!feverCountLabel.text.Equals(num.ToString()))
+		if (!feverCountLabel.text.Equals(feverCount.ToString()))
 		{
-			SetLabelText(feverCountLabel, num.ToString());
+			SetLabelText(feverCountLabel, feverCount.ToString());
 		}
 	}
 

@@ -74,10 +74,10 @@ public class MoneyParticleScript : MonoBehaviour {
         {
             // The render queue is taken from the current material so the swapped material keeps
             // the same draw order.
-            int queueData = renderer.sharedMaterial.renderQueue;
+            int renderQueue = renderer.sharedMaterial.renderQueue;
             // moneyMaterial needs one entry per MAT_TYPE, in enum order.
             material = moneyMaterial[(int)type];
-            material.renderQueue = queueData;
+            material.renderQueue = renderQueue;
             renderer.material = material;
         }
     }
@@ -95,9 +95,9 @@ public class MoneyParticleScript : MonoBehaviour {
         if (renderer != null)
         {
             // This keeps the render queue of the material chosen by an earlier SetMaterial call.
-            int queueData = material.renderQueue;
+            int renderQueue = material.renderQueue;
             material = moneyMaterial[(int)type];
-            material.renderQueue = queueData;
+            material.renderQueue = renderQueue;
             renderer.material = material;
         }
     }
@@ -153,8 +153,8 @@ public class MoneyParticleScript : MonoBehaviour {
         {
             // お金繰り上げ
             Framework.Core.Instance.App.userData.AddMoney(money);
-            GameObject obj = NGUITools.AddChild(labelParent.gameObject,popLabel);
-            obj.GetComponent<CoinLabel>().PopUp(adjustPopPos.x, adjustPopPos.y, money);
+            GameObject label = NGUITools.AddChild(labelParent.gameObject,popLabel);
+            label.GetComponent<CoinLabel>().PopUp(adjustPopPos.x, adjustPopPos.y, money);
         }
     }
 }

@@ -49,13 +49,13 @@ public class TapAction : MonoBehaviour {
         float randX = UnityEngine.Random.Range(-RAND_PARAM, RAND_PARAM);
         if (Framework.Core.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_01].isSkillActive) {
             float skillParam = Framework.Core.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_01].param / Framework.Core.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_01].denominator;
-            decimal CpTTest = decimal.Ceiling(Framework.Core.Instance.App.nyachiData.CpT * (decimal)skillParam);
+            decimal skillDamage = decimal.Ceiling(Framework.Core.Instance.App.nyachiData.CpT * (decimal)skillParam);
             // Caps damage at 1e28 to stay within the decimal range, e.g. CpT 5e27 times a
             // multiplier of 3 is cut to 1e28.
-            if (CpTTest > 1e28m) {
-                CpTTest = 1e28m;
+            if (skillDamage > 1e28m) {
+                skillDamage = 1e28m;
             }
-            damage = CpTTest;
+            damage = skillDamage;
         } else {
             damage = Framework.Core.Instance.App.nyachiData.CpT;
         }
@@ -95,11 +95,11 @@ public class TapAction : MonoBehaviour {
 
         // Both skill ratios multiply CpT, e.g. CpT 100 with ratios 2 and 1.5 gives 300 after
         // rounding up.
-        decimal test = decimal.Ceiling(Framework.Core.Instance.App.nyachiData.CpT * (decimal)skillBase * (decimal)skillOneShot);
-        if (test > 1e28m) {
-            test = 1e28m;
+        decimal oneShotDamage = decimal.Ceiling(Framework.Core.Instance.App.nyachiData.CpT * (decimal)skillBase * (decimal)skillOneShot);
+        if (oneShotDamage > 1e28m) {
+            oneShotDamage = 1e28m;
         }
-        damage = test;
+        damage = oneShotDamage;
         tapLabel.PopUp(popPosObject.localPosition.x + randX, popPosObject.localPosition.y, damage, Framework.Core.Instance.App.stageData.phaseList[(LocalData.I.nowPhaseNum - 1)].baseCost);
         if (!Framework.Core.Instance.App.itemParam.isAutoTap) {
             nyachiCtrl.PlayCutAnim();

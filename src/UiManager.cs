@@ -235,15 +235,15 @@ public class UiManager : MonoBehaviour
                             LocalData.I.nowStageNum = 2000;
 
                             // Clear time is measured from the last reset, in seconds.
-                            float tempSecond = (float)(System.DateTime.Now - LocalData.I.lastResetDateTime).TotalSeconds;
+                            float clearSeconds = (float)(System.DateTime.Now - LocalData.I.lastResetDateTime).TotalSeconds;
                             
                             //クリア時間が00:00:00で表示されてしまう端末に対策
-                            if(tempSecond > 3599999f)
+                            if(clearSeconds > 3599999f)
                             {
-                                tempSecond = 3599999f;
+                                clearSeconds = 3599999f;
                             }
 
-                            Framework.Core.Instance.App.userData.achiveData.clearTime = tempSecond;
+                            Framework.Core.Instance.App.userData.achiveData.clearTime = clearSeconds;
                         
                             // Only a faster clear replaces the stored best time.
                             if(Framework.Core.Instance.App.userData.achiveData.clearTime < LocalData.I.statisticsFirstestClearTime)
