@@ -93,14 +93,11 @@ public class PhaseUi : MonoBehaviour
 		cuisineType.spriteName = Core.Instance.App.stageData.textRid;
 		cuisineType.MakePixelPerfect();
 
-		string tmpStr = Core.Instance.App.stageData.phaseList[LocalData.I.nowPhaseNum - 1].name;
-
 		//直接スプライトで表示
 		cookingName.spriteName = Core.Instance.App.stageData.phaseList[LocalData.I.nowPhaseNum - 1].textRid;
 		cookingName.MakePixelPerfect();
 		//ステージ書き換え追加
-		var num = LocalData.I.nowStageNum;
-		stageNumLabel.text = num.ToString();
+		stageNumLabel.text = LocalData.I.nowStageNum.ToString();
 	}
 
 	/// <summary>

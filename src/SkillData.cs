@@ -95,8 +95,7 @@ public class SkillData
     }
 
     public int GetDismantlNp(){
-        int np = (int)level;
-        return np;
+        return level;
     }
 
     /// <summary>
@@ -107,7 +106,6 @@ public class SkillData
         int p1 = 155;   
         int p2 = 105;   
         int p3 = 145;
-        int cost = (int)((p1/100f) * UnityEngine.Mathf.Pow(p2/100f, level * (p3/100f)));
-        return cost;
+        return (int)((p1/100f) * UnityEngine.Mathf.Pow(p2/100f, level * (p3/100f)));
     }
 }

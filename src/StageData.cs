@@ -48,8 +48,6 @@ public class StageData
 
         int startNum = Framework.Core.Instance.App.cuisineDb.strInt(0,2, (int)type);
 
-        string debugStr = string.Empty;
-
         int index = 0;
         int toolIndex = 0;
 
