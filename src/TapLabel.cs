@@ -15,7 +15,7 @@ public class FontParam
 /// </summary>
 public class TapLabel : MonoBehaviour
 {
-	private int vec = 1;
+	private int direction = 1;
 
 	private const float PERCENT80 = 0.8f;
 
@@ -48,9 +48,9 @@ public class TapLabel : MonoBehaviour
 
 	private float targetX;
 
-	private float tempY;
+	private float startY;
 
-	private float tempX;
+	private float startX;
 
 	private bool isSkill;
 
@@ -81,13 +81,13 @@ public class TapLabel : MonoBehaviour
 	{
 		if (transformCache.localPosition.y <= targetY)
 		{
-			transformCache.SetLocalPositionY(transformCache.localPosition.y + Time.deltaTime * 30f * speed);
+			transformCache.SetLocalPositionY(transformCache.localPosition.y + Time.deltaTime * GAME_FRAME_RATE * speed);
 			// The sideways step shrinks as x nears targetX, giving an ease-out curve. If
-			// targetPosX is 0, targetX equals tempX and the step divides by zero.
-			transformCache.SetLocalPositionX(transformCache.localPosition.x + Time.deltaTime * 30f * speed * (1f - (transformCache.localPosition.x - tempX) / (targetX - tempX)) * (float)vec);
-			if (tempY + targetPosY * 0.8f < transformCache.localPosition.y)
+			// targetPosX is 0, targetX equals startX and the step divides by zero.
+			transformCache.SetLocalPositionX(transformCache.localPosition.x + Time.deltaTime * GAME_FRAME_RATE * speed * (1f - (transformCache.localPosition.x - startX) / (targetX - startX)) * direction);
+			if (startY + targetPosY * PERCENT80 < transformCache.localPosition.y)
 			{
-				animAlpha.alpha = 1f - (transformCache.localPosition.y - (tempY + targetPosY * 0.8f)) / (targetY - (tempY + targetPosY * 0.8f));
+				animAlpha.alpha = 1f - (transformCache.localPosition.y - (startY + targetPosY * PERCENT80)) / (targetY - (startY + targetPosY * PERCENT80));
 			}
 		}
 		else
@@ -101,18 +101,18 @@ public class TapLabel : MonoBehaviour
 		// Shows num divided by baseCost as a count. A baseCost of 0 throws DivideByZeroException.
 		label_num.text = "+" + Core.Instance.App.UnitChange(num / baseCost, true) + "個";
 		transformCache.localPosition = new Vector3(local_x, local_y);
-		// vec is always -1 after PopUp, so the label always drifts left.
-		vec = -1;
+		// direction is always -1 after PopUp, so the label always drifts left.
+		direction = -1;
 		animAlpha.alpha = 1f;
-		tempY = local_y;
+		startY = local_y;
 		targetY = local_y + targetPosY;
-		tempX = local_x;
-		targetX = local_x + targetPosX * (float)vec;
+		startX = local_x;
+		targetX = local_x + targetPosX * direction;
 		// InitSkillLabel must run before PopUp to keep the skill style. isSkill is then cleared,
 		// so the next reuse from the pool reverts to the default style.
 		if (!isSkill)
 		{
-			label_num.fontSize = 26;
+			label_num.fontSize = DEF_FONT_SIZE;
 			label_num.color = Color.white;
 		}
 		isSkill = false;
@@ -120,7 +120,7 @@ public class TapLabel : MonoBehaviour
 
 	public void InitSkillLabel()
 	{
-		label_num.fontSize = 80;
+		label_num.fontSize = SKILL_FONT_SIZE;
 		label_num.color = new Color(1f, 1f, 0f);
 		isSkill = true;
 	}
