@@ -12,8 +12,8 @@ public class StageData
     public StageData(int id)
     {
         // ステージ数が2000以上ならそれ以上ステージは増えない
-        if( 2000 <= id ){
-            id = 2000;
+        if( AppConfig.MAX_STAGE_NUM <= id ){
+            id = AppConfig.MAX_STAGE_NUM;
         }
         stageId = Framework.Core.Instance.App.stageDb.getInt(id,0);
         type = (CuisineData.TYPE)Framework.Core.Instance.App.stageDb.getInt(id,1);
@@ -27,8 +27,8 @@ public class StageData
     public void UpdateData(int id)
     {
         // ステージ数が2000以上ならそれ以上ステージは増えない
-        if( 2000 <= id ){
-            id = 2000;
+        if( AppConfig.MAX_STAGE_NUM <= id ){
+            id = AppConfig.MAX_STAGE_NUM;
         }
         stageId = Framework.Core.Instance.App.stageDb.getInt(id,0);
         type = (CuisineData.TYPE)Framework.Core.Instance.App.stageDb.getInt(id,1);

@@ -177,7 +177,7 @@ public class UiManager : MonoBehaviour
                 GameManager.Instance.ChangePhase(GameManager.STATE.NORMAL);
                 cookData = Framework.Core.Instance.App.stageData.phaseList[LocalData.I.nowPhaseNum - 1];
                 // Phase 10 is the boss phase; reaching it switches state to BOSS immediately.
-                if(LocalData.I.nowPhaseNum == 10)
+                if(LocalData.I.nowPhaseNum == AppConfig.MAX_PHASE_NUM)
                 {
                     ProductionManager.Instance.BossHelpAlert();
                     GameManager.Instance.ChangePhase(GameManager.STATE.BOSS);
@@ -196,7 +196,7 @@ public class UiManager : MonoBehaviour
                     
                     // Phase 11 wraps to phase 1 of the next stage, e.g. stage 5 phase 10 goes to
                     // stage 6 phase 1.
-                    if(LocalData.I.nowPhaseNum > 10)
+                    if(LocalData.I.nowPhaseNum > AppConfig.MAX_PHASE_NUM)
                     {
                         ProductionManager.Instance.BossHelpAlertEnd();
                         // Records the stage just finished, before nowStageNum is incremented.
@@ -223,7 +223,7 @@ public class UiManager : MonoBehaviour
                         GameManager.Instance.ChangePhase(GameManager.STATE.NORMAL);
                         ActiveBossUi(false);
                         //ゲームクリア
-                        if(LocalData.I.nowStageNum > 2000)
+                        if(LocalData.I.nowStageNum > AppConfig.MAX_STAGE_NUM)
                         {
                             LocalData.I.gameClear = true;
                             // Random.Range with int arguments excludes the upper bound, so this
@@ -232,7 +232,7 @@ public class UiManager : MonoBehaviour
                             cookData = Framework.Core.Instance.App.stageData.phaseList[LocalData.I.nowPhaseNum - 1];
 
                             GameManager.Instance.ChangePhase(GameManager.STATE.LOOP);
-                            LocalData.I.nowStageNum = 2000;
+                            LocalData.I.nowStageNum = AppConfig.MAX_STAGE_NUM;
 
                             // Clear time is measured from the last reset, in seconds.
                             float clearSeconds = (float)(System.DateTime.Now - LocalData.I.lastResetDateTime).TotalSeconds;
@@ -259,7 +259,7 @@ public class UiManager : MonoBehaviour
                 else
                 {
                     ProductionManager.Instance.BossHelpAlert();
-                    LocalData.I.nowPhaseNum = 10;
+                    LocalData.I.nowPhaseNum = AppConfig.MAX_PHASE_NUM;
                     cookData = Framework.Core.Instance.App.stageData.phaseList[LocalData.I.nowPhaseNum - 1];
                     GameManager.Instance.ChangePhase(GameManager.STATE.BOSS);
                     ActiveBossUi(true);
@@ -323,7 +323,7 @@ public class UiManager : MonoBehaviour
             // 9.
             if(LocalData.I.tempState == GameManager.STATE.LOOP || LocalData.I.nowPhaseHp == 0)
             {
-                LocalData.I.nowPhaseNum = 10;
+                LocalData.I.nowPhaseNum = AppConfig.MAX_PHASE_NUM;
                 cookData = Framework.Core.Instance.App.stageData.phaseList[9];
                 LocalData.I.nowPhaseHp = cookData.cost;
             }
