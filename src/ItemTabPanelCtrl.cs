@@ -136,7 +136,7 @@ public class ItemTabPanelCtrl : MonoBehaviour
 	public void AddNyan()
 	{
 		// 1e28 is about the most a decimal can hold.
-		Core.Instance.App.userData.AddMoney(10000000000000000000000000000m); 
+		Core.Instance.App.userData.AddMoney(AppConfig.MAX_NYAN); 
 	}
 
 	public void DebugOpen()

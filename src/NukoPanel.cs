@@ -44,7 +44,7 @@ public class NukoPanel : BaseActionButton
     {
         get
         {
-            return 999 <= Framework.Core.Instance.App.nyachiData.level;
+            return AppConfig.MAX_NYACHI_LV <= Framework.Core.Instance.App.nyachiData.level;
         }
     }
 
@@ -52,7 +52,7 @@ public class NukoPanel : BaseActionButton
     {
         get
         {
-            return 999 < Framework.Core.Instance.App.nyachiData.level + 10;
+            return AppConfig.MAX_NYACHI_LV < Framework.Core.Instance.App.nyachiData.level + 10;
         }
     }
 
@@ -60,7 +60,7 @@ public class NukoPanel : BaseActionButton
     {
         get
         {
-            return 999 < Framework.Core.Instance.App.nyachiData.level + 100;
+            return AppConfig.MAX_NYACHI_LV < Framework.Core.Instance.App.nyachiData.level + 100;
         }
     }
     #endregion

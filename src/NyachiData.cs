@@ -55,14 +55,14 @@ public class NyachiData
         get {
             // The bonus is rounded up, so any positive percent adds at least 1 per tap.
             decimal addCpT = Decimal.Ceiling(_CpT * (Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT) + Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpTandTCpS)));
-            if( (_CpT + addCpT) >= 10000000000000000000000000000m ) {
-                return 10000000000000000000000000000m;
+            if( (_CpT + addCpT) >= AppConfig.MAX_CPT ) {
+                return AppConfig.MAX_CPT;
             }
             return _CpT + addCpT; 
         }
         private set {
-            if( value >= 10000000000000000000000000000m ) {
-                _CpT = 10000000000000000000000000000m;
+            if( value >= AppConfig.MAX_CPT ) {
+                _CpT = AppConfig.MAX_CPT;
             }
             else {
                 _CpT = value;
@@ -73,13 +73,13 @@ public class NyachiData
     public decimal nextCpt {
         get {
             decimal addNextCpt = Decimal.Ceiling(_nextCpt * (Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT) + Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpTandTCpS)));
-            if( (_nextCpt + addNextCpt) >= 10000000000000000000000000000m ) {
-                return 10000000000000000000000000000m;
+            if( (_nextCpt + addNextCpt) >= AppConfig.MAX_CPT ) {
+                return AppConfig.MAX_CPT;
             }
             return _nextCpt + addNextCpt;
         }
         private set {
-            if( value > 10000000000000000000000000000m ) {
+            if( value > AppConfig.MAX_CPT ) {
                 _nextCpt = value;
             }
             else {
@@ -103,17 +103,16 @@ public class NyachiData
         private set { _needMoney100 = value; }
     }
     public bool isLevelMax {
-        // Compares against the literal 999, which matches MAX_LEVEL.
-        get { return level == 999; }
+        get { return level == MAX_LEVEL; }
     }
     public bool isOneShot { get; private set; }
 
     public void Update( UiManager uiManager, TapAction tapAction )
     {// ニャン達人がONの時毎秒タップ
-        if( Core.Instance.App.activeSkillDataList[4].isSkillActive ) {
+        if( Core.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_04].isSkillActive ) {
             // While active skill 4 is on, it taps param times per second; with param 2 it taps
             // every 0.5 seconds, and the leftover time is dropped because interval resets to 0.
-            if( interval >= (1.0f / Core.Instance.App.activeSkillDataList[4].param) ) {
+            if( interval >= (1.0f / Core.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_04].param) ) {
                 tapAction.OnPressTapArea();
                 uiManager.GaugeReduce(tapAction.damage);
                 interval = 0;
