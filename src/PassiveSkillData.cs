@@ -71,7 +71,7 @@ public class PassiveSkillData
         }else{
             param = Mathf.FloorToInt((level - 1) * ((max - min)/9f)) + initial_param;
             // Level 10 is the cap, so there is no next value and next_param is 0.
-            if(level < 10){
+            if(level < SkillData.MAX_LEVEL){
                 next_param = Mathf.FloorToInt(level * ((max - min)/9f)) + initial_param;
             }else{
                 next_param = 0;

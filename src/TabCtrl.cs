@@ -256,9 +256,9 @@ public class TabCtrl : MonoBehaviour
 		//アイコンのTweenを始動
 		obj.transform.GetChild(0).GetComponent<TweenScale>().enabled = true;
 		// The state suffix 1 is PressState, so the name ends in "01".
-		button.normalSprite = ButtonSpriteNames[(int)mNowType] + 1;
-		button.hoverSprite = ButtonSpriteNames[(int)mNowType] + 1;
-		buttonIcon.spriteName = IconSpriteNames[(int)mNowType] + 1;
+		button.normalSprite = ButtonSpriteNames[(int)mNowType] + PressState;
+		button.hoverSprite = ButtonSpriteNames[(int)mNowType] + PressState;
+		buttonIcon.spriteName = IconSpriteNames[(int)mNowType] + PressState;
 		if (mCacheTab != null) {
 			//前のボタンを無効化
 			UIButton cache = mCacheTab.GetComponent<UIButton>();
