@@ -87,13 +87,13 @@ public class ProductionManager : SingletonMonoBehaviour<ProductionManager>
 		MAX
 	}
 
-	public void StartWhiteFade(bool _in)
+	public void StartWhiteFade(bool fadeIn)
 	{
 		whiteFade.gameObject.SetActive(true);
 		whiteFade.enabled = true;
 		// Saves the main game data before every fade, in or out.
 		SaveLoad.I.Save(LocalData.DATA_TYPE.GAME_MAIN);
-		if (_in) {
+		if (fadeIn) {
 			whiteFade.PlayQueued("WhiteInAnim");
 		} else {
 			whiteFade.PlayQueued("WhiteOutAnim");

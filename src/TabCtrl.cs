@@ -121,7 +121,7 @@ public class TabCtrl : MonoBehaviour
 		int list_num = (int)type;
 
 		for (int i = 0; i < tabs.Length; i++) {
-			bool isOn = (i == list_num) ? true : false;
+			bool isOn = i == list_num;
 			tabs[i].SetActive(isOn);
 			// Every tab, even an inactive one, needs a UIGrid component.
 			tabs[i].GetComponent<UIGrid>().Reposition();
@@ -206,22 +206,21 @@ public class TabCtrl : MonoBehaviour
 		yield return StartCoroutine(PlayEnterAnim(mNowType));
 	}
 
-	string PickAnimation(TabType type, bool isOpen)
+	string PickAnimation(TabType type, bool isClosing)
 	{
 		string animName = string.Empty;
 		switch (type) {
 		case TabType.Nuko:
-			// Here isOpen means the tab is open now, so it picks the close clip.
-			animName = (isOpen) ? "NukoTabClose" : "NukoTabOpen";
+			animName = (isClosing) ? "NukoTabClose" : "NukoTabOpen";
 			break;
 		case TabType.Cook:
-			animName = (isOpen) ? "ToolTabClose" : "ToolTabOpen";
+			animName = (isClosing) ? "ToolTabClose" : "ToolTabOpen";
 			break;
 		case TabType.Skill:
-			animName = (isOpen) ? "SkillTabClose" : "SkillTabOpen";
+			animName = (isClosing) ? "SkillTabClose" : "SkillTabOpen";
 			break;
 		case TabType.Item:
-			animName = (isOpen) ? "ItemTabClose" : "ItemTabOpen";
+			animName = (isClosing) ? "ItemTabClose" : "ItemTabOpen";
 			break;
 		}
 		return animName;
