@@ -87,10 +87,10 @@ public class NyachiCtrl : MonoBehaviour
 		exCutType = EX_CUT_TYPE.Normal;
 
 		// Every root starts stopped and hidden so that only the one chosen below becomes visible.
-		foreach (var val in ssrDic)
+		foreach (var entry in ssrDic)
 		{
-			val.Value.AnimationStop();
-			val.Value.HideSetForce(0, true, false);
+			entry.Value.AnimationStop();
+			entry.Value.HideSetForce(0, true, false);
 		}
 
 		// Owning any cook tool starts the mascot in the cutting loop instead of the idle one.
@@ -560,10 +560,10 @@ public class NyachiCtrl : MonoBehaviour
 
 		nowPlayingType = TYPE.STAY;
 
-		foreach (var val in ssrDic)
+		foreach (var entry in ssrDic)
 		{
-			val.Value.AnimationStop();
-			val.Value.HideSetForce(0, true, false);
+			entry.Value.AnimationStop();
+			entry.Value.HideSetForce(0, true, false);
 		}
 
 		ssrDic[TYPE.STAY].AnimationPlay();
