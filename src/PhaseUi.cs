@@ -76,13 +76,13 @@ public class PhaseUi : MonoBehaviour
 		// ループ時は"?"でそれ以外はそのまま
 		if(LocalData.I.nowState == GameManager.STATE.LOOP)
 		{
-			phaseChild.text = string.Format("?");
+			phaseChild.text = "?";
 			// ゲージはMax
 			phaseGauge.SetGauge(1f, false);
 		}
 		else
 		{
-			phaseChild.text=string.Format("{0}",phase);
+			phaseChild.text=phase.ToString();
 			// ゲージ設定
 			phaseGauge.SetGauge(phase / 10f, false);
 		}

@@ -9,9 +9,9 @@ public class SkillButtonCtrl : MonoBehaviour
 		get {
 			bool isOpenNotFever = false;
 			//フィーバー除外のliq
-			foreach (var skill in skillButton.Select((v, i) => new { v, i })) {
+			foreach (var skill in skillButton) {
 				// Skill id 5 is left out. Only opened, unpushed skills count.
-				if (skill.v.OpenedSkill && !skill.v.mIsPushed && skill.v.skillId != 5) {
+				if (skill.OpenedSkill && !skill.mIsPushed && skill.skillId != 5) {
 					isOpenNotFever = true;
 					break;
 				}

@@ -37,7 +37,7 @@ public class SkillData
     public int cost
     {
         get{
-            return _cost + (int)((decimal)_cost * Framework.Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.LEVEL));
+            return _cost + (int)(_cost * Framework.Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.LEVEL));
         }
         private set { _cost = value; }
     }
