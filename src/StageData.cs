@@ -55,8 +55,8 @@ public class StageData
         // tool is reachable.
         for(int n = 0; index < 10; n++){
 
-            int ran = UnityEngine.Random.Range(0,10);
-            toolIndex = Framework.Core.Instance.App.cuisineDb.getInt(ran + startNum, 5);
+            int offset = UnityEngine.Random.Range(0,10);
+            toolIndex = Framework.Core.Instance.App.cuisineDb.getInt(offset + startNum, 5);
 
             if(LocalData.I.cookToolOpenList[toolIndex] || toolIndex == 0){
 
@@ -68,14 +68,14 @@ public class StageData
                         toolIndex = Framework.Core.Instance.App.cuisineDb.getInt((i-1) + startNum, 5);
 
                         if(LocalData.I.cookToolOpenList[toolIndex] || toolIndex == 0){
-                            ran = i-1;
+                            offset = i-1;
                             break;
                         }
                     }
                 }
             
 
-                phaseList[index] = new CuisineData(ran + startNum);
+                phaseList[index] = new CuisineData(offset + startNum);
                 // The tenth dish is priced as the final one.
                 phaseList[index].InitCuisineCost(stageNum, index == 9);
                 // Stored ids let SetLoadPhaseList rebuild the same kitchen.

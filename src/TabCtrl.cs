@@ -118,10 +118,10 @@ public class TabCtrl : MonoBehaviour
 
 	void SwitchingTab(TabType type)
 	{
-		int list_num = (int)type;
+		int shownIndex = (int)type;
 
 		for (int i = 0; i < tabs.Length; i++) {
-			bool isOn = i == list_num;
+			bool isOn = i == shownIndex;
 			tabs[i].SetActive(isOn);
 			// Every tab, even an inactive one, needs a UIGrid component.
 			tabs[i].GetComponent<UIGrid>().Reposition();
