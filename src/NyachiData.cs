@@ -55,14 +55,14 @@ public class NyachiData
         get {
             // The bonus is rounded up, so any positive percent adds at least 1 per tap.
             decimal addCpT = Decimal.Ceiling(_CpT * (Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT) + Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpTandTCpS)));
-            if( (_CpT + addCpT) >= AppConfig.MAX_CPT ) {
-                return AppConfig.MAX_CPT;
+            if( (_CpT + addCpT) >= AppConfig.MAX_NYAN ) {
+                return AppConfig.MAX_NYAN;
             }
             return _CpT + addCpT; 
         }
         private set {
-            if( value >= AppConfig.MAX_CPT ) {
-                _CpT = AppConfig.MAX_CPT;
+            if( value >= AppConfig.MAX_NYAN ) {
+                _CpT = AppConfig.MAX_NYAN;
             }
             else {
                 _CpT = value;
@@ -73,13 +73,13 @@ public class NyachiData
     public decimal nextCpt {
         get {
             decimal addNextCpt = Decimal.Ceiling(_nextCpt * (Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpT) + Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.CpTandTCpS)));
-            if( (_nextCpt + addNextCpt) >= AppConfig.MAX_CPT ) {
-                return AppConfig.MAX_CPT;
+            if( (_nextCpt + addNextCpt) >= AppConfig.MAX_NYAN ) {
+                return AppConfig.MAX_NYAN;
             }
             return _nextCpt + addNextCpt;
         }
         private set {
-            if( value > AppConfig.MAX_CPT ) {
+            if( value > AppConfig.MAX_NYAN ) {
                 _nextCpt = value;
             }
             else {

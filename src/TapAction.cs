@@ -52,8 +52,8 @@ public class TapAction : MonoBehaviour {
             decimal skillDamage = decimal.Ceiling(Framework.Core.Instance.App.nyachiData.CpT * (decimal)skillParam);
             // Caps damage at 1e28 to stay within the decimal range, e.g. CpT 5e27 times a
             // multiplier of 3 is cut to 1e28.
-            if (skillDamage > AppConfig.MAX_CPT) {
-                skillDamage = AppConfig.MAX_CPT;
+            if (skillDamage > AppConfig.MAX_NYAN) {
+                skillDamage = AppConfig.MAX_NYAN;
             }
             damage = skillDamage;
         } else {
@@ -96,8 +96,8 @@ public class TapAction : MonoBehaviour {
         // Both skill ratios multiply CpT, e.g. CpT 100 with ratios 2 and 1.5 gives 300 after
         // rounding up.
         decimal oneShotDamage = decimal.Ceiling(Framework.Core.Instance.App.nyachiData.CpT * (decimal)skillBase * (decimal)skillOneShot);
-        if (oneShotDamage > AppConfig.MAX_CPT) {
-            oneShotDamage = AppConfig.MAX_CPT;
+        if (oneShotDamage > AppConfig.MAX_NYAN) {
+            oneShotDamage = AppConfig.MAX_NYAN;
         }
         damage = oneShotDamage;
         tapLabel.PopUp(popPosObject.localPosition.x + randX, popPosObject.localPosition.y, damage, Framework.Core.Instance.App.stageData.phaseList[(LocalData.I.nowPhaseNum - 1)].baseCost);
