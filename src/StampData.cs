@@ -9,15 +9,15 @@ public class StampData
     {
         // openState is stored as given; the rest comes from the StampData table row.
         this.openState      = openState;
-        this.id             = Framework.Core.Instance.App.StampData.getInt(id, 0);
-        name                = Framework.Core.Instance.App.StampData.getStr(id, 1);
-        iconRid             = Framework.Core.Instance.App.StampData.getStr(id, 2);
-        filename            = Framework.Core.Instance.App.StampData.getStr(id, 3);
-        posX                = Framework.Core.Instance.App.StampData.getInt(id, 5);
-        posY                = Framework.Core.Instance.App.StampData.getInt(id, 6);
-        width               = Framework.Core.Instance.App.StampData.getInt(id, 7);
-        height              = Framework.Core.Instance.App.StampData.getInt(id, 8);
-        defaultText            = Framework.Core.Instance.App.StampData.getStr(id, 4);
+        this.id             = Framework.Core.Instance.App.StampData.getInt(id, (int)TOOL_STAMP_DATA.COLUMN.ID);
+        name                = Framework.Core.Instance.App.StampData.getStr(id, (int)TOOL_STAMP_DATA.COLUMN.NAME);
+        iconRid             = Framework.Core.Instance.App.StampData.getStr(id, (int)TOOL_STAMP_DATA.COLUMN.ICON_FILE_NAME);
+        filename            = Framework.Core.Instance.App.StampData.getStr(id, (int)TOOL_STAMP_DATA.COLUMN.FILE_NAME);
+        posX                = Framework.Core.Instance.App.StampData.getInt(id, (int)TOOL_STAMP_DATA.COLUMN.X);
+        posY                = Framework.Core.Instance.App.StampData.getInt(id, (int)TOOL_STAMP_DATA.COLUMN.Y);
+        width               = Framework.Core.Instance.App.StampData.getInt(id, (int)TOOL_STAMP_DATA.COLUMN.WIDTH);
+        height              = Framework.Core.Instance.App.StampData.getInt(id, (int)TOOL_STAMP_DATA.COLUMN.HEIGHT);
+        defaultText            = Framework.Core.Instance.App.StampData.getStr(id, (int)TOOL_STAMP_DATA.COLUMN.DEFAULT_TEXT);
     }
 
     // スタンプが表示されるか

@@ -31,7 +31,7 @@ public class StampIcon : MonoBehaviour
 		get {
 			bool isNew = false;
 
-			if (Framework.Core.Instance.App.stampDataList[id].openState == 1) {
+			if (Framework.Core.Instance.App.stampDataList[id].openState == (int)State.New) {
 				LocalData.I.stampOpenList[id] = (int)State.Opened;
 				Framework.Core.Instance.App.stampDataList[id].openState = (int)State.Opened;
 				isNew = true;
