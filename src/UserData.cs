@@ -30,7 +30,7 @@ public class UserData
     {
         //小数点以下を切り上げ
         add = decimal.Ceiling(add);
-        decimal limit = 10000000000000000000000000000m;
+        decimal limit = AppConfig.MAX_NYAN;
         decimal result = LocalData.I.moneyCount + add;
 
         // Money is held at the cap, but stats and achievements still get the full amount added.
@@ -49,7 +49,7 @@ public class UserData
     /// <summary> ユーザー所持金追加 </summary>
     public void AddMoney(int add)
     {
-        decimal limit = 10000000000000000000000000000m;
+        decimal limit = AppConfig.MAX_NYAN;
         decimal result =LocalData.I.moneyCount + add;
 
         if(result >= limit ){
@@ -93,8 +93,8 @@ public class UserData
         achiveData.totalNyachiPoint += add;
         // Clamped after the total is recorded, so achievements and stats keep points that went
         // beyond 9999.
-        if(LocalData.I.nyachiPoint >= 9999){
-            LocalData.I.nyachiPoint = 9999;
+        if(LocalData.I.nyachiPoint >= AppConfig.MAX_NP){
+            LocalData.I.nyachiPoint = AppConfig.MAX_NP;
         }
         Framework.Core.Instance.App.statisticsData.AddNyachiPoint((ulong)add);
     }
@@ -114,9 +114,9 @@ public class UserData
     public int CulcNaychiPoint()
     {
         int sum = 0;
-        // Reads the reward from column 4 of the current stage row, then adds the NYACHI_POINT
+        // Reads the reward from the getNp column of the current stage, then adds the NYACHI_POINT
         // percentage, truncated to int.
-        sum = Framework.Core.Instance.App.stageDb.getInt(LocalData.I.nowStageNum,4);
+        sum = Framework.Core.Instance.App.stageDb.getInt(LocalData.I.nowStageNum,(int)MST_STAGE_DATA.COLUMN.getNp);
         sum = (int)(sum + (sum * Framework.Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.NYACHI_POINT)));
 
         return sum;
