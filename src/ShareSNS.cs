@@ -24,19 +24,19 @@ public class ShareSNS
         {
             using (var cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
             {
-                using (var ojb_Activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
+                using (var obj_Activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
                 {
-                    using (var cls_PackageManager = ojb_Activity.Call<AndroidJavaObject>("getPackageManager"))
+                    using (var obj_PackageManager = obj_Activity.Call<AndroidJavaObject>("getPackageManager"))
                     {
                         // Flag value 0 asks for the plain application list with no metadata.
-                        const int PackageManager_GET_META_DATA = 0;
-                        using (var objApplicationInfoList = cls_PackageManager.Call<AndroidJavaObject>("getInstalledApplications", PackageManager_GET_META_DATA))
+                        const int noFlags = 0;
+                        using (var objApplicationInfoList = obj_PackageManager.Call<AndroidJavaObject>("getInstalledApplications", noFlags))
                         {
                             var count = objApplicationInfoList.Call<int>("size");
                             for (var i = 0; i < count; i++)
                             {
-                                var str = GetPackageName(objApplicationInfoList, i);
-                                if (!string.IsNullOrEmpty(str) && packageName.Equals(str))
+                                var installedName = GetPackageName(objApplicationInfoList, i);
+                                if (!string.IsNullOrEmpty(installedName) && packageName.Equals(installedName))
                                 {
                                     installed = true;
                                     break;
@@ -61,7 +61,7 @@ public class ShareSNS
     /// </summary>
     static string GetPackageName(AndroidJavaObject joApplicationInfoList, int index)
     {
-        var str = string.Empty;
+        var packageName = string.Empty;
         AndroidJNI.AttachCurrentThread();
         // Each element gets its own frame so that long lists do not pile up local references.
         AndroidJNI.PushLocalFrame(0);
@@ -69,7 +69,7 @@ public class ShareSNS
         {
             using (AndroidJavaObject applicationInfo = joApplicationInfoList.Call<AndroidJavaObject>("get", index))
             {
-                str = applicationInfo.Get<string>("packageName");
+                packageName = applicationInfo.Get<string>("packageName");
             }
         }
         catch (System.Exception)
@@ -81,7 +81,7 @@ public class ShareSNS
             AndroidJNI.PopLocalFrame(System.IntPtr.Zero);
         }
 
-        return str;
+        return packageName;
     }
 
 }
