@@ -44,39 +44,39 @@ public class StatisticsData
     public int statisCookToolNum
     {
         get {
-            int getNum = 0;
-            foreach(var flag in LocalData.I.cookToolOpenList){
-                if(flag){
-                    getNum ++;
+            int openCount = 0;
+            foreach(var isOpen in LocalData.I.cookToolOpenList){
+                if(isOpen){
+                    openCount ++;
                 }
             }
-            return getNum;
+            return openCount;
         }
     }
 
     public int totalSkillUpToCpS
     {
         get{
-            int num = 0;
+            int total = 0;
             // Only positive totals are counted, so negative bonuses never lower the figure.
             if(Framework.Core.Instance.App.passiveDic[PassiveSkillData.TARGET.TCpS] > 0){
-                num += Framework.Core.Instance.App.passiveDic[PassiveSkillData.TARGET.TCpS];
+                total += Framework.Core.Instance.App.passiveDic[PassiveSkillData.TARGET.TCpS];
             }
             if(Framework.Core.Instance.App.passiveDic[PassiveSkillData.TARGET.CpTandTCpS] > 0){
-                num += Framework.Core.Instance.App.passiveDic[PassiveSkillData.TARGET.CpTandTCpS];
+                total += Framework.Core.Instance.App.passiveDic[PassiveSkillData.TARGET.CpTandTCpS];
             }
-            return num;
+            return total;
         }
     }
 
     public int totalSkillUpToNyan
     {
         get{
-            int num = 0;
+            int total = 0;
             if(Framework.Core.Instance.App.passiveDic[PassiveSkillData.TARGET.NYAN] > 0){
-                num += Framework.Core.Instance.App.passiveDic[PassiveSkillData.TARGET.NYAN];
+                total += Framework.Core.Instance.App.passiveDic[PassiveSkillData.TARGET.NYAN];
             }
-            return num;
+            return total;
         }
     }
 
@@ -210,8 +210,7 @@ public class StatisticsData
     public string CulcTime(TimeSpan ts)
     {
         // Total hours are padded to three digits, so 90061 seconds shows as 025：01：01.
-        string CurrentTime =  String.Format("{0:000}：{1:00}：{2:00}", Mathf.FloorToInt((float)ts.TotalHours), ts.Minutes, ts.Seconds);
-        return CurrentTime;
+        return String.Format("{0:000}：{1:00}：{2:00}", Mathf.FloorToInt((float)ts.TotalHours), ts.Minutes, ts.Seconds);
     }
 
     public void CountPlayTime()
