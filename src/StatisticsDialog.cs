@@ -64,7 +64,7 @@ public class StatisticsDialog : DialogBase {
 	}
 
 	//引数typeの列挙型を参照して記録系の数字を反映させる
-	public void SetLabel(StatisticsData.TYPE type, object obj){
+	public void SetLabel(StatisticsData.TYPE type, object value){
 		switch (type) {
 		case StatisticsData.TYPE.statisNyan:
 		case StatisticsData.TYPE.statisTapCount:
@@ -77,12 +77,12 @@ public class StatisticsDialog : DialogBase {
 		case StatisticsData.TYPE.statisUseItemCount:
 		case StatisticsData.TYPE.statisSkillCount:
 			// Convert.ToDecimal throws on values it cannot convert, such as a non-numeric string.
-			statisticsLabelList[(int)type].text = Framework.Core.Instance.App.UnitChange(System.Convert.ToDecimal(obj), true);
+			statisticsLabelList[(int)type].text = Framework.Core.Instance.App.UnitChange(System.Convert.ToDecimal(value), true);
 			break;
 		case StatisticsData.TYPE.statisPlayTime:
 		case StatisticsData.TYPE.lastResetElapsedTime:
 		case StatisticsData.TYPE.firstestClearTime:
-			statisticsLabelList[(int)type].text = System.Convert.ToString(obj);
+			statisticsLabelList[(int)type].text = System.Convert.ToString(value);
 			break;
 		case StatisticsData.TYPE.highestNumberOfStages:
 		case StatisticsData.TYPE.statisPlayDays:
@@ -92,11 +92,11 @@ public class StatisticsDialog : DialogBase {
 		case StatisticsData.TYPE.openWsternCuisineNum:
 		case StatisticsData.TYPE.openNoodlesCuisineNum:
 		case StatisticsData.TYPE.openDessertCuisineNum:
-			statisticsLabelList[(int)type].text = System.Convert.ToInt32(obj).ToString();
+			statisticsLabelList[(int)type].text = System.Convert.ToInt32(value).ToString();
 			break;
 		case StatisticsData.TYPE.totalSkillUpToCpS:
 		case StatisticsData.TYPE.totalSkillUpToNyan:
-			statisticsLabelList[(int)type].text = System.Convert.ToInt32(obj).ToString();
+			statisticsLabelList[(int)type].text = System.Convert.ToInt32(value).ToString();
 			break;
 		}
 	}
