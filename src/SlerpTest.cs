@@ -55,7 +55,7 @@ public class SlerpTest : MonoBehaviour
 				* ( ( to - from ) *value ).normalized * length;
 
 		// This unit direction is used only to lay out the guide-line children.
-		Vector3 control2 = Quaternion.Euler( new Vector3(
+		Vector3 direction = Quaternion.Euler( new Vector3(
 				0,
 				0, angle ) )
 				* ( ( to - from ) *value ).normalized;
@@ -64,13 +64,13 @@ public class SlerpTest : MonoBehaviour
 		// puts them 45 units apart, up to 405.
 		for( int i = 0;i < lineObj.transform.childCount;i++ )
 		{
-			float x = from.x + ( control2 * ( length /lineObj.transform.childCount* i ) ).x;
-			float y = from.y + ( control2 * ( length /lineObj.transform.childCount* i ) ).y;
+			float x = from.x + ( direction * ( length /lineObj.transform.childCount* i ) ).x;
+			float y = from.y + ( direction * ( length /lineObj.transform.childCount* i ) ).y;
 			lineObj.transform.GetChild( i ).transform.SetLocalPosition( x,y );
 		}
 		
-		GameObject cobj = NGUITools.AddChild( parent, coin );
-		cobj.GetComponent<testMover>().Init( from, to, control,length);
+		GameObject coinObj = NGUITools.AddChild( parent, coin );
+		coinObj.GetComponent<testMover>().Init( from, to, control,length);
 		controlerObj.transform.SetLocalPosition( control.x,control.y );
 	}
 

@@ -4,16 +4,16 @@ public class testMover : MonoBehaviour
 {
 	private Vector3 from;
 	private Vector3 to;
-	private Vector3 controler;
+	private Vector3 control;
 
 	private float counter;
 
 	private float speed;
-	public void Init( Vector3 from,Vector3 to, Vector3 controler,float Length )
+	public void Init( Vector3 from,Vector3 to, Vector3 control,float length )
 	{
 		this.from = from;
 		this.to = to;
-		this.controler = controler;
+		this.control = control;
 		counter = 0;
 		transform.SetLocalPosition( this.from.x, this.from.y );
 		speed = Random.Range(1.0f,2.0f);
@@ -35,8 +35,8 @@ public class testMover : MonoBehaviour
 		{	
 			// Speed is 1 to 2 per second, so a flight takes 0.5 to 1 second.
 			counter += Time.deltaTime*speed;
-			Vector3 ret = CulcCurve(counter,from,controler,to);
-			transform.SetLocalPosition(ret.x,ret.y);
+			Vector3 pos = CulcCurve(counter,from,control,to);
+			transform.SetLocalPosition(pos.x,pos.y);
 		}
 	}
 
