@@ -89,28 +89,28 @@ public class StatisticsData
         int num ; 
         for(num = 1; num < 6; num++)
         {
-            int nowNum = 0;
+            int openCount = 0;
             int startNum = Framework.Core.Instance.App.cuisineDb.strInt(0,2, num);
             CuisineData.TYPE type = (CuisineData.TYPE)num;
             for(int n = 0; n < 10; n++){
                 int toolIndex = Framework.Core.Instance.App.cuisineDb.getInt(n + startNum, 5);
                 if(LocalData.I.cookToolOpenList[toolIndex] || toolIndex == 0){
-                    nowNum++;
+                    openCount++;
                     switch(type){
                         case CuisineData.TYPE.JP:
-                            LocalData.I.statisticsOpenJpCuisineNum = nowNum;
+                            LocalData.I.statisticsOpenJpCuisineNum = openCount;
                             break;
                         case CuisineData.TYPE.CHINA:
-                            LocalData.I.statisticsOpenChinaCuisineNum = nowNum;
+                            LocalData.I.statisticsOpenChinaCuisineNum = openCount;
                             break;
                         case CuisineData.TYPE.WESTERN:
-                            LocalData.I.statisticsOpenWsternCuisineNum = nowNum;
+                            LocalData.I.statisticsOpenWsternCuisineNum = openCount;
                             break;
                         case CuisineData.TYPE.NOODLES:
-                            LocalData.I.statisticsOpenNoodlesCuisineNum = nowNum;
+                            LocalData.I.statisticsOpenNoodlesCuisineNum = openCount;
                             break;
                         case CuisineData.TYPE.DESSERT:
-                            LocalData.I.statisticsOpenDessertCuisineNum = nowNum;
+                            LocalData.I.statisticsOpenDessertCuisineNum = openCount;
                             break;
                     }
                 }
