@@ -102,7 +102,7 @@ public class AppMain : MonoBehaviour
         StampData = new Db(StampDbFilePath);
         // These arrays are only sized here; their slots stay null until filled elsewhere. The
         // fixed lengths must match the counts used by the loops in Reset.
-        stampDataList = new StampData[67];
+        stampDataList = new StampData[AppConfig.MAX_STAMP_NUM];
 	}
 
     //スキルのデータベースインスタンス
@@ -119,7 +119,7 @@ public class AppMain : MonoBehaviour
         //スキルデータベースの読み込み
         skillDb = new Db(SKILL_DB_PATH);
         skillMoneyTbl = new Db(SKILL_TBL_MONEY_PATH);
-        skillDataList = new SkillData[34];
+        skillDataList = new SkillData[AppConfig.MAX_STORE_SKILL_NUM];
     }
 
     /// <summary>
@@ -130,9 +130,9 @@ public class AppMain : MonoBehaviour
         activeSkillData = new Db(ACTIVE_SKILL_DATA_PATH);
         tblActiveSkillMoney = new Db(TBL_ACTIVE_SKILL_MONEY_PATH);
         // The active skill lists share length 6, the same bound Reset iterates over.
-        activeSkillDataList = new ActiveSkillData[6];
-        openActiveSkillList = new bool[6];
-        activeSkillCoolTimeList = new float[6];
+        activeSkillDataList = new ActiveSkillData[AppConfig.MAX_ACTIVE_SKILL_NUM];
+        openActiveSkillList = new bool[AppConfig.MAX_ACTIVE_SKILL_NUM];
+        activeSkillCoolTimeList = new float[AppConfig.MAX_ACTIVE_SKILL_NUM];
     }
 
     //パッシブスキルのインスタンス
@@ -147,7 +147,7 @@ public class AppMain : MonoBehaviour
         passiveDic = new Dictionary<PassiveSkillData.TARGET, int>();
         // Every TARGET from 0 to 39 is pre-filled with 0, so indexer reads such as
         // GetPassiveParamToPercent do not throw for an unset target.
-        for(int i = 0; i < 40; i++)
+        for(int i = 0; i < (int)PassiveSkillData.TARGET.MAX; i++)
         {
             passiveDic.Add((PassiveSkillData.TARGET)i, 0);
         }
@@ -200,7 +200,7 @@ public class AppMain : MonoBehaviour
     {
         //実績データベースの読み込み
         achievementDb = new Db(ACHIEVEMENT_DATA_PATH);
-        achievementDataList = new AchievementData[15];
+        achievementDataList = new AchievementData[AppConfig.MAX_ACHIEVE_TYPE_NUM];
     }
 
     public void LoadNyachiData()
@@ -222,7 +222,7 @@ public class AppMain : MonoBehaviour
     {
         //アイテムデータベースの読み込み
         itemDb = new Db(ITEM_DATA_PATH);
-        itemDataList = new ItemData[4];
+        itemDataList = new ItemData[AppConfig.MAX_ITME_TYPE];
     }
 
     public void LoadSoundData()
@@ -429,14 +429,14 @@ public class AppMain : MonoBehaviour
         nyachiData.Reset();
 
         //料理器具の購入数を０にする
-        for (int i = 0; i < 16; i++)
+        for (int i = 0; i < AppConfig.MAX_COOK_NUM; i++)
         {
             LocalData.I.cookToolOpenList[i] = false;
             cookToolList[i].LoadDataSet(0, 0f);
         }
 
         //アクティブスキルの所持数を０にする
-        for (int i = 0; i < 6; i++)
+        for (int i = 0; i < AppConfig.MAX_ACTIVE_SKILL_NUM; i++)
         {
             LocalData.I.activeSkillOpenList[i] = false;
             LocalData.I.activeSkillCoollList[i] = 0f;

@@ -78,7 +78,7 @@ System.TimeSpan ts;
 	{
 		int target = int.Parse( inputStage.input.value );
 		if( target <= 0 ){ target = 1; }
-		if( target > 2000 ){ target = 2000; }
+		if( target > AppConfig.MAX_STAGE_NUM ){ target = AppConfig.MAX_STAGE_NUM; }
 		
 		LocalData.I.nowStageNum = target;
 		LocalData.I.nowPhaseNum = 1;
