@@ -61,13 +61,13 @@ public class AchievementDialog : DialogBase {
 			}
 		}
 
-		// Sorts completed panels first: comparing bb to aa reverses the usual bool order, in which
+		// Sorts completed panels first: comparing panelB to panelA reverses the usual bool order, in which
 		// false comes first.
 		grid.onCustomSort = (Transform a, Transform b) =>
 		{
-			var aa = a.gameObject.GetComponent<AchievementDialogPanel>();
-			var bb = b.gameObject.GetComponent<AchievementDialogPanel>();
-			return bb.IsComp.CompareTo(aa.IsComp);
+			var panelA = a.gameObject.GetComponent<AchievementDialogPanel>();
+			var panelB = b.gameObject.GetComponent<AchievementDialogPanel>();
+			return panelB.IsComp.CompareTo(panelA.IsComp);
 		};
 
 		grid.Reposition();

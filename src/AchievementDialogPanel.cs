@@ -4,7 +4,7 @@ using UnityEngine;
 /// One achievement row; its icon and button state follow completion.
 /// </summary>
 public class AchievementDialogPanel : DialogPanelBase {
-	private const string NYACHI_ICON_NAME = "achievement_pic_0500";
+	private const string STAMP_ICON_NAME = "achievement_pic_0500";
 	private const string NP_ICON_NAME = "achievement_pic_0600";
 	private readonly string MONEY_ICON_NAME_01 = "achievement_pic_0700";
 	private readonly string MONEY_ICON_NAME_02 = "achievement_pic_0800";
@@ -49,7 +49,7 @@ public class AchievementDialogPanel : DialogPanelBase {
 		case AchievementData.REWARD.STAMP:
 			// Suffix _00 is the completed look and _02 the locked one; DIAMOND and NONE leave the
 			// icon name empty.
-			iconName = IsComp ? NYACHI_ICON_NAME + "_00" : NYACHI_ICON_NAME + "_02";
+			iconName = IsComp ? STAMP_ICON_NAME + "_00" : STAMP_ICON_NAME + "_02";
 			break;
 		case AchievementData.REWARD.NYACHI_POINT:
 			iconName = IsComp ? NP_ICON_NAME + "_00" : NP_ICON_NAME + "_02";

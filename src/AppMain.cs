@@ -390,9 +390,9 @@ public class AppMain : MonoBehaviour
     // 抽選してOR[or]キーを返す
     public static T GetLottaryResult<T>(Dictionary<T, int> LotList)
     {
-        // Random.Range with ints excludes the upper bound, so nRet runs from 0 to total weight
-        // minus 1. With weights {A:1, B:3} the total is 4, and A wins only when nRet is 0.
-        int nRet = Random.Range(0, LotList.Values.Sum());
+        // Random.Range with ints excludes the upper bound, so roll runs from 0 to total weight
+        // minus 1. With weights {A:1, B:3} the total is 4, and A wins only when roll is 0.
+        int roll = Random.Range(0, LotList.Values.Sum());
 
         //辞書の読込
         T[] cKeys = new T[LotList.Keys.Count];
@@ -411,7 +411,7 @@ public class AppMain : MonoBehaviour
             lotRet = cShuffleKeys[i];
 
             // Strictly greater, so a key with weight 0 can never be the one that ends the loop.
-            if (nTotal > nRet)
+            if (nTotal > roll)
             {
                 break; //強制終了
             }

@@ -102,19 +102,19 @@ public class CameraRenderTex : SingletonMonoBehaviour<CameraRenderTex>
             enableLabel = true;
             yield return new WaitForEndOfFrame();
         }
-        var mTexture = new Texture2D(mWidth, mHeight, format, false /*mipmap圧縮*/);
+        var texture = new Texture2D(mWidth, mHeight, format, false /*mipmap圧縮*/);
 
         // RenderTextureを元にスクリーンショット（Texture）のピクセル情報を取得
         yield return new WaitForEndOfFrame();
         RenderTexture.active = mRenderTex;
 
         mCamera.Render();
-        mTexture.ReadPixels(new Rect(0, 0, mTexture.width, mTexture.height), 0, 0);
+        texture.ReadPixels(new Rect(0, 0, texture.width, texture.height), 0, 0);
 		
-        if (mTexture != null)
+        if (texture != null)
         {
             // 画像をJPGフォーマットでバイト配列に格納
-            var data = mTexture.EncodeToJPG();
+            var data = texture.EncodeToJPG();
             // ファイル名を生成
             FileName = "Stamp_" + id + "_" + System.DateTime.Now.Ticks + ".jpg";
             // ファイルのフルパスを生成
@@ -124,7 +124,7 @@ public class CameraRenderTex : SingletonMonoBehaviour<CameraRenderTex>
             // 画像をバイト配列からファイルに保存
             File.WriteAllBytes(SaveFilePath, data);
 
-            Destroy(mTexture);
+            Destroy(texture);
         }
 
         // UI表示オン

@@ -22,8 +22,8 @@ public class DialogPanelBase : MonoBehaviour {
 		icon.spriteName = spriteName;
 	}
 
-	public virtual void SetNameLabel(string userName){
-		name.text = userName;
+	public virtual void SetNameLabel(string text){
+		name.text = text;
 	}
 
 	public virtual void SetDetailLabel(string text){
