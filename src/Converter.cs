@@ -26,7 +26,6 @@ public static class Converter
 			return default(T);
 		}
 		BinaryFormatter formatter = new BinaryFormatter();
-		var obj = (T)formatter.Deserialize(new MemoryStream(byte_array));
-		return obj;
+		return (T)formatter.Deserialize(new MemoryStream(byte_array));
 	}
 }

@@ -134,8 +134,7 @@ System.TimeSpan ts;
 	public void OnFeverGet()
 	{
 		// Adds the same amount that the fever label shows.
-		decimal dec = Framework.Core.Instance.App.stageData.phaseList[ 9 ].GetPrice(0,true,30 );
-		Framework.Core.Instance.App.userData.AddMoney( dec );
+		Framework.Core.Instance.App.userData.AddMoney( Framework.Core.Instance.App.stageData.phaseList[ 9 ].GetPrice(0,true,30 ) );
 		nowMoney.text = LocalData.I.moneyCount.ToString();
 		LabelManager.Instance.UpDateMoneyLabel( false );
 	}

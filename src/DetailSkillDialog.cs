@@ -25,8 +25,7 @@ public class DetailSkillDialog : DialogBase {
 		SetLabelText ( lvLabel , "Lv." + Framework.Core.Instance.App.activeSkillDataList[id].level);
 		SetLabelText ( detail , Framework.Core.Instance.App.activeSkillDataList[mId].description );
 		SetLabelText ( action , "効果時間：" + Framework.Core.Instance.App.activeSkillDataList[mId].time + "秒　回復時間：" + Framework.Core.Instance.App.activeSkillDataList[mId].delay + "分");
-		string fileName = Framework.Core.Instance.App.activeSkillDataList[mId].iconRid + "_00";
-		ChangeIcon(fileName);
+		ChangeIcon(Framework.Core.Instance.App.activeSkillDataList[mId].iconRid + "_00");
 	}
 
 	public override void OnClose ()

@@ -115,10 +115,9 @@ public class EditImage : MonoBehaviour
     public void ResetSerifText()
     {
         //そのスタンプのデフォルトテキストに戻す
-        string defaultText = Framework.Core.Instance.App.stampDataList[mSelectId].defaultText;
         // mDefaultText is only set here, so the default-text check in IsInvalidScalingText depends
         // on this having run.
-        uiInput.value = mDefaultText = defaultText;
+        uiInput.value = mDefaultText = Framework.Core.Instance.App.stampDataList[mSelectId].defaultText;
         uiInput.label.fontSize = defaultFontSize;
     }
 

@@ -39,8 +39,7 @@ public class GameMainAdManager : SingletonMonoBehaviour<GameMainAdManager>
     
 	public void InitNative()
 	{
-		var enumerable = imobileNative.Select((n, i) => new {n, i});
-		foreach (var item in enumerable)
+		foreach (var item in imobileNative.Select((n, i) => new {n, i}))
 		{
 			var adObject = NativeAdManager.nativeRectObj[item.i];
 			if (adObject != null)
@@ -52,8 +51,7 @@ public class GameMainAdManager : SingletonMonoBehaviour<GameMainAdManager>
 
 	public void InitNativeWide()
 	{
-		var enumerable = imobileNativeWide.Select((n, i) => new {n, i});
-		foreach (var item in enumerable)
+		foreach (var item in imobileNativeWide.Select((n, i) => new {n, i}))
 		{
 			var adObject = NativeAdManager.nativeWideObj[item.i];
 			if (adObject != null)
