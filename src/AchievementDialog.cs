@@ -86,17 +86,17 @@ public class AchievementDialog : DialogBase {
 		   !nativeWideAd.activeSelf)
 		{
 			scrollPanel.SetRect(-10, 0, 588, 936);
-			slider.foregroundWidget.SetDimensions((int)slider.foregroundWidget.width, 900);
-			slider.backgroundWidget.SetDimensions((int)slider.backgroundWidget.width, 900);
-			panelBg.SetDimensions((int)panelBg.width, 1000);
+			slider.foregroundWidget.SetDimensions(slider.foregroundWidget.width, 900);
+			slider.backgroundWidget.SetDimensions(slider.backgroundWidget.width, 900);
+			panelBg.SetDimensions(panelBg.width, 1000);
 			GameMainAdManager.Instance.OnHideNativeWide();
 		}
 		else
 		{
 			scrollPanel.SetRect(-10, 200, 588, 536);
-			slider.foregroundWidget.SetDimensions((int)slider.foregroundWidget.width, 510);
-			slider.backgroundWidget.SetDimensions((int)slider.backgroundWidget.width, 510);
-			panelBg.SetDimensions((int)panelBg.width, 601);
+			slider.foregroundWidget.SetDimensions(slider.foregroundWidget.width, 510);
+			slider.backgroundWidget.SetDimensions(slider.backgroundWidget.width, 510);
+			panelBg.SetDimensions(panelBg.width, 601);
 			GameMainAdManager.Instance.OnDispNativeWide();
 		}
 	}

@@ -53,7 +53,7 @@ public static class GameObjectExtensions
 	/// </summary>
 	public static GameObject Instantiate(this GameObject self)
 	{
-		return (GameObject)Object.Instantiate(self);
+		return Object.Instantiate(self);
 	}
 	
 	/// <summary>

@@ -29,9 +29,9 @@ public class HowToPlayDialog : DialogBase {
 		   !nativeWideAd.activeSelf)
 		{
 			scrollPanel.SetRect(-10, 0, 588, 936);
-			slider.foregroundWidget.SetDimensions((int)slider.foregroundWidget.width, 900);
-			slider.backgroundWidget.SetDimensions((int)slider.backgroundWidget.width, 900);
-			panelBg.SetDimensions((int)panelBg.width, 1000);
+			slider.foregroundWidget.SetDimensions(slider.foregroundWidget.width, 900);
+			slider.backgroundWidget.SetDimensions(slider.backgroundWidget.width, 900);
+			panelBg.SetDimensions(panelBg.width, 1000);
 			GameMainAdManager.Instance.OnHideNativeWide();
 			// The character moves with the panel: 401 units higher in the short layout that makes
 			// room for the ad.
@@ -41,9 +41,9 @@ public class HowToPlayDialog : DialogBase {
 		{	
 			scrollPanel.SetRect(-10, 200, 588, 536);
 			// Slider height is 500 here, versus 510 for the same layout in AchievementDialog.
-			slider.foregroundWidget.SetDimensions((int)slider.foregroundWidget.width, 500);
-			slider.backgroundWidget.SetDimensions((int)slider.backgroundWidget.width, 500);
-			panelBg.SetDimensions((int)panelBg.width, 601);
+			slider.foregroundWidget.SetDimensions(slider.foregroundWidget.width, 500);
+			slider.backgroundWidget.SetDimensions(slider.backgroundWidget.width, 500);
+			panelBg.SetDimensions(panelBg.width, 601);
 			GameMainAdManager.Instance.OnDispNativeWide();
 			nuko.transform.localPosition = new Vector3(107, -397);
 		}
