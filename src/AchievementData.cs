@@ -183,7 +183,7 @@ public class AchievementData
     {
         // The type is kept before UpdateData swaps in the next row, so the caller receives the
         // reward just granted rather than the next one.
-        REWARD tempReward = reward_type;
+        REWARD grantedReward = reward_type;
 
         switch (reward_type)
         {
@@ -223,7 +223,7 @@ public class AchievementData
         // entry.
         UpdateData();
 
-        return(tempReward);
+        return(grantedReward);
     }
 
     /// <summary>

@@ -304,21 +304,21 @@ public class Db {
                                 idx ++;
                                 break;
                             case DB_FIELD_STRING:
-								int sIdx2 = sIdx;
+								int strEnd = sIdx;
                                 // Strings are zero-terminated UTF-8 read sequentially from the
                                 // string area, row by row and column by column.
                                 if (data [sIdx] == 0) { 
 									Data [r] [c].mStr = string.Empty; 
 								} else {
 									do {
-										sIdx2++;
+										strEnd++;
 									}
-									while (data [sIdx2] != '\0');
-									this.Data[r][c].mStr = System.Text.Encoding.UTF8.GetString(data, sIdx, sIdx2 - sIdx);
+									while (data [strEnd] != '\0');
+									this.Data[r][c].mStr = System.Text.Encoding.UTF8.GetString(data, sIdx, strEnd - sIdx);
 								}
 								// Steps past the terminator so the next string starts right after
 								// it.
-								sIdx = sIdx2+1;
+								sIdx = strEnd+1;
                                 break;
                             case DB_FIELD_INT:
                                 this.Data[r][c].mInt = DataConv.byteToInt(data, idx);
