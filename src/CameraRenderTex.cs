@@ -60,7 +60,7 @@ public class CameraRenderTex : SingletonMonoBehaviour<CameraRenderTex>
     /// <summary>
     /// 画像保存の終了を確認する関数
     /// </summary>
-    public bool OnFinish { get; private set; }
+    public bool IsSaveFinished { get; private set; }
 
     /// <summary>
     /// カメラのコンポーネントと、テクスチャの保存先を初期化する
@@ -76,7 +76,7 @@ public class CameraRenderTex : SingletonMonoBehaviour<CameraRenderTex>
         mWidth = OutPutImageW;
         mHeight = OutPutImageH;
         // Starts as true so callers waiting on it do not block before any save has run.
-        OnFinish = true;
+        IsSaveFinished = true;
     }
 
     private void Start()
@@ -92,7 +92,7 @@ public class CameraRenderTex : SingletonMonoBehaviour<CameraRenderTex>
     /// </summary>
     private IEnumerator SaveTexture2D(int id)
     {
-        OnFinish = false;
+        IsSaveFinished = false;
 
         var enableLabel = false;
         // An empty input label is hidden for the capture, then shown again afterwards.
@@ -134,7 +134,7 @@ public class CameraRenderTex : SingletonMonoBehaviour<CameraRenderTex>
             enableLabel = false;
         }
         // Callers poll this flag to find out when SaveFilePath is ready.
-        OnFinish = true;
+        IsSaveFinished = true;
     }
 
     /// <summary>

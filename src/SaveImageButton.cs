@@ -36,7 +36,7 @@ public class SaveImageButton : MonoBehaviour
         CameraRenderTex.Instance.SaveImage(0);
 
         //出力処理が終わるまで待機
-        while (!CameraRenderTex.Instance.OnFinish)
+        while (!CameraRenderTex.Instance.IsSaveFinished)
         {
             yield return null;
         }

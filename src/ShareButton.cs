@@ -64,7 +64,7 @@ public class ShareButton : MonoBehaviour
         CameraRenderTex.Instance.SaveImage(0);
 
         //出力処理が終わるまで待機
-        while (!CameraRenderTex.Instance.OnFinish)
+        while (!CameraRenderTex.Instance.IsSaveFinished)
         {
             yield return null;
         }
@@ -81,7 +81,7 @@ public class ShareButton : MonoBehaviour
     private IEnumerator Share()
     {
         // Waits again for the save to finish, so Share can also be started on its own.
-        while (!CameraRenderTex.Instance.OnFinish)
+        while (!CameraRenderTex.Instance.IsSaveFinished)
         {
             yield return null;
         }
