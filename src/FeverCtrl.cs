@@ -80,9 +80,9 @@ public class FeverCtrl : MonoBehaviour
     public void Init(CuisineData.TYPE type, decimal money)
 	{
 		IsFever = false;
-		float basTime = 10f;
+		float baseTime = 10f;
 		// The passive bonus scales the 10 s base without truncation, e.g. 0.5 gives 15 s.
-		LimitTime = basTime + (basTime * (float)Framework.Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.FEVER_TIME));
+		LimitTime = baseTime + (baseTime * (float)Framework.Core.Instance.App.GetPassiveParamToPercent(PassiveSkillData.TARGET.FEVER_TIME));
 
 		mTimeCounter = LimitTime;
 		// The label shows whole seconds, truncated.
@@ -96,36 +96,36 @@ public class FeverCtrl : MonoBehaviour
 
 		//タップされるアイコンの位置をランダムに設定
 		iconList = iconList.OrderBy(i => Guid.NewGuid()).ToList();
-        decimal perce = 0; // フィーバー中に獲得できるニャン
+        decimal moneyPerIcon = 0; // フィーバー中に獲得できるニャン
 
         // フィーバーのランダムで選ばれるアイテム群
         string debugStr =  "[" + needTapCount + "] = " + needTapCount % iconList.Count + "\n";
 		List<int> itemDataList = new List<int>();
-		int cuData = Framework.Core.Instance.App.cuisineDb.strInt(0,2,(int)type);
-		// The candidates are 10 consecutive rows from cuData, and a row is kept if its tool is
+		int firstCuisineRow = Framework.Core.Instance.App.cuisineDb.strInt(0,2,(int)type);
+		// The candidates are 10 consecutive rows from firstCuisineRow, and a row is kept if its tool is
 		// open or its tool id is 0, so at least one row must qualify.
 		for (int i = 0; i < 10; i++) {
-			int toolData = Framework.Core.Instance.App.cuisineDb.getInt(i + cuData,5);
-			if (LocalData.I.cookToolOpenList [toolData] || toolData == 0) 
-				itemDataList.Add (i + cuData);
+			int toolId = Framework.Core.Instance.App.cuisineDb.getInt(i + firstCuisineRow,5);
+			if (LocalData.I.cookToolOpenList [toolId] || toolId == 0) 
+				itemDataList.Add (i + firstCuisineRow);
 		}
 
-		int shosu_count = 0;
+		int extraTapCount = 0;
 		foreach (var icon in iconList.Select((x, i) => new { x, i })) {
 			int limit = 0;
 			// The last (needTapCount % count) icons each take one extra tap, cumulatively.
 			if(iconList.Count - needTapCount % iconList.Count <= icon.i && iconList.Count - needTapCount % iconList.Count > 0){
-				shosu_count++;
+				extraTapCount++;
 			}
 			// For example, 100 taps over 8 icons give limits 12, 24, 36, 48, 61, 74, 87 and 100,
 			// so the last limit equals needTapCount.
-			limit = (needTapCount / iconList.Count) * (icon.i+1) + shosu_count;
+			limit = (needTapCount / iconList.Count) * (icon.i+1) + extraTapCount;
 			// Each icon's share is money*7/count, so all icons together hold 7 times money, e.g.
 			// 80 over 8 icons is 70 each.
-			perce = (money * MONEY_CONF) / iconList.Count;
-			icon.x.SetInit (limit,itemDataList[UnityEngine.Random.Range(0, itemDataList.Count)],perce);
+			moneyPerIcon = (money * MONEY_CONF) / iconList.Count;
+			icon.x.SetInit (limit,itemDataList[UnityEngine.Random.Range(0, itemDataList.Count)],moneyPerIcon);
 			icon.x.SetAction(AddGetMoney);
-			 debugStr +=  "[" + icon.i + "] = " + limit + ":" + perce + "\n";
+			 debugStr +=  "[" + icon.i + "] = " + limit + ":" + moneyPerIcon + "\n";
 		}
 		itemDataList = null;
 	}
