@@ -24,11 +24,10 @@ public class CutLabel : MonoBehaviour
 		timeCount = 0f;
 		// The angle is -1..1 radians, so cos stays above about 0.54. That keeps Y between roughly
 		// 97 and 300, always above the origin, while X spreads to either side.
-		var value = Random.Range(-1f, 1f);
-		var num = Mathf.Sin(value);
-		var num2 = Mathf.Cos(value);
-		var localPosition = new Vector3(num * (float)Random.Range(140, 240), num2 * (float)Random.Range(180, 300));
-		transformCache.localPosition = localPosition;
+		var angle = Random.Range(-1f, 1f);
+		var sin = Mathf.Sin(angle);
+		var cos = Mathf.Cos(angle);
+		transformCache.localPosition = new Vector3(sin * Random.Range(140, 240), cos * Random.Range(180, 300));
 	}
 
 	private void Update()
@@ -38,9 +37,9 @@ public class CutLabel : MonoBehaviour
 			timeCount += Time.deltaTime;
 			// alpha is the percent of lifeTime before fading starts. For example, lifeTime 2 and
 			// alpha 60 fade from 1.2 s to 2 s.
-			if (timeCount > lifeTime * ((float)alpha * 0.01f))
+			if (timeCount > lifeTime * (alpha * 0.01f))
 			{
-				animAlpha.alpha = 1f - (timeCount - lifeTime * ((float)alpha * 0.01f)) / (lifeTime - lifeTime * ((float)alpha * 0.01f));
+				animAlpha.alpha = 1f - (timeCount - lifeTime * (alpha * 0.01f)) / (lifeTime - lifeTime * (alpha * 0.01f));
 			}
 		}
 		else

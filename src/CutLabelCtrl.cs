@@ -16,7 +16,7 @@ public class CutLabelCtrl : MonoBehaviour
 	public void OnLabelCreat()
 	{
 		// A pooled label can be reused, so Init is called to reset it each time.
-		var gameObject = ObjectPool.Instance.GetGameObject(base.gameObject, cutLabel);
-		gameObject.GetComponent<CutLabel>().Init();
+		var label = ObjectPool.Instance.GetGameObject(base.gameObject, cutLabel);
+		label.GetComponent<CutLabel>().Init();
 	}
 }
