@@ -28,12 +28,12 @@ public class ChageScale : MonoBehaviour
 		{
 			durationTimer += Time.deltaTime;
 			// e.g. 0.25 s into a 1 s duration gives 0.25; Lerp clamps values past 1 to 'to'.
-			float differentialinterval = durationTimer / duration;
-			transform.localScale = Vector3.Lerp(from, to, differentialinterval);
+			float progress = durationTimer / duration;
+			transform.localScale = Vector3.Lerp(from, to, progress);
 
 			// Ends once the ratio reaches 1; with duration 0 the ratio is infinite, which Lerp
 			// clamps.
-			if (differentialinterval >= 1f)
+			if (progress >= 1f)
 			{
 				if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
 				{
@@ -46,7 +46,7 @@ public class ChageScale : MonoBehaviour
 		}
 	}
 
-	public void SetParam(Vector3 _from, Vector3 _to, float _duration, float _delay, GameObject recever = null, string onFinish = "")
+	public void SetParam(Vector3 _from, Vector3 _to, float _duration, float _delay, GameObject receiver = null, string onFinish = "")
 	{
 		enabled = true;
 		transform.localScale = _from;
@@ -56,13 +56,13 @@ public class ChageScale : MonoBehaviour
 		delay = _delay;
 		durationTimer = 0;
 		isEnable = true;
-		eventReceiver = recever;
+		eventReceiver = receiver;
 		callWhenFinished = onFinish;
 	}
 
-	public void SetParam(float _to, float _duration, float _delay, GameObject recever = null, string onFinish = "")
+	public void SetParam(float _to, float _duration, float _delay, GameObject receiver = null, string onFinish = "")
 	{
 		// z becomes 0 through the two-argument Vector3 constructor.
-		SetParam(transform.localScale, new Vector3(_to, _to), _duration, _delay, recever, onFinish);
+		SetParam(transform.localScale, new Vector3(_to, _to), _duration, _delay, receiver, onFinish);
 	}
 }
