@@ -26,22 +26,22 @@ public class CoinManager : MonoBehaviour
 			parent = particlePopParent;
 		}
 
-		MoneyParticleScript mps = NGUITools.AddChild(parent, moneyParticle.gameObject).GetComponent<MoneyParticleScript> ();
-		mps.transform.localEulerAngles = new Vector3 (-90, 0, 0);
-		mps.SetMaterial (money);
-        mps.labelParent = labelParent;
-		mps.OnActive();
+		MoneyParticleScript particle = NGUITools.AddChild(parent, moneyParticle.gameObject).GetComponent<MoneyParticleScript> ();
+		particle.transform.localEulerAngles = new Vector3 (-90, 0, 0);
+		particle.SetMaterial (money);
+        particle.labelParent = labelParent;
+		particle.OnActive();
 		if (popPos != Vector3.zero) {
-			mps.transform.localPosition = popPos;
+			particle.transform.localPosition = popPos;
 		}
 	}
 
 	public void Reset()
 	{
-		GameObject[] objs = GameObject.FindGameObjectsWithTag("coin");
-		foreach(GameObject o in objs)
+		GameObject[] coins = GameObject.FindGameObjectsWithTag("coin");
+		foreach(GameObject coin in coins)
 		{
-			Destroy(o);
+			Destroy(coin);
 		}
 	}
 }
