@@ -13,7 +13,7 @@ public class GameMainBgCtrl : SingletonMonoBehaviour<GameMainBgCtrl> {
     public Color bossColor;
     public UITexture pattern;
     public UISprite bg;
-    private TweenColor tc = null;
+    private TweenColor tweenColor = null;
 	// Use this for initialization
 	void Start () {
 	}
@@ -33,23 +33,23 @@ public class GameMainBgCtrl : SingletonMonoBehaviour<GameMainBgCtrl> {
     {
         if (isBoss)
         {
-            if (tc == null)
+            if (tweenColor == null)
             {
-                tc = GetComponent<TweenColor>();
+                tweenColor = GetComponent<TweenColor>();
             }
             // The tween starts from the current stage color toward the target set on the
             // component.
-            tc.from = bg.color;
-            tc.enabled = true;
+            tweenColor.from = bg.color;
+            tweenColor.enabled = true;
         }
         else
         {
-            if (tc == null)
+            if (tweenColor == null)
             {
-                tc = GetComponent<TweenColor>();
+                tweenColor = GetComponent<TweenColor>();
             }      
                  
-            tc.enabled = false;
+            tweenColor.enabled = false;
             // After stopping the tween, the stage color is restored over whatever color the tween
             // left.
             bg.color = bgParams[(int)Framework.Core.Instance.App.stageData.type - 1].color;
