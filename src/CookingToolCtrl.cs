@@ -76,16 +76,16 @@ public class CookingToolCtrl : SingletonMonoBehaviour<CookingToolCtrl> {
 			//UISpriteを所得
 			UISprite sprite = cookingTools [id - 1].GetComponent<UISprite> ();
 			//演出を見せるゲームオブジェクト
-			GameObject eff = cookingTools [id - 1].transform.parent.FindChild ("ToolOpenEffect").gameObject;
+			GameObject openEffect = cookingTools [id - 1].transform.parent.FindChild ("ToolOpenEffect").gameObject;
 			// The effect object is a sibling named "ToolOpenEffect" under the tool's parent; it is
 			// activated before its script and animation are used.
-			eff.SetActive (true);
+			openEffect.SetActive (true);
 			//演出スクリプトを所得して、新しい調理器具のsizeをセットして、対象を調理器具に設定
-			eff.GetComponent<ToolOpenScript>().SetSize (sprite.width, sprite.height);
-			eff.GetComponent<ToolOpenScript>().SetObject (cookingTools [id - 1]);
+			openEffect.GetComponent<ToolOpenScript>().SetSize (sprite.width, sprite.height);
+			openEffect.GetComponent<ToolOpenScript>().SetObject (cookingTools [id - 1]);
 			//演出再生と位置設定
-			eff.GetComponent<Animation>().PlayQueued ("ToolOpenAnim");
-			eff.transform.localPosition = cookingTools [id - 1].transform.localPosition;
+			openEffect.GetComponent<Animation>().PlayQueued ("ToolOpenAnim");
+			openEffect.transform.localPosition = cookingTools [id - 1].transform.localPosition;
 		}
 		
 	}

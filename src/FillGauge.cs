@@ -9,7 +9,7 @@ public class FillGauge : MonoBehaviour
 	[SerializeField]
 	private UISprite front;
 
-	string tempSpriteName;
+	string currentSpriteName;
 
 	public void SetGauge(float value,bool invert = false)
 	{
@@ -24,11 +24,11 @@ public class FillGauge : MonoBehaviour
 	public void ChangeSprite(string sprite_name)
 	{
 		// Skips the reassignment and the MakePixelPerfect resize when the name is unchanged.
-		if(!string.Equals(tempSpriteName,sprite_name))
+		if(!string.Equals(currentSpriteName,sprite_name))
 		{
 			front.spriteName = sprite_name;
 			front.MakePixelPerfect();
-			tempSpriteName = sprite_name;
+			currentSpriteName = sprite_name;
 		}
 	}
 }

@@ -17,19 +17,19 @@ public class GameMainHeaderCtrl : MonoBehaviour
 	{
 		get
 		{
-			var flag = false;
+			var hasCompAchieve = false;
 			for (var i = 0; i < Core.Instance.App.achievementDataList.Length; i++)
 			{
 				// STAGE achievements never light the header icon.
 				if (Core.Instance.App.achievementDataList[i].isComp && Core.Instance.App.achievementDataList[i].type != AchievementData.TYPE.STAGE)
 				{
-					flag = true;
+					hasCompAchieve = true;
 					break;
 				}
 			}
 			// The icon hides once the dialog reports the achievements as checked, even if some are
 			// still complete.
-			return flag && !achievement.IsCheckAcieve;
+			return hasCompAchieve && !achievement.IsCheckAcieve;
 		}
 	}
 
@@ -37,17 +37,17 @@ public class GameMainHeaderCtrl : MonoBehaviour
 	{
 		get
 		{
-			var flag = false;
+			var hasNewStamp = false;
 			// Starts at 1. An openState of 1 counts as a new stamp.
 			for (var i = 1; i < Core.Instance.App.stampDataList.Length; i++)
 			{
 				if (Core.Instance.App.stampDataList[i].openState == 1)
 				{
-					flag = true;
+					hasNewStamp = true;
 					break;
 				}
 			}
-			return flag && !stamp.IsCheckStamp;
+			return hasNewStamp && !stamp.IsCheckStamp;
 		}
 	}
 
