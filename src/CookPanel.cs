@@ -129,9 +129,9 @@ public class CookPanel : BaseActionButton
         mId = id;
 
         // "_00" is the active art and "_02" the greyed art for unopened tools.
-        string fileName = isOpen ? "_00" : "_02";
-        buttonLabel.ChangeLabel( isOpen ? LEVELUP_LABEL_NAME + fileName : OPENED_LABEL_NAME + fileName);
-        SetNameSprite(Core.Instance.App.cookToolList[mId].textRid + fileName);
+        string suffix = isOpen ? "_00" : "_02";
+        buttonLabel.ChangeLabel( isOpen ? LEVELUP_LABEL_NAME + suffix : OPENED_LABEL_NAME + suffix);
+        SetNameSprite(Core.Instance.App.cookToolList[mId].textRid + suffix);
         UpdatePanel();
     }
 
@@ -144,11 +144,11 @@ public class CookPanel : BaseActionButton
         }
 
         // The icon brightens as soon as the tool is affordable, before it is opened.
-        string fileName = isOpen || canOpen ? "_00" : "_02";
+        string suffix = isOpen || canOpen ? "_00" : "_02";
 
-        if (iconSprite.spriteName != Core.Instance.App.cookToolList[mId].iconRid + fileName)
+        if (iconSprite.spriteName != Core.Instance.App.cookToolList[mId].iconRid + suffix)
         {
-            iconSprite.spriteName =  Core.Instance.App.cookToolList[mId].iconRid + fileName;
+            iconSprite.spriteName =  Core.Instance.App.cookToolList[mId].iconRid + suffix;
         }
 
         ChangeButtonSprite(isOpen);
