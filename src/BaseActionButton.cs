@@ -210,9 +210,9 @@ public class BaseActionButton : MonoBehaviour
    {
       // Unopened items use the "0500" set and opened ones the "0600" set; suffix _00 normal/hover,
       // _01 pressed, _02 disabled.
-      string LvUp = isOpen ? LEVELUP_BUTTON_NAME + "_00" : OPENED_BUTTON_NAME + "_00";
+      string normalSpriteName = isOpen ? LEVELUP_BUTTON_NAME + "_00" : OPENED_BUTTON_NAME + "_00";
       // Comparing only normalSprite is enough because all four sprites are always set together.
-      if (!string.Equals(button.normalSprite, LvUp))
+      if (!string.Equals(button.normalSprite, normalSpriteName))
       {
          button.normalSprite   = isOpen ? LEVELUP_BUTTON_NAME + "_00" : OPENED_BUTTON_NAME + "_00";
          button.hoverSprite    = isOpen ? LEVELUP_BUTTON_NAME + "_00" : OPENED_BUTTON_NAME + "_00";
