@@ -245,22 +245,22 @@ public class ActiveSkillData
                 // otherwise they are 0.
                 if (level + 10 <= max_level)
                 {
-                    decimal temp = 0;
+                    decimal sum = 0;
                     for (var i = 0; i < 10; i++)
                     {
-                        temp += decimal.Parse(Framework.Core.Instance.App.tblActiveSkillMoney.getStr(level + 1 + i, (int)type - 1));
+                        sum += decimal.Parse(Framework.Core.Instance.App.tblActiveSkillMoney.getStr(level + 1 + i, (int)type - 1));
                     }
-                    needMoney10 = temp;
+                    needMoney10 = sum;
                 }
                 else needMoney10 = 0;
                 if (level + 100 <= max_level)
                 {
-                    decimal temp = 0;
+                    decimal sum = 0;
                     for (var i = 0; i < 100; i++)
                     {
-                        temp += decimal.Parse(Framework.Core.Instance.App.tblActiveSkillMoney.getStr(level + 1 + i, (int)type - 1));
+                        sum += decimal.Parse(Framework.Core.Instance.App.tblActiveSkillMoney.getStr(level + 1 + i, (int)type - 1));
                     }
-                    needMoney100 = temp;
+                    needMoney100 = sum;
                 }
                 else needMoney100 = 0;
             }
