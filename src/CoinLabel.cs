@@ -23,7 +23,7 @@ public class CoinLabel : MonoBehaviour
 
 	private float targetY;
 
-	private float tempY;
+	private float startY;
 
 	public float speed = 1f;
 
@@ -53,11 +53,11 @@ public class CoinLabel : MonoBehaviour
 		{
 			// It rises 30 units per second times speed. For example, targetPosY 60 at speed 1
 			// takes 2 seconds.
-			transformCache.SetLocalPositionY(transformCache.localPosition.y + Time.deltaTime * 30f * speed);
+			transformCache.SetLocalPositionY(transformCache.localPosition.y + Time.deltaTime * GAME_FRAME_RATE * speed);
 			// Fading only starts once the label has risen past 80% of targetPosY.
-			if (tempY + targetPosY * 0.8f < transformCache.localPosition.y)
+			if (startY + targetPosY * PERCENT80 < transformCache.localPosition.y)
 			{
-				animAlpha.alpha = 1f - (transformCache.localPosition.y - (tempY + targetPosY * 0.8f)) / (targetY - (tempY + targetPosY * 0.8f));
+				animAlpha.alpha = 1f - (transformCache.localPosition.y - (startY + targetPosY * PERCENT80)) / (targetY - (startY + targetPosY * PERCENT80));
 			}
 		}
 		else
@@ -71,7 +71,7 @@ public class CoinLabel : MonoBehaviour
 		label_num.text = "+" + Core.Instance.App.UnitChange(num, true);
 		transformCache.localPosition = new Vector3(local_x, local_y);
 		animAlpha.alpha = 1f;
-		tempY = local_y;
+		startY = local_y;
 		targetY = local_y + targetPosY;
 		base.gameObject.SetActive(true);
 	}
