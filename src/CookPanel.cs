@@ -88,7 +88,7 @@ public class CookPanel : BaseActionButton
     {
         get
         {
-            return Core.Instance.App.cookToolList[mId].level >= 1000;
+            return Core.Instance.App.cookToolList[mId].level >= CookToolData.MAX_LEVEL;
         }
     }
 
@@ -97,7 +97,7 @@ public class CookPanel : BaseActionButton
         get
         {
             // Blocks a 10x step that would pass the cap; at level 990 it lands exactly on it.
-            return (Core.Instance.App.cookToolList[mId].level + 10) > 1000;
+            return (Core.Instance.App.cookToolList[mId].level + 10) > CookToolData.MAX_LEVEL;
         }
     }
 
@@ -105,7 +105,7 @@ public class CookPanel : BaseActionButton
     {
         get
         {
-            return (Core.Instance.App.cookToolList[mId].level + 100) > 1000;
+            return (Core.Instance.App.cookToolList[mId].level + 100) > CookToolData.MAX_LEVEL;
         }
     }
 
