@@ -32,18 +32,18 @@ public class CookToolData
 	public CookToolData() { }
 	public CookToolData( int id )
     {
-        this.id = Core.Instance.App.cookToolDb.getInt(id, 0);
+        this.id = Core.Instance.App.cookToolDb.getInt(id, (int)MST_COOK_TOOL_DATA.COLUMN.id);
         // The enum value is id minus one, so row 1 maps to POT (0) and row 0 maps to NONE (-1).
         type = (CookToolData.TYPE)id - 1;
-        name = Core.Instance.App.cookToolDb.getStr(id, 1);
-        description = Core.Instance.App.cookToolDb.getStr(id, 2);
-        baseAmount = decimal.Parse(Core.Instance.App.cookToolDb.getStr(id, 3));
+        name = Core.Instance.App.cookToolDb.getStr(id, (int)MST_COOK_TOOL_DATA.COLUMN.name);
+        description = Core.Instance.App.cookToolDb.getStr(id, (int)MST_COOK_TOOL_DATA.COLUMN.description);
+        baseAmount = decimal.Parse(Core.Instance.App.cookToolDb.getStr(id, (int)MST_COOK_TOOL_DATA.COLUMN.base_amount));
         // Row 1 of the money table holds this tool's first purchase price, read by type column
         // rather than by id.
         initialPrice = decimal.Parse(Core.Instance.App.cookToolMoneyTbl.getStr(1, (int)type));
-        iconRid = Core.Instance.App.cookToolDb.getStr(id, 5);
-        textRid = Core.Instance.App.cookToolDb.getStr(id, 6);
-        telopRid = Core.Instance.App.cookToolDb.getStr(id, 7);
+        iconRid = Core.Instance.App.cookToolDb.getStr(id, (int)MST_COOK_TOOL_DATA.COLUMN.iconRid);
+        textRid = Core.Instance.App.cookToolDb.getStr(id, (int)MST_COOK_TOOL_DATA.COLUMN.textRid);
+        telopRid = Core.Instance.App.cookToolDb.getStr(id, (int)MST_COOK_TOOL_DATA.COLUMN.telopRid);
         cps = 0;
         nextAddCps = 0;
     }
