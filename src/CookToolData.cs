@@ -145,8 +145,8 @@ public class CookToolData
             decimal ret = _cps + addCps + addPassiveParam;
             // Capped at 10^28 so the decimal result stays below decimal's maximum of about 7.9e28
             // when displayed or summed.
-            if( ret >= 10000000000000000000000000000m ) {
-                ret = 10000000000000000000000000000m;
+            if( ret >= AppConfig.MAX_CPS ) {
+                ret = AppConfig.MAX_CPS;
             }
 
             return ret;
@@ -154,8 +154,8 @@ public class CookToolData
         private set {
             _cps = value;
             // The stored base is capped at the same 10^28 ceiling, before any bonuses are added.
-            if( _cps >= 10000000000000000000000000000m ) {
-                _cps = 10000000000000000000000000000m;
+            if( _cps >= AppConfig.MAX_CPS ) {
+                _cps = AppConfig.MAX_CPS;
             }
         }
     }
@@ -232,8 +232,8 @@ public class CookToolData
             }
       
             decimal ret = _nextCps + addCps + addPassiveParam;
-            if( ret >= 10000000000000000000000000000m ) {
-                ret = 10000000000000000000000000000m;
+            if( ret >= AppConfig.MAX_CPS ) {
+                ret = AppConfig.MAX_CPS;
             }
 
             return ret;
@@ -280,7 +280,7 @@ public class CookToolData
                 uiManager.GaugeReduce(cps);
 
                 // 剛力
-                if( Core.Instance.App.activeSkillDataList[3].isSkillActive ) {
+                if( Core.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_03].isSkillActive ) {
   
                     CookingToolCtrl.Instance.OnPlayFireDance(id);
                 }
@@ -289,10 +289,10 @@ public class CookToolData
             }
 
             //　Skill剛力が発動中な速度をアップさせる
-            if( Core.Instance.App.activeSkillDataList[3].isSkillActive ) {
+            if( Core.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_03].isSkillActive ) {
                 // While active skill 3 is on, interval grows by an extra param percent per frame;
                 // with param 50, time runs 1.5 times as fast.
-                interval += UnityEngine.Time.deltaTime * (Core.Instance.App.activeSkillDataList[3].param / 100.0f);
+                interval += UnityEngine.Time.deltaTime * (Core.Instance.App.activeSkillDataList[(int)ACTIVE_SKILL_DATA.ROW.ActiveSKill_03].param / 100.0f);
             }
 
             interval += UnityEngine.Time.deltaTime;
