@@ -290,7 +290,7 @@ public class FeverCtrl : MonoBehaviour
 	public void AddGetMoney(decimal add){
 		getMoney += add;
 		// The total is capped at 10^28, which stays below the decimal maximum.
-		if(getMoney > 10000000000000000000000000000m )getMoney = 10000000000000000000000000000m;
+		if(getMoney > AppConfig.MAX_NYAN )getMoney = AppConfig.MAX_NYAN;
 		nyanLabel.text = Framework.Core.Instance.App.UnitChange(getMoney, false);
 	}
 }
