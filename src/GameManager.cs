@@ -58,7 +58,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
         // the ending scene.
         if (LocalData.I.gameClear && string.Equals(Core.Instance.PrevSceneName, "SceneEnding"))
         {
-            shareDialog.Init(2000);
+            shareDialog.Init(AppConfig.MAX_STAGE_NUM);
         }
     }
 
@@ -92,8 +92,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
         }
         if (LocalData.I.nowState != STATE.FEVER && uiManager.isInitComp)
         {
-            CookToolData[] cookToolList = Core.Instance.App.cookToolList;
-            foreach (var cookToolData in cookToolList)
+            foreach (var cookToolData in Core.Instance.App.cookToolList)
             {
                 if (phaseUi.IsPlayingCookinIconAnim() || ProductionManager.Instance.isFade)
                 {
@@ -171,7 +170,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
                 {
                     uiManager.ChangeBgColor(false);
                     // The lose-boss alert only shows up to stage 2000.
-                    if (LocalData.I.nowStageNum <= 2000)
+                    if (LocalData.I.nowStageNum <= AppConfig.MAX_STAGE_NUM)
                     {
                         ProductionManager.Instance.StartAlert(ProductionManager.ALERT.LOSE_BOSS);
                     }
