@@ -79,7 +79,7 @@ public class EventUiCtrl : MonoBehaviour {
 
 		mCounter = battleTime;
 		// The format "{0:0.0}" shows one decimal place, e.g. 36.0.
-		bossTimeLabel.text = string.Format("{0" + ":0.0}",mCounter);
+		bossTimeLabel.text = string.Format("{0:0.0}",mCounter);
 	}
 
 	public void ChangeActiveButton(EventButtonType type, bool active){
@@ -123,12 +123,12 @@ public class EventUiCtrl : MonoBehaviour {
 
 		// The gauge shows the remaining fraction, e.g. 18 of 36 seconds gives 0.5.
 		bossTimerGauge.SetGauge (mCounter / BossBattleTime, false);
-		bossTimeLabel.text = string.Format("{0" + ":0.0}",mCounter);
+		bossTimeLabel.text = string.Format("{0:0.0}",mCounter);
 
 		// On timeout the boss UI closes, the phase returns to LOOP and the retry button appears.
 		if(mCounter <= 0){
 			bossTimerGauge.SetGauge (1, false);
-			bossTimeLabel.text = string.Format("{0" + ":0.0}",mCounter);
+			bossTimeLabel.text = string.Format("{0:0.0}",mCounter);
 			ChangeActiveBossUi (false);
 			GameManager.Instance.ChangePhase (GameManager.STATE.LOOP);
 			ChangeActiveButton (EventButtonType.Retry, true);
