@@ -65,7 +65,7 @@ public class CuisineData
     public void InitCuisineCost(int stage, bool isboss) {
         // The stage's work amount is rounded to a whole number before it is multiplied by the base
         // cost.
-        work = decimal.Round(decimal.Parse(Core.Instance.App.stageDb.getStr(stage, 3)));
+        work = decimal.Round(decimal.Parse(Core.Instance.App.stageDb.getStr(stage, (int)MST_STAGE_DATA.COLUMN.cost_coefficient)));
         cost = work * baseCost;
         // Boss dishes cost three times as much, applied after the BOSS_COST discount; for example,
         // 100 with 0.1 becomes 270.

@@ -101,11 +101,11 @@ public class FeverCtrl : MonoBehaviour
         // フィーバーのランダムで選ばれるアイテム群
         string debugStr =  "[" + needTapCount + "] = " + needTapCount % iconList.Count + "\n";
 		List<int> itemDataList = new List<int>();
-		int firstCuisineRow = Framework.Core.Instance.App.cuisineDb.strInt(0,2,(int)type);
+		int firstCuisineRow = Framework.Core.Instance.App.cuisineDb.strInt(0,(int)MST_CUISINE_DATA.COLUMN.type,(int)type);
 		// The candidates are 10 consecutive rows from firstCuisineRow, and a row is kept if its tool is
 		// open or its tool id is 0, so at least one row must qualify.
 		for (int i = 0; i < 10; i++) {
-			int toolId = Framework.Core.Instance.App.cuisineDb.getInt(i + firstCuisineRow,5);
+			int toolId = Framework.Core.Instance.App.cuisineDb.getInt(i + firstCuisineRow,(int)MST_CUISINE_DATA.COLUMN.open_flag);
 			if (LocalData.I.cookToolOpenList [toolId] || toolId == 0) 
 				itemDataList.Add (i + firstCuisineRow);
 		}
@@ -268,7 +268,7 @@ public class FeverCtrl : MonoBehaviour
         }
         else {
             int rand = UnityEngine.Random.Range(0, Framework.Core.Instance.App.feverFlavor.count);
-            data.flavorText = Framework.Core.Instance.App.feverFlavor.getStr(rand, 0);
+            data.flavorText = Framework.Core.Instance.App.feverFlavor.getStr(rand, (int)TBL_FEVER_FLAVOR.COLUMN.flavor);
             flavorText.Init(data);
         }
 

@@ -23,7 +23,7 @@ public class FeverIconCtrl : MonoBehaviour
 		this.destNum = destNum;
 		isDest = false;
 		icon.gameObject.SetActive(true);
-		icon.spriteName = Framework.Core.Instance.App.cuisineDb.getStr( id , 6 ) + "_00";
+		icon.spriteName = Framework.Core.Instance.App.cuisineDb.getStr( id , (int)MST_CUISINE_DATA.COLUMN.iconRid ) + "_00";
 		moneyParticle.SetMaterial(money);
 	}
 
