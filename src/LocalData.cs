@@ -231,7 +231,7 @@ public class LocalData
         // The array lengths set here, such as 10 phases, 6 skills, 16 cook tools, 34 stores, 67
         // stamps and 15 achievements, are the sizes saved to disk. A loaded file keeps its own
         // array lengths, so changing a size here affects only new or reset data.
-        main_data.Add(MAIN_DATA_KEY_PHASE_LIST, new int[10]);
+        main_data.Add(MAIN_DATA_KEY_PHASE_LIST, new int[AppConfig.MAX_PHASE_NUM]);
         main_data.Add(MAIN_DATA_KEY_FEVER_PROBABILITY, 0);
         main_data.Add(MAIN_DATA_KEY_TEMP_STAGE_TYPE, CuisineData.TYPE.NONE);
         main_data.Add(MAIN_DATA_KEY_GAME_CLEAR_FLG, false);
@@ -254,36 +254,36 @@ public class LocalData
         //----------------------------
         Dictionary<string, object> nyachi_data = new Dictionary<string, object>();
         nyachi_data.Add(NYACHI_DATA_KEY_LEVEL, 1);                                              // ローカルデータ格納用スキルレベル	
-        nyachi_data.Add(NYACHI_DATA_KEY_ACTIVE_SKILL_LEVEL_LIST, new int[6]); // ローカルデータ格納用アクティブスキルのリスト
-        nyachi_data.Add(NYACHI_DATA_KEY_ACTIVE_SKILL_COOL_TIME_LIST, new float[6]); // ローカルデータ格納用アクティブスキルのクールタイム
-        nyachi_data.Add(NYACHI_DATA_KEY_ACTIVE_OPEN_LIST, new bool[6]); // ローカルデータ格納用アクティブスキルの開放状態
+        nyachi_data.Add(NYACHI_DATA_KEY_ACTIVE_SKILL_LEVEL_LIST, new int[AppConfig.MAX_ACTIVE_SKILL_NUM]); // ローカルデータ格納用アクティブスキルのリスト
+        nyachi_data.Add(NYACHI_DATA_KEY_ACTIVE_SKILL_COOL_TIME_LIST, new float[AppConfig.MAX_ACTIVE_SKILL_NUM]); // ローカルデータ格納用アクティブスキルのクールタイム
+        nyachi_data.Add(NYACHI_DATA_KEY_ACTIVE_OPEN_LIST, new bool[AppConfig.MAX_ACTIVE_SKILL_NUM]); // ローカルデータ格納用アクティブスキルの開放状態
         mNyachiData = nyachi_data;
 
         //----------------------------
         //    クックツールデータ
         //----------------------------
         Dictionary<string, object> cook_tool_data = new Dictionary<string, object>();
-        cook_tool_data.Add(COOK_TOOL_DATA_KEY_OPEN_LIST, new bool[16]);            // ローカルデータ格納用解放状態
-        cook_tool_data.Add(COOK_TOOL_DATA_KEY_LEVEL_LIST, new int[16]);            // ローカルデータ格納用レベル
+        cook_tool_data.Add(COOK_TOOL_DATA_KEY_OPEN_LIST, new bool[AppConfig.MAX_COOK_NUM]);            // ローカルデータ格納用解放状態
+        cook_tool_data.Add(COOK_TOOL_DATA_KEY_LEVEL_LIST, new int[AppConfig.MAX_COOK_NUM]);            // ローカルデータ格納用レベル
         cook_tool_data.Add(COOK_TOOL_DATA_KEY_DURABLE_LIST, new float[] {100.0f,100.0f,100.0f,100.0f ,100.0f ,
                                                                             100.0f,100.0f,100.0f,100.0f ,
                                                                             100.0f,100.0f,100.0f,100.0f ,
                                                                             100.0f,100.0f,100.0f,            });            // ローカルデータ格納用耐久力
-        cook_tool_data.Add(COOK_TOOL_DATA_KEY_REPAIRE_LIST, new bool[16]);            // ローカルデータ格納用修復ボタンを押したか
-        cook_tool_data.Add(COOK_TOOL_DATA_KEY_INTERVAL_LIST, new float[16]);            // ローカルデータ格納用インターバル
+        cook_tool_data.Add(COOK_TOOL_DATA_KEY_REPAIRE_LIST, new bool[AppConfig.MAX_COOK_NUM]);            // ローカルデータ格納用修復ボタンを押したか
+        cook_tool_data.Add(COOK_TOOL_DATA_KEY_INTERVAL_LIST, new float[AppConfig.MAX_COOK_NUM]);            // ローカルデータ格納用インターバル
         mCookToolData = cook_tool_data;
 
         //----------------------------
         //    ストアデータ
         //----------------------------
-        bool[] store_open_list = new bool[34];
-        for (int i = 0;i <  34; i++)
+        bool[] store_open_list = new bool[AppConfig.MAX_STORE_SKILL_NUM];
+        for (int i = 0;i <  AppConfig.MAX_STORE_SKILL_NUM; i++)
         {
             store_open_list[i] = false;
         }
 
         Dictionary<string, object> store_data = new Dictionary<string, object>();
-        store_data.Add(STORE_DATA_KEY_LEVEL_LIST, new int[34]);             // ローカルデータ格納用ストアレベル
+        store_data.Add(STORE_DATA_KEY_LEVEL_LIST, new int[AppConfig.MAX_STORE_SKILL_NUM]);             // ローカルデータ格納用ストアレベル
         // Clone returns an object, so the value stored under this key is boxed as object. The
         // storeOpenList getter casts it back to bool[].
         store_data.Add(STORE_DATA_KEY_OPEN_LIST, store_open_list.Clone());              // ローカルデータ格納用解放リスト
@@ -293,14 +293,14 @@ public class LocalData
         //    スタンプデータ
         //----------------------------
         Dictionary<string, object> stamp_data = new Dictionary<string, object>();  
-        stamp_data.Add(STAMP_DATA_KEY_OPEN_LIST, new int[67]);         // ローカルデータ格納用スタンプ解放リスト
+        stamp_data.Add(STAMP_DATA_KEY_OPEN_LIST, new int[AppConfig.MAX_STAMP_NUM]);         // ローカルデータ格納用スタンプ解放リスト
         mStampData = stamp_data;
 
         //----------------------------
         //    記録データ
         //----------------------------
         Dictionary<string, object> achieve_data = new Dictionary<string, object>();
-        achieve_data.Add(ACHIEVEMENT_DATA_KEY_COMP_LIST, new int[15]);    // ローカルデータ格納用達成済みリスト        
+        achieve_data.Add(ACHIEVEMENT_DATA_KEY_COMP_LIST, new int[AppConfig.MAX_ACHIEVE_TYPE_NUM]);    // ローカルデータ格納用達成済みリスト        
         achieve_data.Add(ACHIEVEMENT_DATA_KEY_TOTAL_NYAN, 0);             // ローカルデータ格納用累計稼ぐニャン数
         achieve_data.Add(ACHIEVEMENT_DATA_KEY_REACHING_STAGE, 0);         // ローカルデータ格納用到達ステージ数
         achieve_data.Add(ACHIEVEMENT_DATA_KEY_BOSS_SUBDUE, 0);            // ローカルデータ格納用ボス討伐数
