@@ -316,7 +316,7 @@ public class LocalData
         achieve_data.Add(ACHIEVEMENT_DATA_KEY_TOTAL_DESSERT, new Dictionary<int, bool>());       //〈実績〉累計スイーツ数
         achieve_data.Add(ACHIEVEMENT_DATA_KEY_RESET_COUNT, 0);             //〈実績〉リセット回数
         // The value 3599999.0f serves as the "not yet cleared" best time, so any real clear time
-        // compares as smaller. The same sentinel is used at 330.
+        // compares as smaller. The same sentinel is the default of the statistics' first clear time below.
         achieve_data.Add(ACHIEVEMENT_DATA_KEY_CLEAR_TIME, 3599999.0f);        //〈実績〉最短クリア時間
         mAchieveData = achieve_data;
 
