@@ -89,16 +89,16 @@ public class SaveLoad
 
 		//保存されているスキル解放状況取得
 		Framework.Core.Instance.App.openActiveSkillList = LocalData.I.activeSkillOpenList;
-		for (int i = 0; i < 6; i++) {
+		for (int i = 0; i < AppConfig.MAX_ACTIVE_SKILL_NUM; i++) {
 			Framework.Core.Instance.App.activeSkillDataList [i] = new ActiveSkillData (i, LocalData.I.activeSkillLevelList [i]);
 			Framework.Core.Instance.App.activeSkillDataList [i].SetCoolTime (LocalData.I.activeSkillCoollList [i] - ((float)ts.TotalSeconds));
 		}
 
-		for (int i = 0; i < 34; i++) {
+		for (int i = 0; i < AppConfig.MAX_STORE_SKILL_NUM; i++) {
 			Framework.Core.Instance.App.skillDataList [i] = new SkillData (i);
 		}
 
-		for (int i = 0; i < 4; i++) {
+		for (int i = 0; i < AppConfig.MAX_ITME_TYPE; i++) {
 			Framework.Core.Instance.App.itemDataList [i] = new ItemData (i);
 		}
 
@@ -118,8 +118,8 @@ public class SaveLoad
 			Framework.Core.Instance.App.achievementDataList [i].CompCheck ();
 		}
 
-		Framework.Core.Instance.App.cookToolList = new CookToolData[16];
-		for (int i = 0; i < 16; i++) {
+		Framework.Core.Instance.App.cookToolList = new CookToolData[AppConfig.MAX_COOK_NUM];
+		for (int i = 0; i < AppConfig.MAX_COOK_NUM; i++) {
 			if (i == 0) {
 				Framework.Core.Instance.App.cookToolList [i] = new CookToolData ();
 			} else {
@@ -167,7 +167,7 @@ public class SaveLoad
 		}
 
 		//スタンプの解放状況
-		for (int i = 0; i < 67; i++) {
+		for (int i = 0; i < AppConfig.MAX_STAMP_NUM; i++) {
 			Framework.Core.Instance.App.stampDataList [i] = new StampData (i, LocalData.I.stampOpenList [i]);
 		}
 
@@ -222,7 +222,7 @@ public class SaveLoad
 			
 		//保存されているスキル解放状況取得
 		Framework.Core.Instance.App.openActiveSkillList = LocalData.I.activeSkillOpenList;
-		for (int i = 0; i < 6; i++) {
+		for (int i = 0; i < AppConfig.MAX_ACTIVE_SKILL_NUM; i++) {
 			Framework.Core.Instance.App.activeSkillDataList [i] = new ActiveSkillData (i, LocalData.I.activeSkillLevelList [i]);
 			Framework.Core.Instance.App.activeSkillDataList [i].SetCoolTime (LocalData.I.activeSkillCoollList [i] - ((float)ts.TotalSeconds));
 		}
@@ -302,7 +302,7 @@ public class SaveLoad
 		LocalData.I.FileDelete (LocalData.DATA_TYPE.GAME_ITEM);
 		LocalData.I.FileDelete (LocalData.DATA_TYPE.GAME_ACHIEVE);
 		LocalData.I.FileDelete (LocalData.DATA_TYPE.GAME_STATISTICS);
-		for (int i = 0; i < 40; i++) {
+		for (int i = 0; i < (int)PassiveSkillData.TARGET.MAX; i++) {
 			Framework.Core.Instance.App.passiveDic [(PassiveSkillData.TARGET)i] = 0;
 		}
 	}
