@@ -81,17 +81,17 @@ public class SaveLoad
 		LocalData.I.printDebug (LocalData.DATA_TYPE.GAME_STATISTICS);
 
 		System.DateTime last = LocalData.I.lastDateTime;
-		System.TimeSpan ts = System.DateTime.Now - last;
+		System.TimeSpan elapsed = System.DateTime.Now - last;
 
-		if (ts.TotalSeconds < 0) {
-			ts = new System.TimeSpan (0, 0, 0);
+		if (elapsed.TotalSeconds < 0) {
+			elapsed = new System.TimeSpan (0, 0, 0);
 		}
 
 		//保存されているスキル解放状況取得
 		Framework.Core.Instance.App.openActiveSkillList = LocalData.I.activeSkillOpenList;
 		for (int i = 0; i < AppConfig.MAX_ACTIVE_SKILL_NUM; i++) {
 			Framework.Core.Instance.App.activeSkillDataList [i] = new ActiveSkillData (i, LocalData.I.activeSkillLevelList [i]);
-			Framework.Core.Instance.App.activeSkillDataList [i].SetCoolTime (LocalData.I.activeSkillCoollList [i] - ((float)ts.TotalSeconds));
+			Framework.Core.Instance.App.activeSkillDataList [i].SetCoolTime (LocalData.I.activeSkillCoollList [i] - ((float)elapsed.TotalSeconds));
 		}
 
 		for (int i = 0; i < AppConfig.MAX_STORE_SKILL_NUM; i++) {
@@ -172,39 +172,39 @@ public class SaveLoad
 		}
 
 		//放置中の獲得金
-		if (Framework.Core.Instance.App.tCps > 0 && ts.TotalMinutes >= 1) {
+		if (Framework.Core.Instance.App.tCps > 0 && elapsed.TotalMinutes >= 1) {
 			//30分を上限
-			decimal ds = 0;
-			if (ts.TotalMinutes > 30) {
-				ds = 30;
+			decimal idleMinutes = 0;
+			if (elapsed.TotalMinutes > 30) {
+				idleMinutes = 30;
 			} else {
-				ds = (decimal)ts.TotalMinutes;
+				idleMinutes = (decimal)elapsed.TotalMinutes;
 			}
 
 			decimal price = Framework.Core.Instance.App.stageData.phaseList [9].GetPrice();
 
 			price = price * 3;
-			LocalData.I.collectMoney = System.Decimal.Ceiling(price * (ds / 30.0m));
+			LocalData.I.collectMoney = System.Decimal.Ceiling(price * (idleMinutes / 30.0m));
 		}
 
-		float df = LocalData.I.itemDefenceTime - (float)(ts.TotalSeconds);
-		if (df < 0) {
-			df = 0;
+		float defenceTime = LocalData.I.itemDefenceTime - (float)(elapsed.TotalSeconds);
+		if (defenceTime < 0) {
+			defenceTime = 0;
 		}
-		Framework.Core.Instance.App.itemParam.SetDefenceTime (df);
+		Framework.Core.Instance.App.itemParam.SetDefenceTime (defenceTime);
 
-		float dm = LocalData.I.itemMoneyTime - (float)(ts.TotalSeconds);
-		if (dm < 0) {
-			dm = 0;
+		float moneyTreeTime = LocalData.I.itemMoneyTime - (float)(elapsed.TotalSeconds);
+		if (moneyTreeTime < 0) {
+			moneyTreeTime = 0;
 		}
-		Framework.Core.Instance.App.itemParam.SetMoneyTreeTime (dm);
+		Framework.Core.Instance.App.itemParam.SetMoneyTreeTime (moneyTreeTime);
 
-		float fever = LocalData.I.feverFreeTime - (float)(ts.TotalSeconds);
-		if (fever < 0) {
-			fever = 0;
+		float feverFreeTime = LocalData.I.feverFreeTime - (float)(elapsed.TotalSeconds);
+		if (feverFreeTime < 0) {
+			feverFreeTime = 0;
 		}
 
-		LocalData.I.feverFreeTime = fever;
+		LocalData.I.feverFreeTime = feverFreeTime;
 
 		isLoaded = true;
 	}
@@ -214,17 +214,17 @@ public class SaveLoad
 		isLoaded = false;
 
 		System.DateTime last = LocalData.I.lastDateTime;
-		System.TimeSpan ts = System.DateTime.Now - last;
+		System.TimeSpan elapsed = System.DateTime.Now - last;
 
-		if (ts.TotalSeconds < 0) {
-			ts = new System.TimeSpan (0, 0, 0);
+		if (elapsed.TotalSeconds < 0) {
+			elapsed = new System.TimeSpan (0, 0, 0);
 		}
 			
 		//保存されているスキル解放状況取得
 		Framework.Core.Instance.App.openActiveSkillList = LocalData.I.activeSkillOpenList;
 		for (int i = 0; i < AppConfig.MAX_ACTIVE_SKILL_NUM; i++) {
 			Framework.Core.Instance.App.activeSkillDataList [i] = new ActiveSkillData (i, LocalData.I.activeSkillLevelList [i]);
-			Framework.Core.Instance.App.activeSkillDataList [i].SetCoolTime (LocalData.I.activeSkillCoollList [i] - ((float)ts.TotalSeconds));
+			Framework.Core.Instance.App.activeSkillDataList [i].SetCoolTime (LocalData.I.activeSkillCoollList [i] - ((float)elapsed.TotalSeconds));
 		}
 
 		if (LocalData.I.nowPhaseNum < 0) {
@@ -249,39 +249,39 @@ public class SaveLoad
 		}
 
 		//放置中の獲得金
-		if (Framework.Core.Instance.App.tCps > 0 && ts.TotalMinutes >= 1) {
+		if (Framework.Core.Instance.App.tCps > 0 && elapsed.TotalMinutes >= 1) {
 			//30分を上限
-			decimal ds = 0;
-			if (ts.TotalMinutes > 30) {
-				ds = 30;
+			decimal idleMinutes = 0;
+			if (elapsed.TotalMinutes > 30) {
+				idleMinutes = 30;
 			} else {
-				ds = (decimal)ts.TotalMinutes;
+				idleMinutes = (decimal)elapsed.TotalMinutes;
 			}
 
 			decimal price = Framework.Core.Instance.App.stageData.phaseList [9].GetPrice();
 
 			price = price * 3;
-			LocalData.I.collectMoney = System.Decimal.Ceiling(price * (ds / 30.0m));
+			LocalData.I.collectMoney = System.Decimal.Ceiling(price * (idleMinutes / 30.0m));
 		}
 
-		float df = LocalData.I.itemDefenceTime - (float)(ts.TotalSeconds);
-		if (df < 0) {
-			df = 0;
+		float defenceTime = LocalData.I.itemDefenceTime - (float)(elapsed.TotalSeconds);
+		if (defenceTime < 0) {
+			defenceTime = 0;
 		}
-		Framework.Core.Instance.App.itemParam.SetDefenceTime (df);
+		Framework.Core.Instance.App.itemParam.SetDefenceTime (defenceTime);
 
-		float dm = LocalData.I.itemMoneyTime - (float)(ts.TotalSeconds);
-		if (dm < 0) {
-			dm = 0;
+		float moneyTreeTime = LocalData.I.itemMoneyTime - (float)(elapsed.TotalSeconds);
+		if (moneyTreeTime < 0) {
+			moneyTreeTime = 0;
 		}
-		Framework.Core.Instance.App.itemParam.SetMoneyTreeTime (dm);
+		Framework.Core.Instance.App.itemParam.SetMoneyTreeTime (moneyTreeTime);
 
-		float fever = LocalData.I.feverFreeTime - (float)(ts.TotalSeconds);
-		if (fever < 0) {
-			fever = 0;
+		float feverFreeTime = LocalData.I.feverFreeTime - (float)(elapsed.TotalSeconds);
+		if (feverFreeTime < 0) {
+			feverFreeTime = 0;
 		}
 
-		LocalData.I.feverFreeTime = fever;
+		LocalData.I.feverFreeTime = feverFreeTime;
 
 		isLoaded = true;
 	}
