@@ -106,15 +106,15 @@ public class SaveLoad
 
 
 		string tsType = string.Empty;
-		int temp = 0;
+		int achievementCount = 0;
 		for (int i = 0; i < Framework.Core.Instance.App.achievementDb.count; i++) {
 			if (System.Enum.IsDefined (typeof(MST_ACHIEVEMENT_DATA.ROW), i)) {
-				Framework.Core.Instance.App.achievementDataList [temp] = new AchievementData ( temp, (MST_ACHIEVEMENT_DATA.ROW)i, LocalData.I.achieveCompList [temp]);
-				temp++;
+				Framework.Core.Instance.App.achievementDataList [achievementCount] = new AchievementData ( achievementCount, (MST_ACHIEVEMENT_DATA.ROW)i, LocalData.I.achieveCompList [achievementCount]);
+				achievementCount++;
 			}
 		}
 
-		for (int i = 0; i < temp; i++) {
+		for (int i = 0; i < achievementCount; i++) {
 			Framework.Core.Instance.App.achievementDataList [i].CompCheck ();
 		}
 
