@@ -105,7 +105,6 @@ public class SaveLoad
 		Framework.Core.Instance.App.userData = new UserData ();
 
 
-		string tsType = string.Empty;
 		int achievementCount = 0;
 		for (int i = 0; i < Framework.Core.Instance.App.achievementDb.count; i++) {
 			if (System.Enum.IsDefined (typeof(MST_ACHIEVEMENT_DATA.ROW), i)) {
