@@ -76,11 +76,11 @@ public class MovieAdManager : MonoBehaviour
 
 	private void MovieRewardCallback(ArrayList vars)
 	{
-		object obj1 = vars[0];	// 変化した MovieStatus が入る
-		object obj2 = vars[1];	// 開発者の任意のデータが入る(基本init時のobjが入るはずだけど一応)
-		object obj3 = vars[2];	// エラーコードが入る
+		object status = vars[0];	// 変化した MovieStatus が入る
+		object userData = vars[1];	// 開発者の任意のデータが入る(基本init時のobjが入るはずだけど一応)
+		object errorCode = vars[2];	// エラーコードが入る
 
-		AdfurikunMovieRewardUtility.ADF_MovieStatus movieStatus = (AdfurikunMovieRewardUtility.ADF_MovieStatus)((int)obj1);
+		AdfurikunMovieRewardUtility.ADF_MovieStatus movieStatus = (AdfurikunMovieRewardUtility.ADF_MovieStatus)((int)status);
 		
 		switch (movieStatus)
 		{
