@@ -94,10 +94,10 @@ public class ReserveDialog : DialogBase {
 		if (isFreeFever || isTicketFever) {
 			// phaseList[9] is the fever cuisine; the same price, without MONEY_CONF, is what
 			// StartFever passes to feverCtrl.
-			string setMoneyTime = Framework.Core.Instance.App.UnitChange(Framework.Core.Instance.App.stageData.phaseList[9].GetPrice(0, true, (float)30) * MONEY_CONF * ((isMoneyTree)? 2 : 1), true);
+			string rewardText = Framework.Core.Instance.App.UnitChange(Framework.Core.Instance.App.stageData.phaseList[9].GetPrice(0, true, 30f) * MONEY_CONF * ((isMoneyTree)? 2 : 1), true);
 
 
-			textLabel.text = string.Format(haveItemText, setMoneyTime);
+			textLabel.text = string.Format(haveItemText, rewardText);
 			caption.spriteName = CAPTION_A;
 			caption.MakePixelPerfect();
 		} else {
