@@ -24,20 +24,20 @@ public class SaveToImage
 
         using (var cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            using (var ojb_Activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
+            using (var obj_Activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
             {
-                using (var cls_Context = ojb_Activity.Call<AndroidJavaObject>("getApplicationContext"))
+                using (var obj_Context = obj_Activity.Call<AndroidJavaObject>("getApplicationContext"))
                 {
-                    using (var cls_SaveToGallery = new AndroidJavaObject(ClassName, new object[] { }))
+                    using (var obj_SaveToGallery = new AndroidJavaObject(ClassName, new object[] { }))
                     {
                         //最初に保存先のディレクトリを取得する
-                        string result = cls_SaveToGallery.Call<string>("GetStrageDirectory");
+                        string result = obj_SaveToGallery.Call<string>("GetStrageDirectory");
 
                         // The arguments are passed in this order: the context, the album name, the
                         // file name and the source path.
-                        object[] param1 = { cls_Context, "Nyachi", fileName, path };
+                        object[] args = { obj_Context, "Nyachi", fileName, path };
 
-                        cls_SaveToGallery.Call("Save", param1);
+                        obj_SaveToGallery.Call("Save", args);
                     }
                 }
             }
