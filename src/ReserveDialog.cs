@@ -11,7 +11,7 @@ public class ReserveDialog : DialogBase {
 	[Multiline] public string haveItemText;
 	[Multiline] public string noHaveItemText;
 	public UILabel timeLabel;
-	private System.TimeSpan ts;
+	private System.TimeSpan timeLeft;
 	public UIButton freeBtn;  //動画で取得するボタン
 	public UIButton buyBtn;  //課金で取得するボタン
 	public UILabel ticketLabel;  //チケット残量
@@ -74,8 +74,8 @@ public class ReserveDialog : DialogBase {
 			}
 			// Seconds to h:mm:ss, e.g. 5430 gives "1:30:30"; TotalHours keeps hours above 24 from
 			// wrapping.
-			ts = new System.TimeSpan(0, 0, (int)LocalData.I.feverFreeTime);
-			timeLabel.text = string.Format(TIME_LABEL, (int)ts.TotalHours, ts.Minutes, ts.Seconds);
+			timeLeft = new System.TimeSpan(0, 0, (int)LocalData.I.feverFreeTime);
+			timeLabel.text = string.Format(TIME_LABEL, (int)timeLeft.TotalHours, timeLeft.Minutes, timeLeft.Seconds);
 
 			if (timeLabel.gameObject.activeSelf == false) {
 				timeLabel.gameObject.SetActive(true);
@@ -121,8 +121,8 @@ public class ReserveDialog : DialogBase {
 			if (timeLabel.gameObject.activeSelf == false) {
 				timeLabel.gameObject.SetActive(true);
 			}
-			ts = new System.TimeSpan(0, 0, (int)LocalData.I.feverFreeTime);
-			timeLabel.text = string.Format(TIME_LABEL, (int)ts.TotalHours, ts.Minutes, ts.Seconds);
+			timeLeft = new System.TimeSpan(0, 0, (int)LocalData.I.feverFreeTime);
+			timeLabel.text = string.Format(TIME_LABEL, (int)timeLeft.TotalHours, timeLeft.Minutes, timeLeft.Seconds);
 			freeBtn.isEnabled = false;
 		}
 
